@@ -1,0 +1,397 @@
+using SOLMERIO.Geometry;
+using SOLMERIO.Properties;
+using System;
+using System.IO.Ports;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+using System.Xml.XPath;
+using Microsoft.Win32;
+
+namespace SOLMERIO
+{
+    public partial class MainForm : Form
+    {
+        void SaveMultiTimer_Tick(object sender, EventArgs e)
+        {
+            if (SaveTimeEnable == true)
+            {
+                SaveTimerNumber++;
+                if (SaveTimerNumber >= SaveTimeInterval)
+                {
+                    SaveTimerNumber = 0;
+                    GetSingleSpectrum();
+                    string text;
+                    string sign = "_";
+                    string text1;
+                    DateTime d = DateTime.Now;
+                    text = MultiSaveLocation;
+                    text = text + sign;
+                    text1 = d.Year.ToString();
+                    text = text + text1;
+                    text = text + sign;
+                    text1 = d.Month.ToString();
+                    if (text1.Length < 2) text1 = "0" + text1;
+                    text = text + text1;
+                    text = text + sign;
+                    text1 = d.Day.ToString();
+                    if (text1.Length < 2) text1 = "0" + text1;
+                    text = text + text1;
+                    text = text + sign;
+                    text1 = d.Hour.ToString();
+                    if (text1.Length < 2) text1 = "0" + text1;
+                    text = text + text1;
+                    text = text + sign;
+                    text1 = d.Minute.ToString();
+                    if (text1.Length < 2) text1 = "0" + text1;
+                    text = text + text1;
+                    text = text + sign;
+                    text1 = d.Second.ToString();
+                    if (text1.Length < 2) text1 = "0" + text1;
+                    text = text + text1;
+                    text = text + ".aspect";
+                    FileParser.SaveProjectAs(text, ASpectProjectInstance);
+                    ModifyRecentProjectList(text);
+                    IsProjectSaved = true;
+                }
+            }
+            else
+                SaveTimerNumber = 0;
+        }
+
+        private void normalizedSpectrumToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (normalizedSpectrumToolStripMenuItem.Checked == true)
+                normalizedSpectrumToolStripMenuItem.Checked = false;
+            else normalizedSpectrumToolStripMenuItem.Checked = true;
+            SpectNormalization = normalizedSpectrumToolStripMenuItem.Checked;
+            SpectrumsViewerUnit.SpecNormalize = SpectNormalization;
+        }
+
+        private void startToolStripMenuItem2_Click(object sender, EventArgs e)
+        {
+            startToolStripMenuItem2.Enabled = false;
+            stopToolStripMenuItem2.Enabled = true;
+            MultiWithAverage = true;
+            SpectrumsViewerUnit.MultiWithAverage = true;
+            int ind = 0;
+
+            foreach (Spectrum sp in ASpectProjectInstance.Spectrums)
+            {
+                if (sp.Type == SpectrumType.OnlyRead)
+                    ind++;
+            }
+            if (ind < 4)
+            {
+                for (int j = ind; j < 5; j++)
+                {
+                    Spectrum sp = new Spectrum();
+                    sp.VirtualSpectrum = new ushort[3648];
+                    for (int i = 0; i < 3648; i++)
+                    {
+                        sp.VirtualSpectrum[i] = 0;
+                    }
+                    sp.pen = new System.Drawing.Pen(Color.FromArgb(64, Color.Red));
+                    sp.pen.Width = 1.0F;
+                    sp.SpectrumVisibility = true;
+                    sp.Type = SpectrumType.OnlyRead;
+                    sp.DateCreated = DateTime.Now;
+                    sp.SpectrumName = "Last Average";
+                    sp.CreateCalibratedSpectrum(ASpectAppSettingsInstance.CalibrationLinesList);
+                    ASpectProjectInstance.Spectrums.Add(sp);
+                }
+            }
+            else
+            {
+                foreach (Spectrum sp in ASpectProjectInstance.Spectrums)
+                {
+                    if (sp.Type == SpectrumType.OnlyRead)
+                        for (int i = 0; i < sp.RealSpectrum.Length; i++)
+                        {
+                            sp.RealSpectrum[i] = 0;
+                        }
+                }
+            }
+            SpectrumsViewerUnit.GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumCapture);
+        }
+
+        private void stopToolStripMenuItem2_Click(object sender, EventArgs e)
+        {
+            startToolStripMenuItem2.Enabled = true;
+            stopToolStripMenuItem2.Enabled = false;
+            MultiWithAverage = false;
+            SpectrumsViewerUnit.MultiWithAverage = false;
+            int ind1 = 0, ind2 = 0;
+            for (int j = 0; j < ASpectProjectInstance.Spectrums.Count; j++)
+            {
+                if (ASpectProjectInstance.Spectrums[j].Type == SpectrumType.OnlyRead)
+                {
+                    ind1 = j - 1; j = ASpectProjectInstance.Spectrums.Count;
+                }
+            }
+
+            for (int j = ind1; j < ASpectProjectInstance.Spectrums.Count; j++)
+            {
+                if (ASpectProjectInstance.Spectrums[j].Type == SpectrumType.OnlyRead)
+                    ind2++;
+            }
+
+            for (int j = ind1 + 2; j < ASpectProjectInstance.Spectrums.Count; j++)
+            {
+                if (ASpectProjectInstance.Spectrums[j].Type == SpectrumType.OnlyRead)
+                    for (int i = 0; i < ASpectProjectInstance.Spectrums[ind1].RealSpectrum.Length; i++)
+                    {
+                        ASpectProjectInstance.Spectrums[ind1 + 1].RealSpectrum[i] += ASpectProjectInstance.Spectrums[j].RealSpectrum[i];
+                    }
+            }
+            for (int i = 0; i < ASpectProjectInstance.Spectrums[ind1].RealSpectrum.Length; i++)
+            {
+                ASpectProjectInstance.Spectrums[ind1].RealSpectrum[i] = ASpectProjectInstance.Spectrums[ind1 + 1].RealSpectrum[i] / ind2;
+            }
+
+            SpectrumsViewerUnit.GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumCapture);
+        }
+
+        private void startToolStripMenuItem1_Click(object sender, EventArgs e)
+        {
+            startToolStripMenuItem1.Enabled = false;
+            stopToolStripMenuItem1.Enabled = true;
+            MultiWithThreshold = true;
+            SpectrumsViewerUnit.ThresholdUpdateEnable = true;
+            SpectrumsViewerUnit.ThresholdLevel = MultiThreshold;
+            if (ThresholdTMPReady == false)
+            {
+                ThresholdTMPReady = true;
+                Spectrum thresholdSpectrumTMP = new Spectrum();
+                thresholdSpectrumTMP.VirtualSpectrum = new ushort[3648];
+                for (int i = 0; i < 3648; i++)
+                {
+                    thresholdSpectrumTMP.VirtualSpectrum[i] = 0;
+                }
+                thresholdSpectrumTMP.pen = new System.Drawing.Pen(Color.FromArgb(64, Color.Red));
+                thresholdSpectrumTMP.pen.Width = 1.0F;
+                thresholdSpectrumTMP.SpectrumVisibility = false;
+                thresholdSpectrumTMP.Type = SpectrumType.OnlyRead;
+                thresholdSpectrumTMP.DateCreated = DateTime.Now;
+                thresholdSpectrumTMP.SpectrumName = "Last Real";
+                thresholdSpectrumTMP.CreateCalibratedSpectrum(ASpectAppSettingsInstance.CalibrationLinesList);
+                ASpectProjectInstance.Spectrums.Add(thresholdSpectrumTMP);
+                SpectrumsViewerUnit.GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumCapture);
+            }
+        }
+
+        private void stopToolStripMenuItem1_Click(object sender, EventArgs e)
+        {
+            startToolStripMenuItem1.Enabled = true;
+            stopToolStripMenuItem1.Enabled = false;
+            SpectrumsViewerUnit.ThresholdUpdateEnable = false;
+            MultiWithThreshold = false;
+        }
+
+        private void setThresholdToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            MultiThresholdDialogInstance.tbThresholdLevel.Text = SpectrumsViewerUnit.Config.SpectrumsViewerUnitConfig.ThLevel.ToString();
+            if (MultiThresholdDialogInstance.ShowDialog() == DialogResult.OK)
+            {
+                startToolStripMenuItem.Enabled = true;
+                MultiThreshold = Convert.ToInt16(MultiThresholdDialogInstance.tbThresholdLevel.Text);
+                ASpectAppSettingsInstance.Config.SpectrumsViewerUnitConfig.ThLevel = MultiThreshold;
+                Parser parser = new Parser();
+                parser.SaveAppSettingsFile(ASpectAppSettingsInstance);
+                OnSettingsChangedEventArgs evnt = new OnSettingsChangedEventArgs();
+                evnt.cfg = ASpectAppSettingsInstance.Config;
+                OnSettingsChanged(ASpectAppSettingsInstance, evnt);
+            }
+        } 
+
+        private void startToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            SaveTimeEnable = true;
+        }
+
+        private void stopToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            SaveTimeEnable = false;
+            SaveTimerNumber = 0;
+        }
+
+        private void parametersToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            MultiSaveDlgInstance.tbSaveTime.Text = SaveTimeInterval.ToString();
+            if (MultiSaveDlgInstance.ShowDialog() == DialogResult.OK)
+            {
+                SaveTimeInterval = MultiSaveDlgInstance.SaveTimeInterval;
+                MultiSaveLocation = MultiSaveDlgInstance.SaveMultiLocation;
+                startToolStripMenuItem.Enabled = true;
+            }
+        }
+
+        private void restartMeasurementToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            GlobVar.TransmittanceMeasurementRestart = true;
+        }
+
+        private void radiationMeasurementOptionsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RMOptionsDlgInstance.ShowDialog();
+        }
+
+        private void showMeasurementResultsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            showMeasurementResultsToolStripMenuItem.Checked = !showMeasurementResultsToolStripMenuItem.Checked;
+            if (showMeasurementResultsToolStripMenuItem.Checked)
+                GlobVar.TransmittanceMeasurementShow = true;
+            else GlobVar.TransmittanceMeasurementShow = false;
+        }
+
+        private void setParametersToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            TransmitParamDlgInstance.TransmValue.Text = SpectrumsViewerUnit.SpectrumsWindowConfig.TransmValue.ToString();
+            TransmitParamDlgInstance.TransmLim.Text = SpectrumsViewerUnit.SpectrumsWindowConfig.TransmLimit.ToString();
+            TransmitParamDlgInstance.WaveL.Text = SpectrumsViewerUnit.SpectrumsWindowConfig.TransmWaveL.ToString();
+            TransmitParamDlgInstance.WaveR.Text = SpectrumsViewerUnit.SpectrumsWindowConfig.TransmWaveR.ToString();
+            if (TransmitParamDlgInstance.ShowDialog() == DialogResult.OK)
+            {
+                ASpectAppSettingsInstance.Config.TransmittanceConfig.TransmValue = (float)TransmitParamDlgInstance.TrVal;
+                ASpectAppSettingsInstance.Config.TransmittanceConfig.TransmLimit = (float)TransmitParamDlgInstance.TrLim;
+                ASpectAppSettingsInstance.Config.TransmittanceConfig.TransmWaveL = (float)TransmitParamDlgInstance.WavL;
+                ASpectAppSettingsInstance.Config.TransmittanceConfig.TransmWaveR = (float)TransmitParamDlgInstance.WavR;
+                FileParser.SaveAppSettingsFile(ASpectAppSettingsInstance);
+                updateTransmittance();
+            }
+        }
+
+        private void updateTransmittance()
+        {
+            SpectrumsViewerUnit.SpectrumsWindowConfig.TransmValue = ASpectAppSettingsInstance.Config.TransmittanceConfig.TransmValue;
+            SpectrumsViewerUnit.SpectrumsWindowConfig.TransmLimit = ASpectAppSettingsInstance.Config.TransmittanceConfig.TransmLimit;
+            SpectrumsViewerUnit.SpectrumsWindowConfig.TransmWaveL = ASpectAppSettingsInstance.Config.TransmittanceConfig.TransmWaveL;
+            SpectrumsViewerUnit.SpectrumsWindowConfig.TransmWaveR = ASpectAppSettingsInstance.Config.TransmittanceConfig.TransmWaveR;
+        }
+
+        private void calculateTemperatureToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            bool useExtractedSpectrum = RMOptionsDlgInstance.calc_check_extract.Checked;
+            bool showBlackBodySpectrum = RMOptionsDlgInstance.calc_check_draw.Checked;
+            bool isAsk = RMOptionsDlgInstance.calc_check_ask.Checked;
+            bool isVinn = RMOptionsDlgInstance.calc_radio_vinn.Checked;
+            float val_L_from = (float)RMOptionsDlgInstance.calc_numeric_from.Value;
+            float val_L_to = (float)RMOptionsDlgInstance.calc_numeric_to.Value;
+            float val_I_min = (float)RMOptionsDlgInstance.calc_numeric_minI.Value;
+
+            if (isAsk)
+            {
+                CalcTemperatureDlgInstance.numeric_Lfrom.Value = (decimal)val_L_from;
+                CalcTemperatureDlgInstance.numeric_Lto.Value = (decimal)val_L_to;
+
+                CalcTemperatureDlgInstance.ShowDialog();
+                val_L_from = (float)CalcTemperatureDlgInstance.numeric_Lfrom.Value;
+                val_L_to = (float)CalcTemperatureDlgInstance.numeric_Lto.Value;
+
+                RMOptionsDlgInstance.calc_numeric_from.Value = (decimal)val_L_from;
+                RMOptionsDlgInstance.calc_numeric_to.Value = (decimal)val_L_to;
+            }
+
+            float val_Tinit = (float)RMOptionsDlgInstance.fit_numeric_initT.Value; // ̊ C
+            float val_Minit = (float)RMOptionsDlgInstance.fit_numeric_initM.Value;
+            int val_maxIter = (int)RMOptionsDlgInstance.fit_numeric_iterations.Value;
+            float val_minErr = (float)RMOptionsDlgInstance.fit_numeric_minErr.Value;
+            bool isContinuous = RMOptionsDlgInstance.fit_check_continue.Checked;
+            bool isAsym = RMOptionsDlgInstance.fit_check_asym.Checked;
+            float val_asymCoeff = (float)RMOptionsDlgInstance.fit_numeric_asym.Value;
+
+
+            float[] dataX;
+            float[] dataY;
+
+            if (useExtractedSpectrum)
+            {
+                ExtractRadSpectrum(out dataY, out dataX);
+                if (dataY == null)
+                    return;
+            }
+            else
+            {
+                Spectrum currentSpectrum = GetSelectedSpectrumInteractive();
+                if (currentSpectrum == null)
+                    return;
+                Сalculation.spectrumToData(out dataY, out dataX, currentSpectrum);
+            }
+
+            Сalculation.windowData(out dataY, out dataX, dataY, dataX, val_L_from, val_L_to, val_I_min, 99999f);
+            if (dataX.Length < 2)
+            {
+                if (useExtractedSpectrum)
+                    MessageBox.Show("В огибающей, выделенной из спектра, подходящих точек не оказалось.");
+                else
+                    MessageBox.Show("В выбранном спектре подходящих точек не оказалось");
+
+                return;
+            }
+			
+			float outputK;
+			float outputM;
+			float[] fccoefs;
+            if (isVinn)
+            {
+                Сalculation.toVinnCoords(out dataY, out dataX, dataY, dataX);
+                fccoefs = Сalculation.LinearFit(dataY, dataX);
+                outputK = -1 / fccoefs[0];
+                outputM = fccoefs[1];
+            }
+            else
+            {  
+                //Searching for the best approxymation:
+                //by optimiser            
+                float[] initParams = new float[2] { val_Tinit, val_Minit };
+                Func<float[], float> optiFunc;
+                if (isAsym)
+                {
+                    optiFunc = delegate (float[] args)
+                    {
+                        float[] sampleY = Сalculation.BBintensity(dataX, args[1], args[0]);
+                        return Сalculation.AsymmetricNormedSumOfSquares(dataY, sampleY, val_asymCoeff, 1f);
+                    };
+                }
+                else
+                {
+                    optiFunc = delegate (float[] args)
+                    {
+                        float[] sampleY = Сalculation.BBintensity(dataX, args[1], args[0]);
+                        return Сalculation.NormedSumOfSquares(dataY, sampleY);
+                    };
+                }
+
+                Сalculation.NelderMeadOptimizer op = new Сalculation.NelderMeadOptimizer(initParams, optiFunc);
+                op.minF = val_minErr;
+                op.maxIterations = val_maxIter;
+                op.simplexSize = 25;
+                op.run();
+                fccoefs = op.result();
+                outputK = fccoefs[0];
+                outputM = fccoefs[1];
+            }
+
+            if (showBlackBodySpectrum)
+                drawBlackBodySpectrum(outputK, outputM);
+
+            MessageBox.Show("T = " + outputK.ToString() + " C");
+            if (isContinuous)
+            {
+                RMOptionsDlgInstance.fit_numeric_initT.Value = (decimal)outputK;
+                RMOptionsDlgInstance.fit_numeric_initM.Value = (decimal)outputM;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

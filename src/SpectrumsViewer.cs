@@ -1,0 +1,447 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace SOLMERIO
+{
+	public partial class SpectrumsViewer : UserControl
+	{
+        private void DrawTransmittanceMeasurement(Graphics g)
+        {
+            if (!GlobVar.TransmittanceMeasurementShow)
+            {
+                totalDeltaMin = 100.0f;
+                totalDeltaMax = 100.0f;
+                totalDeltaAver = 100.0f;
+                CurTrMeasNum = 0;
+                CurTrMeasRdy = false;
+                return;
+            }
+            if (GlobVar.TransmittanceMeasurementRestart)
+            {
+                GlobVar.TransmittanceMeasurementRestart = false;
+                totalDeltaMin = 100.0f;
+                totalDeltaMax = 100.0f;
+                totalDeltaAver = 100.0f;
+                CurTrMeasNum = 0;
+                CurTrMeasRdy = false;
+            }
+
+            Pen pWhite = new Pen(Color.LightGreen);
+            Pen rPen = new Pen(Color.Green);
+            Pen yPen = new Pen(Color.Yellow);
+            Pen oPen = new Pen(Color.DarkOrange);
+            float TransmValue = SpectrumsWindowConfig.TransmValue;
+            float TransmLimit = SpectrumsWindowConfig.TransmLimit;
+            float TransmWaveL = SpectrumsWindowConfig.TransmWaveL;
+            float TransmWaveR = SpectrumsWindowConfig.TransmWaveR;
+            float deltaDSpectr, spectrValue;
+            float deltamin = 100.0f;
+            float deltamax = 0.0f;
+            float deltaav = 0.0f;
+            int deltatickcount = 0;
+            bool RezExist = false;
+
+            foreach (Spectrum spectrum in AP.Spectrums)
+            {
+                if (!spectrum.Selected)
+                {
+                    continue;
+                }
+                for (int waveLength = (int)TransmWaveL; waveLength < (int)TransmWaveR; waveLength++)
+                {
+                    spectrValue = spectrum.GetSpectrumValue(waveLength);
+                    if (spectrValue > TransmValue)
+                    {
+                        deltaDSpectr = spectrValue - TransmValue;
+                    }
+                    else
+                    {
+                        deltaDSpectr = TransmValue - spectrValue;
+                    }
+                    if (deltaDSpectr > deltamax)
+                    {
+                        deltamax = deltaDSpectr;
+                    }
+                    if (deltaDSpectr < deltamin)
+                    {
+                        deltamin = deltaDSpectr;
+                    }
+                    deltaav += deltaDSpectr;
+                    deltatickcount++;
+                }
+                deltaav /= deltatickcount;
+
+                CurTrMeasAver[CurTrMeasNum] = deltaav;
+                CurTrMeasMin[CurTrMeasNum] = deltamin;
+                CurTrMeasMax[CurTrMeasNum] = deltamax;
+                CurTrMeasNum++;
+                if (CurTrMeasNum > 20)
+                {
+                    CurTrMeasNum = 0;
+                    CurTrMeasRdy = true;
+                }
+
+                if (CurTrMeasRdy)
+                {
+                    // keep the unsorted history in the upper half while the lower half is sorted
+                    for (int idx = 0; idx < 20; idx++)
+                    {
+                        CurTrMeasAver[idx + 20] = CurTrMeasAver[idx];
+                        CurTrMeasMin[idx + 20] = CurTrMeasMin[idx];
+                        CurTrMeasMax[idx + 20] = CurTrMeasMax[idx];
+                    }
+
+                    int sortLength = 20;
+                    do
+                    {
+                        int lastSwap = 0;
+                        for (int idx = 1; idx < sortLength; idx++)
+                        {
+                            if (CurTrMeasAver[idx - 1] > CurTrMeasAver[idx])
+                            {
+                                float temp = CurTrMeasAver[idx - 1];
+                                CurTrMeasAver[idx - 1] = CurTrMeasAver[idx];
+                                CurTrMeasAver[idx] = temp;
+                                temp = CurTrMeasMin[idx - 1];
+                                CurTrMeasMin[idx - 1] = CurTrMeasMin[idx];
+                                CurTrMeasMin[idx] = temp;
+                                temp = CurTrMeasMax[idx - 1];
+                                CurTrMeasMax[idx - 1] = CurTrMeasMax[idx];
+                                CurTrMeasMax[idx] = temp;
+                                lastSwap = idx;
+                            }
+                        }
+                        sortLength = lastSwap;
+                    } while (sortLength > 0);
+
+                    float gapLow = CurTrMeasAver[2] - CurTrMeasAver[1];
+                    float gapHigh = CurTrMeasAver[3] - CurTrMeasAver[2];
+                    if (gapLow < gapHigh)
+                    {
+                        deltaav = (CurTrMeasAver[2] + CurTrMeasAver[1]) / 2.0f;
+                        deltamin = (CurTrMeasMin[2] + CurTrMeasMin[1]) / 2.0f;
+                        deltamax = (CurTrMeasMax[2] + CurTrMeasMax[1]) / 2.0f;
+                    }
+                    else
+                    {
+                        deltaav = (CurTrMeasAver[3] + CurTrMeasAver[2]) / 2.0f;
+                        deltamin = (CurTrMeasMin[3] + CurTrMeasMin[2]) / 2.0f;
+                        deltamax = (CurTrMeasMax[3] + CurTrMeasMax[2]) / 2.0f;
+                    }
+
+                    for (int idx = 0; idx < 20; idx++)
+                    {
+                        CurTrMeasAver[idx] = CurTrMeasAver[idx + 20];
+                        CurTrMeasMin[idx] = CurTrMeasMin[idx + 20];
+                        CurTrMeasMax[idx] = CurTrMeasMax[idx + 20];
+                    }
+                }
+
+                if (deltamax < totalDeltaMax)
+                {
+                    totalDeltaMax = deltamax;
+                }
+                if (deltamin < totalDeltaMin)
+                {
+                    totalDeltaMin = deltamin;
+                }
+                if (deltaav < totalDeltaAver)
+                {
+                    totalDeltaAver = deltaav;
+                }
+                RezExist = true;
+            }
+            if (!RezExist)
+            {
+                deltamax = 100.0f;
+            }
+
+            RectangleF RTotal = new RectangleF();
+            RectangleF RCurrent = new RectangleF();
+
+            RTotal.X = SpectrumsWindowConfig.X0;
+            RTotal.Y = SpectrumsWindowConfig.Y0;
+            RTotal.Width = SpectrumsWindowConfig.Width;
+            RTotal.Height = SpectrumsWindowConfig.Height;
+
+            g.SetClip(new RectangleF(SpectrumsWindowConfig.X0, SpectrumsWindowConfig.Y0, SpectrumsWindowConfig.Width, SpectrumsWindowConfig.Height));
+            g.DrawLine(pWhite, SpectrumsWindowConfig.X0, ConvertYToPixel(TransmValue - (TransmLimit)), SpectrumsWindowConfig.X1, ConvertYToPixel(TransmValue - (TransmLimit)));
+            g.DrawLine(pWhite, SpectrumsWindowConfig.X0, ConvertYToPixel(TransmValue + (TransmLimit)), SpectrumsWindowConfig.X1, ConvertYToPixel(TransmValue + (TransmLimit)));
+            g.DrawLine(yPen, SpectrumsWindowConfig.X0, ConvertYToPixel(TransmValue - (2.0f * TransmLimit)), SpectrumsWindowConfig.X1, ConvertYToPixel(TransmValue - (2.0f * TransmLimit)));
+            g.DrawLine(yPen, SpectrumsWindowConfig.X0, ConvertYToPixel(TransmValue + (2.0f * TransmLimit)), SpectrumsWindowConfig.X1, ConvertYToPixel(TransmValue + (2.0f * TransmLimit)));
+            PointF p1 = new PointF();
+            PointF p2 = new PointF();
+            p1.X = ConvertWaveLengthToPixel(TransmWaveL);
+            p1.Y = ConvertYToPixel(TransmValue - (TransmLimit));
+            p2.X = ConvertWaveLengthToPixel(TransmWaveR);
+            p2.Y = ConvertYToPixel(TransmValue - (TransmLimit));
+            RCurrent.X = p1.X + 2;
+            RCurrent.Y = ConvertYToPixel(TransmValue + (TransmLimit)) + 2;
+            RCurrent.Width = p2.X - p1.X - 4;
+            RCurrent.Height = ConvertYToPixel(TransmValue - (TransmLimit)) - ConvertYToPixel(TransmValue + (TransmLimit)) - 4;
+            p1.Y = p1.Y - 1;
+            p2.Y = p2.Y - 1;
+            g.DrawLine(rPen, p1, p2);
+            p1.Y = p1.Y + 2;
+            p2.Y = p2.Y + 2;
+            g.DrawLine(rPen, p1, p2);
+            p1.Y = ConvertYToPixel(TransmValue + (TransmLimit));
+            p2.Y = ConvertYToPixel(TransmValue + (TransmLimit));
+            p1.Y = p1.Y - 1;
+            p2.Y = p2.Y - 1;
+            g.DrawLine(rPen, p1, p2);
+            p1.Y = p1.Y + 2;
+            p2.Y = p2.Y + 2;
+            g.DrawLine(rPen, p1, p2);
+            p1.Y = ConvertYToPixel(TransmValue - (2.0f * TransmLimit));
+            p2.Y = ConvertYToPixel(TransmValue - (2.0f * TransmLimit));
+            g.DrawLine(oPen, p1, p2);
+            p1.Y = ConvertYToPixel(TransmValue + (2.0f * TransmLimit));
+            p2.Y = ConvertYToPixel(TransmValue + (2.0f * TransmLimit));
+            g.DrawLine(oPen, p1, p2);
+
+            p1.X = ConvertWaveLengthToPixel(TransmWaveL);
+            p1.Y = ConvertYToPixel(TransmValue - (TransmLimit));
+            p2.X = ConvertWaveLengthToPixel(TransmWaveL);
+            p2.Y = ConvertYToPixel(TransmValue + (TransmLimit));
+            g.DrawLine(rPen, p1, p2);
+
+            p1.X = ConvertWaveLengthToPixel(TransmWaveR);
+            p2.X = ConvertWaveLengthToPixel(TransmWaveR);
+            g.DrawLine(rPen, p1, p2);
+
+            StringFormat stringFormat = new StringFormat();
+            stringFormat.Alignment = StringAlignment.Near;
+            stringFormat.LineAlignment = StringAlignment.Center;
+            g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+            Font rializedFont1 = new Font("Tahoma", 18, FontStyle.Regular);
+            Font rializedFont2 = new Font("Tahoma", 18, FontStyle.Bold);
+            string strMin = "Min = ";
+            string strMax = "Max = ";
+            string strdB = "; ";
+            RTotal.Width = g.MeasureString(strTransmCur, rializedFont1).Width;
+            RTotal.Height = g.MeasureString(strTransmCur, rializedFont1).Height;
+            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL);
+            RTotal.Y = ConvertYToPixel(TransmValue + (TransmLimit)) - (2.0f * RTotal.Height);
+            g.DrawString(strTransmCur, rializedFont1, Brushes.Black, RTotal, stringFormat);
+            RTotal.Width = g.MeasureString(string.Format("{0,4:f1}", deltaav) + strdB, rializedFont2).Width;
+            RTotal.Height = g.MeasureString(string.Format("{0,4:f1}", deltaav) + strdB, rializedFont2).Height;
+            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL);
+            RTotal.Y = ConvertYToPixel(TransmValue + (TransmLimit)) - RTotal.Height;
+            if (deltaav < TransmLimit)
+            {
+                g.DrawString(string.Format("{0,4:f1}", deltaav) + strdB, rializedFont2, Brushes.YellowGreen, RTotal, stringFormat);
+                g.FillRectangle(Brushes.Green, RCurrent);
+            }
+            else if (deltaav < (2.0f * TransmLimit))
+            {
+                g.DrawString(string.Format("{0,4:f1}", deltaav) + strdB, rializedFont2, Brushes.Orange, RTotal, stringFormat);
+                g.FillRectangle(Brushes.Orange, RCurrent);
+            }
+            else
+            {
+                g.DrawString(string.Format("{0,4:f1}", deltaav) + strdB, rializedFont2, Brushes.Red, RTotal, stringFormat);
+                g.FillRectangle(Brushes.Red, RCurrent);
+            }
+            float averWidth = RTotal.Width;
+            RTotal.Width = g.MeasureString(strMin + string.Format("{0,4:f1}", deltamin) + strdB, rializedFont2).Width;
+            RTotal.Height = g.MeasureString(strMin + string.Format("{0,4:f1}", deltamin) + strdB, rializedFont2).Height;
+            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL) + averWidth;
+            RTotal.Y = ConvertYToPixel(TransmValue + (TransmLimit)) - RTotal.Height;
+            if (deltamin < TransmLimit)
+            {
+                g.DrawString(strMin + string.Format("{0,4:f1}", deltamin) + strdB, rializedFont2, Brushes.YellowGreen, RTotal, stringFormat);
+            }
+            else if (deltamin < (2.0f * TransmLimit))
+            {
+                g.DrawString(strMin + string.Format("{0,4:f1}", deltamin) + strdB, rializedFont2, Brushes.Orange, RTotal, stringFormat);
+            }
+            else
+            {
+                g.DrawString(strMin + string.Format("{0,4:f1}", deltamin) + strdB, rializedFont2, Brushes.Red, RTotal, stringFormat);
+            }
+            float minWidth = RTotal.Width;
+            RTotal.Width = g.MeasureString(strMax + string.Format("{0,4:f1}", deltamax), rializedFont2).Width;
+            RTotal.Height = g.MeasureString(strMax + string.Format("{0,4:f1}", deltamax), rializedFont2).Height;
+            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL) + averWidth + minWidth;
+            RTotal.Y = ConvertYToPixel(TransmValue + (TransmLimit)) - RTotal.Height;
+            if (deltamax < TransmLimit)
+            {
+                g.DrawString(strMax + string.Format("{0,4:f1}", deltamax), rializedFont2, Brushes.YellowGreen, RTotal, stringFormat);
+            }
+            else if (deltamax < (2.0f * TransmLimit))
+            {
+                g.DrawString(strMax + string.Format("{0,4:f1}", deltamax), rializedFont2, Brushes.Orange, RTotal, stringFormat);
+            }
+            else
+            {
+                g.DrawString(strMax + string.Format("{0,4:f1}", deltamax), rializedFont2, Brushes.Red, RTotal, stringFormat);
+            }
+            RTotal.Width = g.MeasureString(strTransmTotal, rializedFont1).Width;
+            RTotal.Height = g.MeasureString(strTransmTotal, rializedFont1).Height;
+            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL);
+            RTotal.Y = ConvertYToPixel(TransmValue - (TransmLimit));
+            g.DrawString(strTransmTotal, rializedFont1, Brushes.Black, RTotal, stringFormat);
+            RTotal.Width = g.MeasureString(string.Format("{0,4:f1}", totalDeltaAver) + strdB, rializedFont2).Width;
+            RTotal.Height = g.MeasureString(string.Format("{0,4:f1}", totalDeltaAver) + strdB, rializedFont2).Height;
+            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL);
+            RTotal.Y = ConvertYToPixel(TransmValue - (TransmLimit)) + RTotal.Height;
+            if (totalDeltaAver < TransmLimit)
+            {
+                g.DrawString(string.Format("{0,4:f1}", totalDeltaAver) + strdB, rializedFont2, Brushes.YellowGreen, RTotal, stringFormat);
+            }
+            else if (totalDeltaAver < (2.0f * TransmLimit))
+            {
+                g.DrawString(string.Format("{0,4:f1}", totalDeltaAver) + strdB, rializedFont2, Brushes.Orange, RTotal, stringFormat);
+            }
+            else
+            {
+                g.DrawString(string.Format("{0,4:f1}", totalDeltaAver) + strdB, rializedFont2, Brushes.Red, RTotal, stringFormat);
+            }
+            averWidth = RTotal.Width;
+            RTotal.Width = g.MeasureString(strMin + string.Format("{0,4:f1}", deltamin) + strdB, rializedFont2).Width;
+            RTotal.Height = g.MeasureString(strMin + string.Format("{0,4:f1}", deltamin) + strdB, rializedFont2).Height;
+            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL) + averWidth;
+            RTotal.Y = ConvertYToPixel(TransmValue - (TransmLimit)) + RTotal.Height;
+            if (totalDeltaMin < TransmLimit)
+            {
+                g.DrawString(strMin + string.Format("{0,4:f1}", totalDeltaMin) + strdB, rializedFont2, Brushes.YellowGreen, RTotal, stringFormat);
+            }
+            else if (totalDeltaMin < (2.0f * TransmLimit))
+            {
+                g.DrawString(strMin + string.Format("{0,4:f1}", totalDeltaMin) + strdB, rializedFont2, Brushes.Orange, RTotal, stringFormat);
+            }
+            else
+            {
+                g.DrawString(strMin + string.Format("{0,4:f1}", totalDeltaMin) + strdB, rializedFont2, Brushes.Red, RTotal, stringFormat);
+            }
+            minWidth = RTotal.Width;
+            RTotal.Width = g.MeasureString(strMax + string.Format("{0,4:f1}", totalDeltaMax), rializedFont2).Width;
+            RTotal.Height = g.MeasureString(strMax + string.Format("{0,4:f1}", totalDeltaMax), rializedFont2).Height;
+            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL) + averWidth + minWidth;
+            RTotal.Y = ConvertYToPixel(TransmValue - (TransmLimit)) + RTotal.Height;
+            if (totalDeltaMax < TransmLimit)
+            {
+                g.DrawString(strMax + string.Format("{0,4:f1}", totalDeltaMax), rializedFont2, Brushes.YellowGreen, RTotal, stringFormat);
+            }
+            else if (totalDeltaMax < (2.0f * TransmLimit))
+            {
+                g.DrawString(strMax + string.Format("{0,4:f1}", totalDeltaMax), rializedFont2, Brushes.Orange, RTotal, stringFormat);
+            }
+            else
+            {
+                g.DrawString(strMax + string.Format("{0,4:f1}", totalDeltaMax), rializedFont2, Brushes.Red, RTotal, stringFormat);
+            }
+            g.ResetClip();
+
+        }
+
+        private void DrawFilmAnalisys(Graphics g)
+        {
+            if (!GlobVar.FilmMeasurementShow)
+            {
+                return;
+            }
+
+            g.DrawImage(pngSpectrumInfoBackGround, new RectangleF(SpectrumsWindowConfig.X0, SpectrumsWindowConfig.Y0, pngSpectrumInfoBackGround.Width, pngSpectrumInfoBackGround.Height));
+            g.DrawImage(pngSpectrumInfoBackGround, new RectangleF(SpectrumsWindowConfig.X0, (SpectrumsWindowConfig.Y0 + pngSpectrumInfoBackGround.Height), pngSpectrumInfoBackGround.Width, pngSpectrumInfoBackGround.Height));
+            g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+            StringFormat stringFormat = new StringFormat();
+            stringFormat.Alignment = StringAlignment.Near;
+            stringFormat.LineAlignment = StringAlignment.Center;
+            RectangleF rFilmInfo = new RectangleF();
+            Font rializedFont1 = new Font("Tahoma", 8, FontStyle.Italic);
+            Font rializedFont2 = new Font("Tahoma", 10, FontStyle.Bold);
+            Font rializedFont3 = new Font("Arial", 10, FontStyle.Regular);
+            rFilmInfo.X = SpectrumsWindowConfig.X0 + 220;
+            rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 5;
+            rFilmInfo.Width = g.MeasureString(strFilmHelp5, rializedFont3).Width;
+            rFilmInfo.Height = g.MeasureString(strFilmHelp5, rializedFont3).Height;
+            g.DrawString(strFilmHelp1, rializedFont3, Brushes.Gray, rFilmInfo, stringFormat);
+            rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 25;
+            g.DrawString(strFilmHelp2, rializedFont3, Brushes.Gray, rFilmInfo, stringFormat);
+            rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 45;
+            g.DrawString(strFilmHelp3, rializedFont3, Brushes.Gray, rFilmInfo, stringFormat);
+            rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 65;
+            g.DrawString(strFilmHelp4, rializedFont3, Brushes.Gray, rFilmInfo, stringFormat);
+            rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 85;
+            g.DrawString(strFilmHelp5, rializedFont3, Brushes.Gray, rFilmInfo, stringFormat);
+            rFilmInfo.X = SpectrumsWindowConfig.X0 + (10);
+            rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 5;
+            rFilmInfo.Width = g.MeasureString(strFilmTheoreticalSpectrum, rializedFont2).Width;
+            rFilmInfo.Height = g.MeasureString(strFilmTheoreticalSpectrum, rializedFont2).Height;
+            g.DrawString(strFilmTheoreticalSpectrum, rializedFont2, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+            string fp = strFilmMaterial;
+            switch (GlobVar.FilmTheoreticalNSource)
+            {
+                case 1:
+                    fp = strFilmMaterial + TF.TFM[TF.TFM_Selected_Number].Name;
+                    break;
+                case 2:
+                    fp = strFilmN + string.Format("{0,4:f2}", fmnT.n);
+                    break;
+                case 3:
+                    fp = strFilmMaterial;
+                    break;
+            }
+            rFilmInfo.X = SpectrumsWindowConfig.X0 + (10);
+            rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 25;
+            rFilmInfo.Width = pngSpectrumInfoBackGround.Width - 12;
+            rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
+            g.DrawString(fp, rializedFont1, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+            switch (GlobVar.SubstrateTheoreticalNSource)
+            {
+                case 1:
+                    fp = strSubstrateMaterial + TS.TFM[TS.TFM_Selected_Number].Name;
+                    break;
+                case 2:
+                    fp = strSubstrateN + string.Format("{0,4:f2}", smnT.n);
+                    break;
+                case 3:
+                    fp = strSubstrateMaterial;
+                    break;
+            }
+            rFilmInfo.X = SpectrumsWindowConfig.X0 + (10);
+            rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 45;
+            rFilmInfo.Width = pngSpectrumInfoBackGround.Width - 12;
+            rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
+            g.DrawString(fp, rializedFont1, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+            fp = strFilmThickness + string.Format("{0,4:f1}", fthick.d) + " nm";
+            rFilmInfo.X = SpectrumsWindowConfig.X0 + (10);
+            rFilmInfo.Y = SpectrumsWindowConfig.Y0 + (15 + 5 + 45);
+            rFilmInfo.Width = pngSpectrumInfoBackGround.Width - 10;
+            rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
+            g.DrawString(fp, rializedFont1, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+            rFilmInfo.X = SpectrumsWindowConfig.X0 + (10);
+            rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 5 + pngSpectrumInfoBackGround.Height;
+            rFilmInfo.Width = g.MeasureString(strFilmMeasurement, rializedFont2).Width;
+            rFilmInfo.Height = g.MeasureString(strFilmMeasurement, rializedFont2).Height;
+            g.DrawString(strFilmMeasurement, rializedFont2, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+            if (MF.Extrem1_Sel)
+            {
+                fp = "λ1 = " + string.Format("{0,4:f1}", MF.Extrem1_L) + "  A1 = " + string.Format("{0,4:f1}", MF.Extrem1_A);
+                rFilmInfo.X = SpectrumsWindowConfig.X0 + (15);
+                rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 25 + pngSpectrumInfoBackGround.Height;
+                rFilmInfo.Width = g.MeasureString(fp, rializedFont1).Width;
+                rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
+                g.DrawString(fp, rializedFont1, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+            }
+            if (MF.Extrem2_Sel)
+            {
+                fp = "λ2 = " + string.Format("{0,4:f1}", MF.Extrem2_L) + "  A2 = " + string.Format("{0,4:f1}", MF.Extrem2_A);
+                rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 45 + pngSpectrumInfoBackGround.Height;
+                rFilmInfo.Width = g.MeasureString(fp, rializedFont1).Width;
+                rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
+                g.DrawString(fp, rializedFont1, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+            }
+            if (MF.Extrem1_Sel && MF.Extrem2_Sel)
+            {
+                fp = strFilmThickness + string.Format("{0,4:f1}", MF.Film_d);
+                rFilmInfo.Y = SpectrumsWindowConfig.Y0 + (15 + 5 + 45) + pngSpectrumInfoBackGround.Height;
+                rFilmInfo.Width = g.MeasureString(fp, rializedFont1).Width;
+                rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
+                g.DrawString(fp, rializedFont1, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+            }
+        }
+	}
+}

@@ -1,0 +1,657 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Drawing.Printing;
+namespace SOLMERIO
+{
+    public partial class SpectrumsViewer : UserControl
+    {
+        // ________________________________________________________
+        //  Private Methods:
+        // ________________________________________________________
+        private void DrawMeasurement(Graphics g)
+        {
+            if (this.MeasurementsConfig.IsHidden)
+                return;
+
+            switch (this.MouseCursorFunction)
+            {
+                case MouseCursorFunction.Peak:
+                case MouseCursorFunction.Start:
+                    {
+                        float BackGroundWidth;
+                        float StartLimit = 10.0f;
+
+                        if (MeasurementsConfig.IsStartingPointFixed)
+                            BackGroundWidth = pngMeasurementBackGroundLong.Width;
+                        else
+                            BackGroundWidth = pngMeasurementBackGroundShort.Width;
+
+                        float BackGroundHeight = pngMeasurementBackGroundShort.Height;
+                        RectangleF Frame1 = new RectangleF(this.MeasurementsConfig.PixelX1, this.MeasurementsConfig.PixelY1 - BackGroundHeight, BackGroundWidth, BackGroundHeight);
+
+                        if (this.MeasurementsConfig.IsReversVertical)
+                            Frame1.Y = Frame1.Y + BackGroundHeight;
+
+                        if (this.MeasurementsConfig.IsReversHorizontal)
+                            Frame1.X = Frame1.X - BackGroundWidth;
+
+                        RectangleF FrameImage;
+
+                        if (MeasurementsConfig.IsStartingPointFixed)
+                            FrameImage = new RectangleF(MeasurementsConfig.PixelX1, MeasurementsConfig.PixelY1 - pngMeasurementBackGroundLong.Height,
+                                        pngMeasurementBackGroundLong.Width, pngMeasurementBackGroundLong.Height);
+                        else
+                            FrameImage = new RectangleF(MeasurementsConfig.PixelX1, MeasurementsConfig.PixelY1 - pngMeasurementBackGroundShort.Height,
+                                        pngMeasurementBackGroundShort.Width, pngMeasurementBackGroundShort.Height);
+
+                        if (this.MeasurementsConfig.IsReversVertical)
+                            FrameImage.Y = FrameImage.Y + pngMeasurementBackGroundShort.Height;
+
+                        if (this.MeasurementsConfig.IsReversHorizontal)
+                            if (MeasurementsConfig.IsStartingPointFixed)
+                                FrameImage.X = FrameImage.X - pngMeasurementBackGroundLong.Width;
+                            else
+                                FrameImage.X = FrameImage.X - pngMeasurementBackGroundShort.Width;
+
+                        if (MeasurementsConfig.IsStartingPointFixed)
+                            g.DrawImage(pngMeasurementBackGroundLong, FrameImage);
+                        else
+                            g.DrawImage(pngMeasurementBackGroundShort, FrameImage);
+
+                        Pen PenDashLine = new Pen(Brushes.SteelBlue);
+                        PenDashLine.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
+                        g.DrawLine(PenDashLine, this.MeasurementsConfig.PixelX1 - 20, this.MeasurementsConfig.PixelY1, this.MeasurementsConfig.PixelX1 + 20, this.MeasurementsConfig.PixelY1);
+                        g.DrawLine(PenDashLine, this.MeasurementsConfig.PixelX1, this.MeasurementsConfig.PixelY1 - 20, this.MeasurementsConfig.PixelX1, this.MeasurementsConfig.PixelY1 + 20);
+
+                        RectangleF FrameMark = new RectangleF(this.MeasurementsConfig.PixelX1 - 8, this.MeasurementsConfig.PixelY1 - 8, pngMeasurementBackGroundPoint.Width, pngMeasurementBackGroundPoint.Height);
+                        g.DrawImage(pngMeasurementBackGroundPoint, FrameMark);
+
+                        if (MeasurementsConfig.IsStartingPointFixed)
+                        {
+                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PixelX0 - 20, this.MeasurementsConfig.PixelY0, this.MeasurementsConfig.PixelX0 + 20, this.MeasurementsConfig.PixelY0);
+                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PixelX0, this.MeasurementsConfig.PixelY0 - 20, this.MeasurementsConfig.PixelX0, this.MeasurementsConfig.PixelY0 + 20);
+
+                            FrameMark = new RectangleF(this.MeasurementsConfig.PixelX0 - 8, this.MeasurementsConfig.PixelY0 - 8, pngMeasurementBackGroundPoint.Width, pngMeasurementBackGroundPoint.Height);
+                            g.DrawImage(pngMeasurementBackGroundPoint, FrameMark);
+
+                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PixelX0, this.MeasurementsConfig.PixelY0, this.MeasurementsConfig.PixelX1, this.MeasurementsConfig.PixelY1);
+                        }
+
+                        Font MyFont = new Font("Tahoma", 8, FontStyle.Italic);
+
+                        if (MeasurementsConfig.IsStartingPointFixed)
+                        {
+                            Frame1.X = Frame1.X + StartLimit;
+                            Frame1.Y = Frame1.Y - MyFont.Height / 2;
+
+                            g.DrawString(string.Format("λ = {0,1:f1} Δλ = {1,1:f1}", this.MeasurementsConfig.L1,
+                                        this.MeasurementsConfig.L1 - this.MeasurementsConfig.L0), MyFont, Brushes.Black, Frame1, this.sfVCenterHLeft);
+
+                            Frame1.Y = Frame1.Y + MyFont.Height;
+                            g.DrawString(string.Format("A = {0,1:f2} ΔA = {1,1:f2}", this.MeasurementsConfig.I1,
+                                        this.MeasurementsConfig.I1 - this.MeasurementsConfig.I0), MyFont, Brushes.SteelBlue, Frame1, this.sfVCenterHLeft);
+                        }
+                        else
+                        {
+                            Frame1.X = Frame1.X + StartLimit;
+                            Frame1.Y = Frame1.Y - MyFont.Height / 2;
+                            g.DrawString(string.Format("λ = {0,1:f1}", this.MeasurementsConfig.L1), MyFont, Brushes.Black, Frame1, this.sfVCenterHLeft);
+                            Frame1.Y = Frame1.Y + MyFont.Height;
+                            g.DrawString(string.Format("A = {0,1:f2}", this.MeasurementsConfig.I1), MyFont, Brushes.SteelBlue, Frame1, this.sfVCenterHLeft);
+                        }
+                    }
+                    break;
+
+                case MouseCursorFunction.ManualPeakDetection:
+                    {
+                        if (this.MeasurementsConfig.IsPeakDetected)
+                        {
+                            Pen PenDashLine = new Pen(Brushes.SteelBlue);
+                            PenDashLine.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
+
+                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakLeftPixel.X - 20, this.MeasurementsConfig.PixelY1, this.MeasurementsConfig.PeakLeftPixel.X + 20, this.MeasurementsConfig.PixelY1);
+                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakLeftPixel.X, this.MeasurementsConfig.PixelY1 - 20, this.MeasurementsConfig.PeakLeftPixel.X, this.MeasurementsConfig.PixelY1 + 20);
+                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakRightPixel.X - 20, this.MeasurementsConfig.PixelY1, this.MeasurementsConfig.PeakRightPixel.X + 20, this.MeasurementsConfig.PixelY1);
+                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakRightPixel.X, this.MeasurementsConfig.PixelY1 - 20, this.MeasurementsConfig.PeakRightPixel.X, this.MeasurementsConfig.PixelY1 + 20);
+                            if (!this.MeasurementsConfig.IsHidden)
+                            {
+                                g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakCenterPixel.X - 20, this.MeasurementsConfig.PeakCenterPixel.Y, this.MeasurementsConfig.PeakCenterPixel.X + 20, this.MeasurementsConfig.PeakCenterPixel.Y);
+                                g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakCenterPixel.X, this.MeasurementsConfig.PeakCenterPixel.Y - 20, this.MeasurementsConfig.PeakCenterPixel.X, this.MeasurementsConfig.PeakCenterPixel.Y + 20);
+                            }
+
+                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakLeftPixel.X, this.MeasurementsConfig.PixelY1, this.MeasurementsConfig.PeakRightPixel.X, this.MeasurementsConfig.PixelY1);
+                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakCenterPixel.X, this.MeasurementsConfig.PixelY1, this.MeasurementsConfig.PeakCenterPixel.X, this.MeasurementsConfig.PeakCenterPixel.Y);
+
+                            RectangleF Frame2 = new RectangleF(this.MeasurementsConfig.PeakLeftPixel.X - 8, this.MeasurementsConfig.PixelY1 - 8, pngMeasurementBackGroundPoint.Width, pngMeasurementBackGroundPoint.Height);
+                            g.DrawImage(pngMeasurementBackGroundPoint, Frame2);
+                            Frame2 = new RectangleF(this.MeasurementsConfig.PeakRightPixel.X - 8, this.MeasurementsConfig.PixelY1 - 8, pngMeasurementBackGroundPoint.Width, pngMeasurementBackGroundPoint.Height);
+                            g.DrawImage(pngMeasurementBackGroundPoint, Frame2);
+                            if (!this.MeasurementsConfig.IsHidden)
+                            {
+                                Frame2 = new RectangleF(this.MeasurementsConfig.PeakCenterPixel.X - 8, this.MeasurementsConfig.PeakCenterPixel.Y - 8, pngMeasurementBackGroundPoint.Width, pngMeasurementBackGroundPoint.Height);
+                                g.DrawImage(pngMeasurementBackGroundPoint, Frame2);
+                            }
+
+                            RectangleF Frame1 = new RectangleF(this.MeasurementsConfig.PeakRightPixel.X,
+                                this.MeasurementsConfig.PixelY1 - pngMeasurementBackGroundShort.Height,
+                                pngMeasurementBackGroundShort.Width,
+                                pngMeasurementBackGroundShort.Height);
+
+                            RectangleF Frame3 = new RectangleF(this.MeasurementsConfig.PeakCenterPixel.X - 120,
+                                this.MeasurementsConfig.PeakCenterPixel.Y - pngMeasurementBackGroundLong.Height,
+                                pngMeasurementBackGroundLong.Width,
+                                pngMeasurementBackGroundLong.Height);
+
+                            if (this.MeasurementsConfig.IsReversHorizontal)
+                                Frame1.X = Frame1.X - pngMeasurementBackGroundShort.Width;
+
+                            if (this.MeasurementsConfig.IsReversHorizontal)
+                                Frame3.Y = Frame3.Y + pngMeasurementBackGroundShort.Height;
+
+                            g.DrawImage(pngMeasurementBackGroundShort, Frame1);
+                            if (!this.MeasurementsConfig.IsHidden)
+                            {
+                                g.DrawImage(pngMeasurementBackGroundLong, Frame3);
+                            }
+
+                            StringFormat sfVCenterHLeft = new StringFormat();
+                            sfVCenterHLeft.Alignment = StringAlignment.Near;
+                            sfVCenterHLeft.LineAlignment = StringAlignment.Near;
+
+                            Frame1.X = Frame1.X + 10;
+                            Frame1.Y = Frame1.Y + 10;
+                            Font MyFont = new Font("Tahoma", 8, FontStyle.Italic);
+
+                            g.DrawString(string.Format("Δλ = {0,1:f1}", this.MeasurementsConfig.dL), MyFont, Brushes.Black, Frame1, sfVCenterHLeft);
+                            Frame1.Y = Frame1.Y + 16;
+                            g.DrawString(string.Format("A/M = {0,1:f2}", this.MeasurementsConfig.Ratio), MyFont, Brushes.SteelBlue, Frame1, sfVCenterHLeft);
+
+                            Frame3.X = Frame3.X + 10;
+                            Frame3.Y = Frame3.Y + 10;
+                            g.DrawString(string.Format("λc = {0,1:f1}", this.MeasurementsConfig.PeakCenter.X), MyFont, Brushes.Black, Frame3, sfVCenterHLeft);
+                            float TempY = Frame3.Y;
+                            Frame3.Y = Frame3.Y + 16;
+                            g.DrawString(string.Format("Ac = {0,1:f2}", this.MeasurementsConfig.PeakCenter.Y), MyFont, Brushes.SteelBlue, Frame3, sfVCenterHLeft);
+
+                            Frame3.Y = TempY;
+                            Frame3.X = Frame3.X + 60;
+                            g.DrawString(string.Format("λm = {0,1:f1}", this.MeasurementsConfig.PeakMax.X), MyFont, Brushes.Black, Frame3, sfVCenterHLeft);
+                            Frame3.Y = Frame3.Y + 16;
+                            g.DrawString(string.Format("Am = {0,1:f2}", this.MeasurementsConfig.PeakMax.Y), MyFont, Brushes.SteelBlue, Frame3, sfVCenterHLeft);
+                        }
+
+                    }
+                    break;
+            }
+        }
+        private void PrintGrid(Graphics g, PrintPageEventArgs e)
+        {
+            int left = e.MarginBounds.Left;
+            float top = e.MarginBounds.Top;
+            float width = e.MarginBounds.Width;
+            float height = e.MarginBounds.Height;
+
+            g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+            Pen PenDotted = new Pen(Brushes.LightGray);
+            PenDotted.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
+
+            PointF p = new PointF();
+            p.X = e.MarginBounds.Left +
+                        ((float)this.SpectrumsWindowConfig.ReferencePoint.X - (float)this.SpectrumsWindowConfig.XMin) / ((float)this.SpectrumsWindowConfig.XMax - (float)this.SpectrumsWindowConfig.XMin) * e.MarginBounds.Width;
+            p.Y = e.MarginBounds.Top + e.MarginBounds.Height;
+
+            float DeltaWaveLenght2Pixel = e.MarginBounds.Width * ((float)this.SpectrumsWindowConfig.DeltaX) / ((float)this.SpectrumsWindowConfig.XMax - (float)this.SpectrumsWindowConfig.XMin) / 10;
+            float DeltaY2Pixel = 0.1f * e.MarginBounds.Height * (float)this.SpectrumsWindowConfig.DeltaY / ((float)this.SpectrumsWindowConfig.YMax - (float)this.SpectrumsWindowConfig.YMin);
+
+            float count = 0;
+            while (p.X <= e.MarginBounds.Left + e.MarginBounds.Width)
+            {
+                if (count % 10 == 0)
+                {
+                    g.DrawLine(Pens.Gray, p.X, p.Y, p.X, p.Y + 10);
+                    g.DrawLine(PenDotted, p.X, e.MarginBounds.Top, p.X, e.MarginBounds.Top + e.MarginBounds.Height);
+                    g.DrawString(String.Format("{0}", (float)(this.SpectrumsWindowConfig.ReferencePoint.X + ((float)count / 10 * this.SpectrumsWindowConfig.DeltaX))),
+                              new Font(this.SpectrumsWindowConfig.FontFamily, this.SpectrumsWindowConfig.FontSize, FontStyle.Bold),
+                              Brushes.Gray,
+                              new RectangleF(p.X - this.SpectrumsWindowConfig.TextWidth / 2,
+                                             p.Y + 10,
+                                             this.SpectrumsWindowConfig.TextWidth,
+                                             this.SpectrumsWindowConfig.TextHeight),
+                              sfVCenterHCenter);
+                }
+                else
+                {
+                    if (count % 5 == 0)
+                    {
+                        g.DrawLine(Pens.Gray, p.X, p.Y, p.X, p.Y + 6);
+                    }
+                    else
+                    {
+                        g.DrawLine(Pens.Gray, p.X, p.Y, p.X, p.Y + 3);
+                    }
+                }
+
+                count = count + 1;
+                p.X = p.X + DeltaWaveLenght2Pixel;
+            }
+
+            count = 0;
+            p.X = e.MarginBounds.Left +
+                        ((float)this.SpectrumsWindowConfig.ReferencePoint.X - (float)this.SpectrumsWindowConfig.XMin) / ((float)this.SpectrumsWindowConfig.XMax - (float)this.SpectrumsWindowConfig.XMin) * e.MarginBounds.Width;
+            while (p.X >= e.MarginBounds.Left)
+            {
+                if (count % 5 == 0)
+                {
+                    g.DrawLine(Pens.Gray, p.X, p.Y, p.X, p.Y + 6);
+                }
+                else
+                {
+                    g.DrawLine(Pens.Gray, p.X, p.Y, p.X, p.Y + 3);
+                }
+
+                count = count + 1;
+                p.X = p.X - DeltaWaveLenght2Pixel;
+            }
+
+            count = 0;
+            p.X = e.MarginBounds.Left;
+            p.Y = top + height - ((float)this.SpectrumsWindowConfig.ReferencePoint.Y - (float)this.SpectrumsWindowConfig.YMin) / ((float)this.SpectrumsWindowConfig.YMax - (float)this.SpectrumsWindowConfig.YMin) * height;
+            while (p.Y <= e.MarginBounds.Top + e.MarginBounds.Height)
+            {
+                if (count % 5 == 0)
+                {
+                    g.DrawLine(Pens.Gray, p.X, p.Y, p.X - 6, p.Y);
+                }
+                else
+                {
+                    g.DrawLine(Pens.Gray, p.X, p.Y, p.X - 3, p.Y);
+                }
+
+                count = count + 1;
+                p.Y = p.Y + DeltaY2Pixel;
+            }
+
+            count = 0;
+            p.Y = top + height - ((float)this.SpectrumsWindowConfig.ReferencePoint.Y - (float)this.SpectrumsWindowConfig.YMin) / ((float)this.SpectrumsWindowConfig.YMax - (float)this.SpectrumsWindowConfig.YMin) * height;
+            while (p.Y >= e.MarginBounds.Top)
+            {
+                if (count % 10 == 0)
+                {
+                    g.DrawLine(Pens.Gray, p.X, p.Y, p.X - 10, p.Y);
+                    g.DrawLine(PenDotted, p.X, p.Y, e.MarginBounds.Left + e.MarginBounds.Width, p.Y);
+                    g.DrawString(String.Format("{0}", (float)this.SpectrumsWindowConfig.ReferencePoint.Y + ((float)count / 10) * this.SpectrumsWindowConfig.DeltaY),
+                              new Font(this.SpectrumsWindowConfig.FontFamily, this.SpectrumsWindowConfig.FontSize, FontStyle.Bold),
+                              Brushes.Gray,
+                              new RectangleF(p.X - this.SpectrumsWindowConfig.TextWidth - 10,
+                                             p.Y - this.SpectrumsWindowConfig.TextHeight / 2,
+                                             this.SpectrumsWindowConfig.TextWidth,
+                                             this.SpectrumsWindowConfig.TextHeight),
+                              sfVCenterHCenter);
+                }
+
+                if (count % 5 == 0)
+                {
+                    g.DrawLine(Pens.Gray, p.X, p.Y, p.X - 6, p.Y);
+                }
+                else
+                {
+                    g.DrawLine(Pens.Gray, p.X, p.Y, p.X - 3, p.Y);
+                }
+
+                count = count + 1;
+                p.Y = p.Y - DeltaY2Pixel;
+            }
+
+            g.DrawRectangle((new Pen(Brushes.Gray)), e.MarginBounds.Left, e.MarginBounds.Top, e.MarginBounds.Width, e.MarginBounds.Height);
+        }
+        private void DrawGrid(Graphics g)
+        {
+            g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+            Pen PenDotted = new Pen(Brushes.LightGray);
+            PenDotted.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
+
+            PointF p = new PointF();
+            p.X = ConvertWaveLengthToPixel(this.SpectrumsWindowConfig.ReferencePoint.X);
+            p.Y = this.SpectrumsWindowConfig.Y1;
+            float DeltaWaveLenght2Pixel = ConvertDeltaWaveToDeltaPixel(this.SpectrumsWindowConfig.DeltaX) / 10;
+            float DeltaY2Pixel = (float)(ConvertDeltaYToDeltaPixel(this.SpectrumsWindowConfig.DeltaY));
+
+            float count = 0;
+            while (p.X <= this.SpectrumsWindowConfig.X1)
+            {
+                if (count % 10 == 0)
+                {
+                    g.DrawLine(Pens.White, p.X, p.Y, p.X, p.Y + 10);
+                    g.DrawLine(PenDotted, p.X, this.SpectrumsWindowConfig.Y0, p.X, this.SpectrumsWindowConfig.Y1);
+                    g.DrawString(String.Format("{0}", (float)(this.SpectrumsWindowConfig.ReferencePoint.X + ((float)count / 10 * this.SpectrumsWindowConfig.DeltaX))),
+                              new Font(this.SpectrumsWindowConfig.FontFamily, this.SpectrumsWindowConfig.FontSize, FontStyle.Bold),
+                              Brushes.White,
+                              new RectangleF(p.X - this.SpectrumsWindowConfig.TextWidth / 2,
+                                             p.Y + 10,
+                                             this.SpectrumsWindowConfig.TextWidth,
+                                             this.SpectrumsWindowConfig.TextHeight),
+                              sfVCenterHCenter);
+                }
+                else
+                {
+                    if (count % 5 == 0)
+                    {
+                        g.DrawLine(Pens.White, p.X, p.Y, p.X, p.Y + 6);
+                    }
+                    else
+                    {
+                        g.DrawLine(Pens.White, p.X, p.Y, p.X, p.Y + 3);
+                    }
+                }
+
+                count = count + 1;
+                p.X = p.X + DeltaWaveLenght2Pixel;
+            }
+
+            count = 0;
+            p.X = ConvertWaveLengthToPixel(this.SpectrumsWindowConfig.ReferencePoint.X);
+            while (p.X >= this.SpectrumsWindowConfig.X0)
+            {
+                if (count % 5 == 0)
+                {
+                    g.DrawLine(Pens.White, p.X, p.Y, p.X, p.Y + 6);
+                }
+                else
+                {
+                    g.DrawLine(Pens.White, p.X, p.Y, p.X, p.Y + 3);
+                }
+
+                count = count + 1;
+                p.X = p.X - DeltaWaveLenght2Pixel;
+            }
+
+            count = 0;
+            p.X = this.SpectrumsWindowConfig.X0;
+            p.Y = ConvertYToPixel(this.SpectrumsWindowConfig.ReferencePoint.Y);
+            while (p.Y <= this.SpectrumsWindowConfig.Y1)
+            {
+                if (count % 5 == 0)
+                {
+                    g.DrawLine(Pens.White, p.X, p.Y, p.X - 6, p.Y);
+                }
+                else
+                {
+                    g.DrawLine(Pens.White, p.X, p.Y, p.X - 3, p.Y);
+                }
+
+                count = count + 1;
+                p.Y = p.Y + DeltaY2Pixel;
+            }
+
+            count = 0;
+            p.Y = ConvertYToPixel(this.SpectrumsWindowConfig.ReferencePoint.Y);
+            while (p.Y >= this.SpectrumsWindowConfig.Y0)
+            {
+                if (count % 10 == 0)
+                {
+                    g.DrawLine(Pens.White, p.X, p.Y, p.X - 10, p.Y);
+                    g.DrawLine(PenDotted, p.X, p.Y, this.SpectrumsWindowConfig.X1, p.Y);
+                    g.DrawString(String.Format("{0}", (float)this.SpectrumsWindowConfig.ReferencePoint.Y + ((float)count / 10) * this.SpectrumsWindowConfig.DeltaY),
+                              new Font(this.SpectrumsWindowConfig.FontFamily, this.SpectrumsWindowConfig.FontSize, FontStyle.Bold),
+                              Brushes.White,
+                              new RectangleF(p.X - this.SpectrumsWindowConfig.TextWidth - 10,
+                                             p.Y - this.SpectrumsWindowConfig.TextHeight / 2,
+                                             this.SpectrumsWindowConfig.TextWidth,
+                                             this.SpectrumsWindowConfig.TextHeight),
+                              sfVCenterHCenter);
+                }
+
+                if (count % 5 == 0)
+                {
+                    g.DrawLine(Pens.White, p.X, p.Y, p.X - 6, p.Y);
+                }
+                else
+                {
+                    g.DrawLine(Pens.White, p.X, p.Y, p.X - 3, p.Y);
+                }
+
+                count = count + 1;
+                p.Y = p.Y - DeltaY2Pixel;
+            }
+
+            g.DrawRectangle((new Pen(Brushes.White)), this.SpectrumsWindowConfig.X0, this.SpectrumsWindowConfig.Y0,
+                                                      this.SpectrumsWindowConfig.Width, this.SpectrumsWindowConfig.Height);
+        }
+        private void DrawSpectrum(Graphics g, Spectrum s)
+        {
+            g.SetClip(new RectangleF(this.SpectrumsWindowConfig.X0, this.SpectrumsWindowConfig.Y0, this.SpectrumsWindowConfig.Width, this.SpectrumsWindowConfig.Height));
+
+            if (!s.Selected)
+            {
+                if (!s.IsHighlighted)
+                {
+                    g.DrawLines(s.pen, s.DecimatedSpectrum);
+                }
+                else
+                {
+                    Pen EnLargedPen = (Pen)s.pen.Clone();   // Pens are references objects that needs to be cloned!
+                    EnLargedPen.Width = EnLargedPen.Width + 2;
+                    EnLargedPen.Color = Color.FromArgb(255, EnLargedPen.Color);
+                    g.DrawLines(EnLargedPen, s.DecimatedSpectrum);
+                }
+            }
+            else
+            {
+                Pen EnLargedPen = (Pen)s.pen.Clone();           // Pens are references objects that needs to be cloned!
+                if (s.IsHighlighted)
+                {
+                    EnLargedPen.Width = EnLargedPen.Width + 2;
+                }
+                EnLargedPen.Color = Color.FromArgb(255, EnLargedPen.Color);
+                g.DrawLines(EnLargedPen, s.DecimatedSpectrum);
+            }
+
+            if (s.DecimatedSpectrum.Length <= 50)
+            {
+                for (int i = 0; i < s.DecimatedSpectrum.Length; i++)
+                {
+                    g.FillEllipse(new SolidBrush(s.pen.Color), s.DecimatedSpectrum[i].X - 3, s.DecimatedSpectrum[i].Y - 3, 6, 6);
+                }
+            }
+
+            g.ResetClip();
+        }
+        private void PrintSpectrum(Graphics g, Spectrum s, PrintPageEventArgs e)
+        {
+            int left = e.MarginBounds.Left;
+            float top = e.MarginBounds.Top;
+            float width = e.MarginBounds.Width;
+            float height = e.MarginBounds.Height;
+            g.SetClip(new RectangleF(e.MarginBounds.Left, e.MarginBounds.Top, e.MarginBounds.Width, e.MarginBounds.Height));
+
+            if (!s.Selected)
+            {
+                if (!s.IsHighlighted)
+                {
+                    g.DrawLines(s.pen, s.DecimatedSpectrum);
+                }
+                else
+                {
+                    Pen EnLargedPen = (Pen)s.pen.Clone();   // Pens are references objects that needs to be cloned!
+                    EnLargedPen.Width = EnLargedPen.Width + 2;
+                    EnLargedPen.Color = Color.FromArgb(255, EnLargedPen.Color);
+                    g.DrawLines(EnLargedPen, s.DecimatedSpectrum);
+                }
+            }
+            else
+            {
+                Pen EnLargedPen = (Pen)s.pen.Clone();           // Pens are references objects that needs to be cloned!
+                if (s.IsHighlighted)
+                {
+                    EnLargedPen.Width = EnLargedPen.Width + 2;
+                }
+                EnLargedPen.Color = Color.FromArgb(255, EnLargedPen.Color);
+                g.DrawLines(EnLargedPen, s.DecimatedSpectrum);
+            }
+
+            if (s.DecimatedSpectrum.Length <= 50)
+            {
+                for (int i = 0; i < s.DecimatedSpectrum.Length; i++)
+                {
+                    g.FillEllipse(new SolidBrush(s.pen.Color), s.DecimatedSpectrum[i].X - 3, s.DecimatedSpectrum[i].Y - 3, 6, 6);
+                }
+            }
+            g.ResetClip();
+        }
+        private void PrintSpectrums(Graphics g, PrintPageEventArgs e)
+        {
+            if (AP == null)
+                return;
+
+            // Update lookups tables for the printed page dimensions and displayed region
+            foreach (Spectrum s in AP.Spectrums)
+            {
+                s.CreateDecimatedSpectrum(ugdea.SpectrumsWindowConfig.IndexMin,
+                                          ugdea.SpectrumsWindowConfig.IndexMax,
+                                          ugdea.SpectrumsWindowConfig.YMin,
+                                          ugdea.SpectrumsWindowConfig.YMax,
+                                          e.MarginBounds.Left,
+                                          e.MarginBounds.Top,
+                                          e.MarginBounds.Width,
+                                          e.MarginBounds.Height,
+                                          ugdea.SpectrumsWindowConfig.OffSetXLeft,
+                                          ugdea.SpectrumsWindowConfig.OffSetXRight
+                                          );
+            }
+
+            // Display all the light spectrums
+            foreach (Spectrum s in AP.Spectrums)
+            {
+                if (s.SpectrumVisibility)
+                    PrintSpectrum(g, s, e);
+            }
+
+            // Restore the lookups tables for the window
+            foreach (Spectrum s in AP.Spectrums)
+            {
+                s.CreateDecimatedSpectrum(ugdea.SpectrumsWindowConfig.IndexMin,
+                                          ugdea.SpectrumsWindowConfig.IndexMax,
+                                          ugdea.SpectrumsWindowConfig.YMin,
+                                          ugdea.SpectrumsWindowConfig.YMax,
+                                          ugdea.SpectrumsWindowConfig.X0,
+                                          ugdea.SpectrumsWindowConfig.Y0,
+                                          ugdea.SpectrumsWindowConfig.Width,
+                                          ugdea.SpectrumsWindowConfig.Height,
+                                          ugdea.SpectrumsWindowConfig.OffSetXLeft,
+                                          ugdea.SpectrumsWindowConfig.OffSetXRight);
+            }
+        }
+        private void DrawSpectrums(Graphics g)
+        {
+            if (AP == null)
+                return;
+
+            // Find references
+            int idx = 1;
+            bool ReadSpectrumPresent = false;
+            for (var i = 0; i < AP.Spectrums.Count; i++)
+            {
+                if (AP.Spectrums[i].Type == SpectrumType.OnlyRead)
+                {
+                    idx = i;
+                    ReadSpectrumPresent = true;
+                    continue;
+                }
+            }
+
+            // Display all spectrums
+            foreach (Spectrum s in AP.Spectrums)
+            {
+                if (s.Type != SpectrumType.OnlyRead)
+                {
+                    if (ThresholdUpdateEnable == false)
+                    {
+                        if (s.SpectrumVisibility)
+                            DrawSpectrum(g, s);
+                    }
+                    else
+                    {
+                        ThresholdLevel = this.Config.SpectrumsViewerUnitConfig.ThLevel;
+                        DrawThresholdlLine(g);
+
+                        if (s.GetSpectrumMaxValue() > this.ThresholdLevel)
+                        {
+                            if (s.SpectrumVisibility)
+                                DrawSpectrum(g, s);
+                            if (SpecNormalize)
+                            {
+                                s.NormalizeSpectrum();
+                            }
+                            if (ReadSpectrumPresent)
+                            {
+                                AP.Spectrums[idx].Copy(s);
+                                AP.Spectrums[idx].Type = SpectrumType.OnlyRead;
+                            }
+                        }
+                        else
+                        {
+                            DrawSpectrum(g, AP.Spectrums[idx]);
+                        }
+                    }
+                }
+                else
+                {
+                    if (MultiWithAverage == true)
+                    {
+                        if (s.SpectrumVisibility)
+                            DrawSpectrum(g, s);
+                    }
+                }
+            }
+        }
+        private void DrawThresholdlLine(Graphics g)
+        {
+            g.SetClip(new RectangleF(this.SpectrumsWindowConfig.X0, this.SpectrumsWindowConfig.Y0, this.SpectrumsWindowConfig.Width, this.SpectrumsWindowConfig.Height));
+
+            Pen PenDashLine = new Pen(Color.DarkViolet);
+            g.DrawLine(PenDashLine,
+                        this.SpectrumsWindowConfig.X0,
+                        ConvertYToPixel(this.ThresholdLevel),
+                        this.SpectrumsWindowConfig.X1,
+                        ConvertYToPixel(this.ThresholdLevel));
+        }
+        private void DrawSpectralLines(Graphics g)
+        {
+            g.SetClip(new RectangleF(this.SpectrumsWindowConfig.X0, this.SpectrumsWindowConfig.Y0, this.SpectrumsWindowConfig.Width, this.SpectrumsWindowConfig.Height));
+
+            StringFormat sfVCenterHLeft = new StringFormat();
+            sfVCenterHLeft.Alignment = StringAlignment.Near;
+            sfVCenterHLeft.LineAlignment = StringAlignment.Near;
+
+            if (ET.ElementsCache.Count != 0)
+            {
+                foreach (DecimatedState c in ET.ElementsCache)
+                {
+                    Pen PenDashLine = new Pen(c.clr);
+
+                    for (int i = 0; i < c.SpectralLines.Length; i++)
+                    {
+                        g.DrawLine(PenDashLine,
+                                    c.SpectralLines[i].X,
+                                    this.SpectrumsWindowConfig.Y1,
+                                    c.SpectralLines[i].X,
+                                    c.SpectralLines[i].Y);
+
+                        if ((this.SpectrumsWindowConfig.Y1 - c.SpectralLines[i].Y) > 20)
+                        {
+                            RectangleF Frame3 = new RectangleF(c.SpectralLines[i].X,
+                                                                c.SpectralLines[i].Y,
+                                                                60,
+                                                                12);
+                            Font MyFont = new Font("Tahoma", 8, FontStyle.Regular);
+                            g.DrawString(string.Format("{0,1:f1}", c.SpectralLinesWL[i]),
+                                        MyFont, Brushes.DarkGray, Frame3, sfVCenterHLeft);
+                        }
+                    }
+                }
+            }
+            g.ResetClip();
+        }
+    }
+}
