@@ -27,7 +27,7 @@ namespace SOLMERIO
         MultiSaveDialog MultiSaveDlgInstance = null;
         MultiThresholdDialog MultiThresholdDialogInstance = null;
 
-        ASpectAppState _ASpectAppStateInstance = ASpectAppState.MainState;
+        ASpectAppState _ASpectAppStateInstance = ASpectAppState.ProjectEmpty;
         ASpectAppState ASpectAppStateInstance
         {
             get { return _ASpectAppStateInstance; }
@@ -36,7 +36,7 @@ namespace SOLMERIO
                 _ASpectAppStateInstance = value;
                 switch (value)
                 {
-                    case ASpectAppState.MainState:
+                    case ASpectAppState.ProjectEmpty:
                         {
                             //Сброс остальных настроек
                             ASpectProjectInstance.Spectrums.Clear();
@@ -427,7 +427,7 @@ namespace SOLMERIO
             TimeSpan LastSubstractTime = new TimeSpan(DateTime.Now.Ticks);
             if (ASpectAppSettingsInstance.Config.DarkSpectrum.IsSubtructed)
             {
-                if (ASpectAppSettingsInstance.Config.DarkSpectrum.Mode == DarkSpectrumTimerMode.Periodic)
+                if (ASpectAppSettingsInstance.Config.DarkSpectrum.Mode == DarkSpectrumMode.GetPeriodically)
                 {
                     if (LastSubstractTime.Subtract(new TimeSpan(LastTick)).TotalMinutes >= ASpectAppSettingsInstance.Config.DarkSpectrum.AcquarePeriod)
                     {

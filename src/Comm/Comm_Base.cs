@@ -9,6 +9,12 @@ namespace SOLMERIO
     /// </summary>
     public class CommError
     {
+        public enum ErrorCodes
+        {
+            SocketError = CommErrors.ConnectionFailed,
+            SlaveNotResponding = CommErrors.TimeOut
+        }
+
         public int ErrorCode;
         public string ErrorDescription;
         public CommError(int code, string desc)

@@ -361,7 +361,7 @@ namespace SOLMERIO
                     }
                     catch
                     {
-                        this.SendErrorNotify(new CommError((int)CommErrors.PortIOError, Properties.Resources.COMPortIOError));
+                        this.SendErrorNotify(new CommError((int)CommErrors.IO_Error, Properties.Resources.COMPortIOError));
                         return false;
                     }
                 }
@@ -390,7 +390,7 @@ namespace SOLMERIO
                 }
                 catch
                 {
-                    this.SendErrorNotify(new CommError((int)CommErrors.PortIOError, Properties.Resources.COMPortIOError));
+                    this.SendErrorNotify(new CommError((int)CommErrors.IO_Error, Properties.Resources.COMPortIOError));
                     return false;
                 }
                 if (answerMessageParsed)
@@ -426,7 +426,7 @@ namespace SOLMERIO
                             }
                             catch
                             {
-                                this.SendErrorNotify(new CommError((int)CommErrors.PortIOError, Properties.Resources.COMPortIOError));
+                                this.SendErrorNotify(new CommError((int)CommErrors.IO_Error, Properties.Resources.COMPortIOError));
                                 return false;
                             }
                             if(answerMessageParsed)
@@ -446,7 +446,7 @@ namespace SOLMERIO
                     message.SendTries++;
                     if (message.SendTries > 10)
                     {
-                        this.SendErrorNotify(new CommError((int)CommErrors.RemoteNoAnswer, Properties.Resources.RemoteDoesNotAnswer));
+                        this.SendErrorNotify(new CommError((int)CommErrors.TimeOut, Properties.Resources.RemoteDoesNotAnswer));
                         return false;
                     }
                 }
@@ -465,19 +465,19 @@ namespace SOLMERIO
             switch(e.EventType)
             {
                 case SerialError.Frame:
-                    SendErrorNotify(new CommError((int)CommErrors.FrameError, Properties.Resources.COMPortFrameError));
+                    SendErrorNotify(new CommError((int)CommErrors.Frame, Properties.Resources.COMPortFrameError));
                     break;
                 case SerialError.Overrun:
                     SendErrorNotify(new CommError((int)CommErrors.Overrun, Properties.Resources.COMPortOverrun));
                     break;
                 case SerialError.RXParity:
-                    SendErrorNotify(new CommError((int)CommErrors.ParityError, Properties.Resources.COMPortParityError));
+                    SendErrorNotify(new CommError((int)CommErrors.Parity, Properties.Resources.COMPortParityError));
                     break;
                 case SerialError.RXOver:
-                    SendErrorNotify(new CommError((int)CommErrors.BufferOverflow, Properties.Resources.BufferOverflow));
+                    SendErrorNotify(new CommError((int)CommErrors.RXOver, Properties.Resources.BufferOverflow));
                     break;
                 case SerialError.TXFull:
-                    SendErrorNotify(new CommError((int)CommErrors.TransmitOverflow, Properties.Resources.TransmitOverflow));
+                    SendErrorNotify(new CommError((int)CommErrors.TXFull, Properties.Resources.TransmitOverflow));
                     break;
             }
         }

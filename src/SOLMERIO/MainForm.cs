@@ -114,7 +114,7 @@ namespace SOLMERIO
                            
                             switch (ASpectAppSettingsInstance.Config.SpectrumCaptureMode)
                             {
-                                    case SpectrumCaptureMode.AddNewSpectrum:
+                                    case SpectrumCaptureMode.AddSpectrum:
                                             if (tsbContinuousMode.Checked)
                                             {
                                                 if (ContinuousModeFirst == true)

@@ -700,7 +700,7 @@ namespace SOLMERIO
 
             switch (ocmea.ColorMeterEventType)
             {
-                case ColorMeterEventType.OnPointSaveEvent:
+                case ColorMeterEventType.MeausurementsCompleted:
                     GenerateSpectrumsViewerEvent(SpectrumEventType.OnRefresh);
                     break;
             }

@@ -259,8 +259,6 @@ namespace SOLMERIO
     public delegate void OnCacheFilledEventHandler();
 
     public delegate void OnColorMeterEventHandle(object sender, OnColorMeterEventArgs ocmea);
-    public delegate void OnDeviceConnectHandler(object sender, OnDeviceConnectEventArgs odrea);
-    public delegate void OnDeviceReceiveHandler(object sender, OnDeviceReceiveEventArgs odrea);
 
     public delegate void OnSettingsChangedEventHandler(object sender, OnSettingsChangedEventArgs e);
     public delegate void OnSpectrumViewerEventHandler(SpectrumViewerEventArgs ugdea);

@@ -236,7 +236,7 @@ namespace SOLMERIO
         {
             switch (cs)
             {
-                case ConnectionStatus.Disconnected:
+                case ConnectionStatus.NoConnection:
                     this.tsslStatusValue.BackgroundImage = ilStatus.Images[0];
                     break;
                 case ConnectionStatus.Established:

@@ -16,8 +16,8 @@ namespace SOLMERIO
 
             switch (this.MouseCursorFunction)
             {
-                case MouseCursorFunction.Peak:
-                case MouseCursorFunction.Start:
+                case MouseCursorFunction.IndependentMeasurement:
+                case MouseCursorFunction.DependentMeasurement:
                     {
                         float BackGroundWidth;
                         float StartLimit = 10.0f;

@@ -1091,7 +1091,7 @@ namespace SOLMERIO
 
             switch (eeea.EventTypeInstance)
             {
-                case EquationElementEventType.OnClick:
+                case EventType.Click:
                 {
                     int i = 0;
                     foreach (EquationElement ctrl in this.Canvas.Controls)

@@ -1,4 +1,3 @@
-using SOLMERIO.Geometry;
 using SOLMERIO.Properties;
 using System;
 using System.IO.Ports;
