@@ -12,7 +12,7 @@ namespace SOLMERIO
     {
         // Global Fields
         public ASpectProject AP;
-        public List<CalibrationLine> CalibrationLinesList;
+        public List<CalibrationLine> CalibrationLinesList = new List<CalibrationLine>();
         public Config Config;
 
         private System.ComponentModel.IContainer components;

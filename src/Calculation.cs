@@ -218,7 +218,7 @@ namespace SOLMERIO
 			{
 				average += spectrum[i];
 			}
-			return average / (rightInd - leftInd);
+			return average / (rightInd - leftInd + 1);
 		}
 
 		public static float Max(float[] spectrum, float left, float right) // максимальное значение

@@ -101,7 +101,7 @@ namespace SOLMERIO
             CreateElement("Si", 28.09F  , Series.None       , clrB     );
             CreateElement("P" , 30.97F  , Series.None       , clrB     );
             CreateElement("S" , 32.07F  , Series.None       , clrO     );
-            CreateElement("Cl", 34.45F  , Series.None       , clrLi    );
+            CreateElement("Cl", 35.45F  , Series.None       , clrLi    );
             CreateElement("Ar", 39.95F  , Series.None       , clrHe    );
             CreateElement("K" , 39.10F  , Series.None       , clrLi    );
             CreateElement("Ca", 40.08F  , Series.None       , clrBe    );
@@ -111,7 +111,7 @@ namespace SOLMERIO
             CreateElement("Cr", 52.00F  , Series.None       , clrSc    );
             CreateElement("Mn", 54.94F  , Series.None       , clrSc    );
             CreateElement("Fe", 55.85F  , Series.None       , clrSc    );
-            CreateElement("Co", 58.74F  , Series.None       , clrSc    );
+            CreateElement("Co", 58.93F  , Series.None       , clrSc    );
             CreateElement("Ni", 58.69F  , Series.None       , clrSc    );
             CreateElement("Cu", 63.55F  , Series.None       , clrSc    );
             CreateElement("Zn", 65.39F  , Series.None       , clrSc    );
@@ -161,7 +161,7 @@ namespace SOLMERIO
             CreateElement("W" , 183.9F  , Series.None       , clrSc    );
             CreateElement("Re", 186.2F  , Series.None       , clrSc    );
             CreateElement("Os", 190.2F  , Series.None       , clrSc    );
-            CreateElement("Ir", 190.2F  , Series.None       , clrSc    );
+            CreateElement("Ir", 192.2F  , Series.None       , clrSc    );
             CreateElement("Pt", 195.1F  , Series.None       , clrSc    );
             CreateElement("Au", 197.0F  , Series.None       , clrSc    );
             CreateElement("Hg", 200.5F  , Series.None       , clrSc    );
@@ -210,6 +210,7 @@ namespace SOLMERIO
 
         void panel_Paint(object sender, PaintEventArgs e)
             {
+            ClickArea.Clear();
             Graphics g = e.Graphics;
             e.Graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
 
@@ -625,8 +626,8 @@ namespace SOLMERIO
 
         void LoadElementStates(int number)
             {
-            FileInfo fi = new FileInfo(Environment.CurrentDirectory + "\\Elements\\" +
-                                                                  Elements[number].Name + ".xml");
+            FileInfo fi = new FileInfo(Path.Combine(Application.StartupPath, "Elements",
+                                                                  Elements[number].Name + ".xml"));
             if (!fi.Exists)
                 {
                 MessageBox.Show(strInvalidLine, strInfo, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

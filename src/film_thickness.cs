@@ -102,6 +102,13 @@ namespace SOLMERIO
 			this.Hide();
 		}
 
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			if (Visible)
+				D_Value.Text = d.ToString();
+			base.OnVisibleChanged(e);
+		}
+
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )

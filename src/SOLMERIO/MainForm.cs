@@ -462,8 +462,8 @@ namespace SOLMERIO
 
         private void tsmiSaveProject_Click(object sender, EventArgs e)
         {
-            SaveProject();
-            IsProjectSaved = true;            
+            if (SaveProject())
+                IsProjectSaved = true;            
         }
 
         private void tsmiSaveProjectAs_Click(object sender, EventArgs e)

@@ -669,7 +669,7 @@ namespace SOLMERIO
                         ASpectProjectInstance.Spectrums.Add(spc2);
 
                         spc2 = new Spectrum();
-                        spc2.Copy(ASpectProjectInstance.Spectrums[i]);
+                        spc2.Copy(spc1);
                         spc2.Type = SpectrumType.StatAver;
                         spc2.pen = new Pen(Color.LightGray);
                         spc2.SpectrumName = "StatAverage";
@@ -677,28 +677,28 @@ namespace SOLMERIO
                         ASpectProjectInstance.Spectrums.Add(spc2);
 
                         spc2 = new Spectrum();
-                        spc2.Copy(ASpectProjectInstance.Spectrums[i]);
+                        spc2.Copy(spc1);
                         spc2.Type = SpectrumType.StatMax;
                         spc2.pen = new Pen(Color.LightBlue);
                         spc2.SpectrumName = "StatMax";
                         spc2.SpectrumVisibility = true;
                         ASpectProjectInstance.Spectrums.Add(spc2);
                         spc2 = new Spectrum();
-                        spc2.Copy(ASpectProjectInstance.Spectrums[i]);
+                        spc2.Copy(spc1);
                         spc2.Type = SpectrumType.StatMin;
                         spc2.pen = new Pen(Color.LightBlue);
                         spc2.SpectrumVisibility = true;
                         spc2.SpectrumName = "StatMin";
                         ASpectProjectInstance.Spectrums.Add(spc2);
                         spc2 = new Spectrum();
-                        spc2.Copy(ASpectProjectInstance.Spectrums[i]);
+                        spc2.Copy(spc1);
                         spc2.Type = SpectrumType.StatSDevMax;
                         spc2.pen = new Pen(Color.LightGreen);
                         spc2.SpectrumVisibility = true;
                         spc2.SpectrumName = "StatSDevMax";
                         ASpectProjectInstance.Spectrums.Add(spc2);
                         spc2 = new Spectrum();
-                        spc2.Copy(ASpectProjectInstance.Spectrums[i]);
+                        spc2.Copy(spc1);
                         spc2.Type = SpectrumType.StatSDevMin;
                         spc2.pen = new Pen(Color.LightGreen);
                         spc2.SpectrumName = "StatSDevMin";

@@ -604,7 +604,7 @@ namespace SOLMERIO
                 vspec.DateCreated = DateTime.Now;
                 vspec.SpectrumName = "Substrate n";
                 vspec.CreateCalibratedSpectrum(ASpectAppSettingsInstance.CalibrationLinesList);
-                if (this.SpectrumModeTransmitance)
+                if (GlobVar.FilmMeasurementTransmit)
                 {
                     vspec.RealSpectrum = Сalculation.Create_T_NS(ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 2].RealSpectrum);
                 }
@@ -629,7 +629,7 @@ namespace SOLMERIO
                 vspec.SpectrumName = "Film n";
                 vspec.CreateCalibratedSpectrum(ASpectAppSettingsInstance.CalibrationLinesList);
 
-                if (this.SpectrumModeTransmitance)
+                if (GlobVar.FilmMeasurementTransmit)
                 {
                     vspec.RealSpectrum = Сalculation.Create_T_N(ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 2].RealSpectrum, ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].RealSpectrum);
                 }

@@ -1323,16 +1323,13 @@ namespace SOLMERIO
                                 if (eePeek.Type == EquationElementType.Operator)
                                 {
                                     lastPriority = GetOperatorPriority(eePeek.Signature);
-                                    if (GetOperatorPriority(eeCurrent.Signature) <= lastPriority)
+                                    while (eePeek != null && eePeek.Type == EquationElementType.Operator && GetOperatorPriority(eeCurrent.Signature) <= GetOperatorPriority(eePeek.Signature))
                                     {
                                         PostfixNotation.Add(eePeek);
                                         TempStack.Pop();
-                                        TempStack.Push(eeCurrent);
+                                        eePeek = TempStack.Count > 0 ? TempStack.Peek() : null;
                                     }
-                                    else
-                                    {
-                                        TempStack.Push(eeCurrent);
-                                    }
+                                    TempStack.Push(eeCurrent);
                                 }
                                 else
                                 {

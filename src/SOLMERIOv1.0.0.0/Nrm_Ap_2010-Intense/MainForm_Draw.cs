@@ -194,7 +194,7 @@ namespace SOLMERIO
             MultiThresholdDialogInstance.tbThresholdLevel.Text = SpectrumsViewerUnit.Config.SpectrumsViewerUnitConfig.ThLevel.ToString();
             if (MultiThresholdDialogInstance.ShowDialog() == DialogResult.OK)
             {
-                startToolStripMenuItem.Enabled = true;
+                startToolStripMenuItem1.Enabled = true;
                 MultiThreshold = Convert.ToInt16(MultiThresholdDialogInstance.tbThresholdLevel.Text);
                 ASpectAppSettingsInstance.Config.SpectrumsViewerUnitConfig.ThLevel = MultiThreshold;
                 Parser parser = new Parser();
@@ -376,7 +376,7 @@ namespace SOLMERIO
             if (showBlackBodySpectrum)
                 drawBlackBodySpectrum(outputK, outputM);
 
-            MessageBox.Show("T = " + outputK.ToString() + " C");
+            MessageBox.Show("T = " + outputK.ToString() + " K");
             if (isContinuous)
             {
                 RMOptionsDlgInstance.fit_numeric_initT.Value = (decimal)outputK;
