@@ -1,9 +1,34 @@
-// SKELETON: compile-only placeholder, to be replaced by the real class.
 using System;
-using System.Drawing;
+using System.ComponentModel;
 using System.Windows.Forms;
+using SOLMERIO.Properties;
 
 namespace SOLMERIO
 {
-    public class Radio : UserControl { public bool Checked; public void UnChecked() { } }
+    public class Radio : UserControl
+    {
+        private bool _checked;
+
+        [DefaultValue(false)]
+        public bool Checked
+        {
+            get { return _checked; }
+            set
+            {
+                _checked = value;
+                BackgroundImage = value ? Resources.RadioChecked : Resources.RadioUnchecked;
+            }
+        }
+
+        public Radio()
+        {
+            BackgroundImageLayout = ImageLayout.Zoom;
+            Checked = false;
+        }
+
+        public void UnChecked()
+        {
+            Checked = false;
+        }
+    }
 }
