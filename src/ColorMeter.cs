@@ -392,7 +392,7 @@ namespace SOLMERIO
             this.btnZoneFile.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnZoneFile.FlatAppearance.BorderSize = 0;
             resources.ApplyResources(this.btnZoneFile, "btnZoneFile");
-            this.btnZoneFile.ForeColor = Color.Black;
+            this.btnZoneFile.ForeColor = Color.White;
             this.btnZoneFile.Name = "btnZoneFile";
             this.btnZoneFile.UseVisualStyleBackColor = true;
             this.btnZoneFile.Click += new EventHandler(this.btnZoneFile_Click);
@@ -410,7 +410,7 @@ namespace SOLMERIO
             this.btnKeep.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnKeep.FlatAppearance.BorderSize = 0;
             resources.ApplyResources(this.btnKeep, "btnKeep");
-            this.btnKeep.ForeColor = Color.Black;
+            this.btnKeep.ForeColor = Color.White;
             this.btnKeep.Name = "btnKeep";
             this.btnKeep.UseVisualStyleBackColor = true;
             this.btnKeep.Click += new EventHandler(this.btnKeep_Click);

@@ -106,7 +106,7 @@ namespace SOLMERIO
         }
         private float ConvertDeltaPixelToDeltaY(int dpx)
         {
-            return ((float)dpx / SpectrumsWindowConfig.Width) * (SpectrumsWindowConfig.YMax - SpectrumsWindowConfig.YMin);
+            return ((float)dpx / SpectrumsWindowConfig.Height) * (SpectrumsWindowConfig.YMax - SpectrumsWindowConfig.YMin);
         }
         #endregion
         private void CalculateOffset(out float offsetx_l, out float offsetx_r)

@@ -146,7 +146,7 @@ namespace SOLMERIO
                             if (this.MeasurementsConfig.IsReversHorizontal)
                                 Frame1.X = Frame1.X - pngMeasurementBackGroundShort.Width;
 
-                            if (this.MeasurementsConfig.IsReversHorizontal)
+                            if (this.MeasurementsConfig.IsReversVertical)
                                 Frame3.Y = Frame3.Y + pngMeasurementBackGroundShort.Height;
 
                             g.DrawImage(pngMeasurementBackGroundShort, Frame1);

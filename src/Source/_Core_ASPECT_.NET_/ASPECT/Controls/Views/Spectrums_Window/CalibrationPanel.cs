@@ -1,11 +1,14 @@
-// SKELETON: compile-only placeholder, to be replaced by the real class.
-using System;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace SOLMERIO
 {
+    // панель калибровки: все дочерние элементы - SliderH
     public class CalibrationPanel : Panel
     {
+        public CalibrationPanel()
+        {
+            DoubleBuffered = true;
+            ResizeRedraw = true;
+        }
     }
 }

@@ -1,11 +1,13 @@
-// SKELETON: compile-only placeholder, to be replaced by the real class.
-using System;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace SOLMERIO
 {
+    // поверхность рисования спектров: с двойной буферизацией, принимает фокус (клавиши и колесо мыши)
     public class SpectrumsWindow : Control
     {
+        public SpectrumsWindow()
+        {
+            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
+        }
     }
 }

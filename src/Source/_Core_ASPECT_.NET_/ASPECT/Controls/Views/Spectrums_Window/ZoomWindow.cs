@@ -1,9 +1,22 @@
-// SKELETON: compile-only placeholder, to be replaced by the real class.
 using System;
 using System.Drawing;
-using System.Windows.Forms;
 
 namespace SOLMERIO
 {
-    public class ZoomWindow { public PointF TopLeftPoint; public PointF BottomRightPoint; public int GetX0() { return 0; } public int GetX1() { return 0; } public int GetY0() { return 0; } public int GetY1() { return 0; } public Rectangle GetRectangle() { return Rectangle.Empty; } }
+    // прямоугольник увеличения: углы в пикселях окна спектров, в любом порядке
+    public class ZoomWindow
+    {
+        public PointF TopLeftPoint;
+        public PointF BottomRightPoint;
+
+        public int GetX0() { return (int)Math.Min(TopLeftPoint.X, BottomRightPoint.X); }
+        public int GetX1() { return (int)Math.Max(TopLeftPoint.X, BottomRightPoint.X); }
+        public int GetY0() { return (int)Math.Min(TopLeftPoint.Y, BottomRightPoint.Y); }
+        public int GetY1() { return (int)Math.Max(TopLeftPoint.Y, BottomRightPoint.Y); }
+
+        public Rectangle GetRectangle()
+        {
+            return Rectangle.FromLTRB(GetX0(), GetY0(), GetX1(), GetY1());
+        }
+    }
 }
