@@ -23,7 +23,7 @@ namespace SOLMERIO
         {
             get
             {
-                return Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase).Substring("file:\\".Length) + "\\Settings.xml";
+                return Path.Combine(Application.StartupPath, "Settings.xml");
             }
             
         }

@@ -47,12 +47,11 @@ namespace SOLMERIO
 		{
 			InitializeComponent();
 			
-			string patch = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase); 
+			string patch = Application.StartupPath;
 			
 			//try open a film list file  
-     		patch = patch.Substring(("file:\\".Length));
      		
-     		patch = patch+"\\Films\\";
+     		patch = Path.Combine(patch, "Films");
 			try 
 			{  
 		  		

@@ -1,0 +1,455 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SOLMERIO.Tests
+{
+    public class JobTests : IDisposable
+    {
+        readonly List<Form> forms = new List<Form>();
+        public void Dispose() => forms.ForEach(f => f.Dispose());
+
+        static string Tmp(string name) => Path.Combine(Path.GetTempPath(), "solmerio-jobs-" + name);
+
+        // The program reads its data beside the executable (Application.StartupPath); under the xunit
+        // runner that is the runner's folder, so the files the build put beside the tests go there.
+        static void Ship(string dir)
+        {
+            string to = Path.Combine(Application.StartupPath, dir);
+            Directory.CreateDirectory(to);
+            foreach (string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dir)))
+                File.Copy(f, Path.Combine(to, Path.GetFileName(f)), true);
+        }
+
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        static object Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, All).Invoke(o, args);
+        static void Click(object o, string handler, object sender = null) => Call(o, handler, sender, EventArgs.Empty);
+        static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, All).GetValue(o);
+
+        // runs a job that opens modal dialogs or message boxes, closing each as a user would; returns their captions
+        static List<string> Dismissing(Action job)
+        {
+            var captions = new List<string>();
+            var t = new System.Windows.Forms.Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form o in Application.OpenForms.Cast<Form>().ToArray())
+                    if (o.Modal) { captions.Add(o.Text); o.Close(); }
+            };
+            t.Start();
+            try { job(); } finally { t.Dispose(); }
+            return captions;
+        }
+
+        // MainForm as its Load leaves it, without connecting to a device
+        MainForm Main(out ASpectProject ap, out SpectrumsViewer v)
+        {
+            Ship("Films");
+            MainForm f = null;
+            Assert.Empty(Dismissing(() => f = new MainForm()));
+            forms.Add(f);
+            Call(f, "CreateEmptyProject");
+            ap = Get<ASpectProject>(f, "ASpectProjectInstance");
+            v = Get<SpectrumsViewer>(f, "SpectrumsViewerUnit");
+            v.MainForm_OnSettingsChanged(null, new OnSettingsChangedEventArgs { cfg = Get<ASpectAppSettings>(f, "ASpectAppSettingsInstance").Config });
+            return f;
+        }
+
+        static Spectrum Flat(float v, Func<int, float> plus = null)
+        {
+            var s = new Spectrum { RealSpectrum = new float[9000] };
+            for (int k = 0; k < 9000; k++) s.RealSpectrum[k] = v + (plus == null ? 0 : plus(k));
+            return s;
+        }
+
+        static Spectrum Raw(ushort v, SpectrumType type = SpectrumType.Standart)
+        {
+            var s = new Spectrum { VirtualSpectrum = new ushort[3648], Type = type };
+            for (int i = 0; i < 3648; i++) s.VirtualSpectrum[i] = v;
+            return s;
+        }
+
+        [Fact]
+        public void ImportReadsBackWhatExportWroteByWavelengthAndExportByPixelWritesPercent()
+        {
+            var s = Flat(0, k => k / 100f);
+            s.VirtualSpectrum = new ushort[3648];
+            s.VirtualSpectrum[10] = 65535;
+            var p = new Parser();
+            p.ExportToTXT(Tmp("wl.txt"), s);
+            p.ExportToTXT_Pixel(Tmp("px.txt"), s);
+            string[] px = File.ReadAllLines(Tmp("px.txt"));
+            Assert.Equal(3648, px.Length);
+            Assert.Equal("10\t100", px[10]);
+            Assert.Equal("0\t0", px[0]);
+            float[] r = p.ConverLampTXTtoASpectProject(Tmp("wl.txt"));
+            for (int k = 0; k < 8999; k++)
+                Assert.Equal(k / 100f, r[k], 2);
+        }
+
+        [Fact]
+        public void ImportInterpolatesSpaceSeparatedPointsAndIgnoresFilesStartingOutside180To1100()
+        {
+            var p = new Parser();
+            File.WriteAllText(Tmp("sp.txt"), "500 10\n600 20\n");
+            float[] r = p.ConverLampTXTtoASpectProject(Tmp("sp.txt"));
+            Assert.Equal(15f, r[3700], 3);
+            Assert.Equal(0f, r[3199]);
+            File.WriteAllText(Tmp("low.txt"), "100\t5\n600\t5\n");
+            Assert.All(p.ConverLampTXTtoASpectProject(Tmp("low.txt")), v => Assert.Equal(0f, v));
+        }
+
+        // UpdateSpectrum as the capture of a raw frame calls it: a flat 3000 counts with a 7000 count spike
+        static Spectrum Captured(ASpectAppSettings st)
+        {
+            Spectrum s = Raw(3000);
+            s.VirtualSpectrum[1824] = 7000;
+            st.UpdateSpectrum(s);
+            return s;
+        }
+
+        [Fact]
+        public void CapturedSpectrumLosesTheDarkIsFilteredCorrectedAndCut()
+        {
+            var st = new ASpectAppSettings { AP = new ASpectProject() };
+            st.Config.DarkSpectrum.IsSubtructed = true;
+            Assert.Equal(new[] { st.strError }, Dismissing(() => Assert.Equal(3000, Captured(st).VirtualSpectrum[0])));
+            st.AP.Spectrums.Add(Raw(1000, SpectrumType.Dark));
+            Assert.Equal(2000 / 655.35f, Captured(st).GetSpectrumValue(400), 3);
+
+            st.Config.Filtering.IsGeometricalFilterEnabled = true;
+            Spectrum s = Captured(st);
+            Assert.Equal(new ushort[] { 2000, 3000, 4000, 3000, 2000 }, s.VirtualSpectrum.Skip(1822).Take(5));
+
+            st.Config.Filtering.IsSplineFilterEnabled = true;
+            st.Config.Filtering.SplineFilterWeight = 1f;
+            Spectrum sp = Captured(st);
+            Assert.InRange(sp.GetSpectrumMaxValue(), 2000 / 655.35f, s.GetSpectrumMaxValue() * 0.9f);
+            Assert.Equal(2000 / 655.35f, sp.GetSpectrumValue(400), 1);
+            st.Config.Filtering.IsSplineFilterEnabled = false;
+
+            st.Config.SpectralCorrection.IsEnabled = true;
+            st.Config.SpectralCorrection.SpectralCorrectionFactors = Enumerable.Repeat(2f, 9000).ToArray();
+            Assert.Equal(4000 / 655.35f, Captured(st).GetSpectrumValue(400), 3);
+
+            s = Captured(st);
+            st.Config.Filtering.IsCutOffFilterEnabled = true;
+            st.Config.Filtering.CutLevel = 7;
+            Spectrum cut = Captured(st);
+            Assert.Equal(0f, cut.GetSpectrumValue(400));
+            Assert.Equal(s.GetSpectrumMaxValue(), cut.GetSpectrumMaxValue());
+        }
+
+        [Fact]
+        public void StatisticsOverThreeSpectraGiveMeanMinMaxAndTheRunningDeviation()
+        {
+            var st = new ASpectAppSettings();
+            // the statistic spectra start as copies of the selected (first) spectrum
+            Spectrum aver = Flat(1), full = Flat(1), min = Flat(1), max = Flat(1), dmin = Flat(1), dmax = Flat(1);
+            ushort n = 0;
+            foreach (float v in new[] { 1f, 2f, 3f })
+            {
+                // in the order DeviceManagerOnDeviceReceive calls them for each captured spectrum
+                Spectrum cur = Flat(v);
+                st.GetStatAverage(aver, full, cur, n);
+                st.GetStatMin(min, cur);
+                st.GetStatMax(max, cur);
+                st.GetStatSDevMin(dmin, aver, cur, n);
+                st.GetStatSDevMax(dmin, dmax, n);
+                n++;
+            }
+            Assert.Equal(2f, aver.RealSpectrum[5]);
+            Assert.Equal(1f, min.RealSpectrum[5]);
+            Assert.Equal(3f, max.RealSpectrum[5]);
+            // squares of the deviations from the running mean: (2-1.5)² + (3-2)² over 3 spectra
+            Assert.Equal(Math.Sqrt(1.25 / 3), dmax.RealSpectrum[5], 5);
+        }
+
+        [Fact]
+        public void ReferenceMakesItsSpectrum100PercentAndNormalisationLiftsTheMaximumTo100()
+        {
+            MainForm f = Main(out ASpectProject ap, out _);
+            var st = Get<ASpectAppSettings>(f, "ASpectAppSettingsInstance");
+            st.Config.DarkSpectrum.IsSubtructed = false;
+            Spectrum s = Raw(0);
+            for (int i = 1000; i < 2000; i++) s.VirtualSpectrum[i] = (ushort)(i * 20);
+            st.UpdateSpectrum(s);
+            s.Selected = true;
+            ap.Spectrums.Add(s);
+            Click(f, "referenceSpectrumToolStripMenuItem_Click");
+            Assert.True(st.Config.Reference.IsEnabled);
+            Assert.Equal(SpectrumType.Reference, ap.Spectrums[1].Type);
+
+            Spectrum again = Raw(0);
+            Array.Copy(s.VirtualSpectrum, again.VirtualSpectrum, 3648);
+            st.UpdateSpectrum(again);
+            Assert.Equal(100f, again.GetSpectrumValue(600), 3);
+            Assert.Equal(0f, again.GetSpectrumValue(300));
+
+            float at500 = 100 * s.GetSpectrumValue(500) / s.GetSpectrumMaxValue();
+            s.NormalizeSpectrum();
+            Assert.Equal(100f, s.GetSpectrumMaxValue(), 3);
+            Assert.Equal(at500, s.GetSpectrumValue(500), 3);
+            Spectrum dark = Flat(0);
+            dark.NormalizeSpectrum();
+            Assert.Equal(0f, dark.GetSpectrumMaxValue());
+
+            Click(f, "referenceSpectrumToolStripMenuItem_Click");
+            Assert.False(st.Config.Reference.IsEnabled);
+            Assert.Single(ap.Spectrums);
+        }
+
+        [Fact]
+        public void TestSpectraAreThreeGaussiansThresholdKeepsTheLastAboveItAndAveragingAveragesTheReadOnes()
+        {
+            MainForm f = Main(out ASpectProject ap, out SpectrumsViewer v);
+            Call(f, "GenerateTestSpectrum");
+            Assert.Equal(3, ap.Spectrums.Count);
+            for (int j = 0; j < 3; j++)
+            {
+                Spectrum g = ap.Spectrums[j];
+                Assert.Equal(60000f / (j + 1) / 655.35f, g.GetSpectrumMaxValue(), 1);
+                Assert.Equal(180 + 899.9f * ((j + 1) * 912 - 1) / 3647, g.GetSpectrumWavelength(Array.IndexOf(g.RealSpectrum, g.GetSpectrumMaxValue())), 0);
+            }
+
+            Click(f, "startToolStripMenuItem1_Click");
+            Assert.Equal(SpectrumType.OnlyRead, ap.Spectrums[3].Type);
+            v.Config.SpectrumsViewerUnitConfig.ThLevel = 40;
+            using (var b = new Bitmap(800, 600))
+                Call(v, "DrawSpectrums", Graphics.FromImage(b));
+            Assert.Equal(ap.Spectrums[1].RealSpectrum, ap.Spectrums[3].RealSpectrum);
+            Assert.Equal(SpectrumType.OnlyRead, ap.Spectrums[3].Type);
+            Click(f, "stopToolStripMenuItem1_Click");
+
+            Click(f, "startToolStripMenuItem2_Click");
+            Assert.Equal(8, ap.Spectrums.Count);
+            for (int j = 3; j < 8; j++)
+                ap.Spectrums[j].RealSpectrum = Flat(j - 2).RealSpectrum;
+            Click(f, "stopToolStripMenuItem2_Click");
+            Assert.All(ap.Spectrums[2].RealSpectrum, x => Assert.Equal(3f, x));
+        }
+
+        [Fact]
+        public void SettingsStartWithDefaultsAndAreSavedAndReadBack()
+        {
+            var p = new Parser();
+            string file = Path.Combine(Application.StartupPath, "Settings.xml");
+            File.Delete(file);
+            var st = new ASpectAppSettings();
+            p.LoadAppSettingsFile(st);
+            Assert.True(File.Exists(file));
+            Assert.Equal(5, st.Config.Averaging.AverageCount);
+            Assert.Equal(1080f, st.Config.SpectrumsViewerUnitConfig.XMaxROI);
+
+            st.Config.RecentProjects.Add("/tmp/a.aspect");
+            st.Config.SpectrumCaptureMode = SpectrumCaptureMode.AddSpectrum;
+            st.Config.Averaging.AverageCount = 7;
+            st.Config.DarkSpectrum.Mode = DarkSpectrumMode.GetPeriodically;
+            st.Config.Filtering.CutLevel = 2.5f;
+            st.Config.SpectralCorrection.FilePathEtalon = "/tmp/e.aspect";
+            st.Config.ElementsAnalysisConfig.L2Stop = 600.5f;
+            st.Config.TransmittanceConfig.TransmLimit = 1.5f;
+            st.Config.Sensitivities.Value05 = 200f;
+            st.Config.ColorMeterUnitConfig.IsMinimalisticView = true;
+            st.Config.SpectrumsViewerUnitConfig.ThLevel = 33f;
+            st.Config.Lang = UILang.Rus;
+            p.SaveAppSettingsFile(st);
+
+            var back = new ASpectAppSettings();
+            p.LoadAppSettingsFile(back);
+            File.Delete(file);  // the next MainForm starts from the defaults again
+            Config c = back.Config;
+            Assert.Equal(new[] { "/tmp/a.aspect" }, c.RecentProjects);
+            Assert.Equal(SpectrumCaptureMode.AddSpectrum, c.SpectrumCaptureMode);
+            Assert.Equal(7, c.Averaging.AverageCount);
+            Assert.Equal(DarkSpectrumMode.GetPeriodically, c.DarkSpectrum.Mode);
+            Assert.Equal(2.5f, c.Filtering.CutLevel);
+            Assert.Equal("/tmp/e.aspect", c.SpectralCorrection.FilePathEtalon);
+            Assert.Equal(600.5f, c.ElementsAnalysisConfig.L2Stop);
+            Assert.Equal(1.5f, c.TransmittanceConfig.TransmLimit);
+            Assert.Equal(200f, c.Sensitivities.Value05);
+            Assert.True(c.ColorMeterUnitConfig.IsMinimalisticView);
+            Assert.Equal(33f, c.SpectrumsViewerUnitConfig.ThLevel);
+            Assert.Equal(UILang.Rus, c.Lang);
+        }
+
+        [Fact]
+        public void CalculatorTurnsNormOfASpectrumTimesTwoMinus60IntoANewSpectrumClippedAtZero()
+        {
+            MainForm f = Main(out ASpectProject ap, out SpectrumsViewer v);
+            ap.Spectrums.Add(Flat(10, k => k < 4500 ? 0 : 30));
+            SpectrumsCalculator sc = v.SC;
+            sc.UpdateButtons();
+            Click(sc, "btnNorma_Click");
+            var eq = Get<List<EquationElement>>(sc, "Equation");
+            // a click on the empty argument, the spectrum button S0, then a click on the closing bracket
+            Call(sc, "EquationElement_OnChanged", null, new EquationElementEventArgs(eq[2].ID, EventType.Click));
+            Click(sc, "btnSpectrum_Click", sc.Controls["btnSpectrum0"]);
+            Call(sc, "EquationElement_OnChanged", null, new EquationElementEventArgs(eq[3].ID, EventType.Click));
+            Click(sc, "btnOperator_Click", new Button { Text = "*" });
+            Click(sc, "btnNumeric_Click", new Button { Text = "2" });
+            Click(sc, "btnOperator_Click", new Button { Text = "-" });
+            Click(sc, "btnNumeric_Click", new Button { Text = "6" });
+            Click(sc, "btnNumeric_Click", new Button { Text = "0" });
+            Assert.Empty(Dismissing(() => Click(sc, "btnEqual_Click")));
+            Click(sc, "tsmiResult_Click", new ToolStripMenuItem { Name = "tsmiNewSpectrum" });
+            Spectrum r = ap.Spectrums.Last();
+            Assert.Equal(SpectrumType.Math, r.Type);
+            Assert.Equal(0f, r.RealSpectrum[100]);
+            Assert.Equal(140f, r.RealSpectrum[8000]);
+        }
+
+        [Fact]
+        public void ElementMenuLoadsTheShippedLinesIntoNeutralAndIonStatesAndSaysWhenThereIsNoFile()
+        {
+            Ship("Elements");
+            var et = new ElementsTable();
+            forms.Add(et);
+            int li = et.Elements.FindIndex(e => e.Name == "Li");
+            // what a right click on an element's cell does
+            Assert.Equal(new[] { "Information" }, Dismissing(() => Call(et, "ShowElementMenu", li, 10, 10)));
+            Assert.Empty(et.Elements[li].States);
+            int ar = et.Elements.FindIndex(e => e.Name == "Ar");
+            Assert.Empty(Dismissing(() => Call(et, "ShowElementMenu", ar, 10, 10)));
+            List<State> states = et.Elements[ar].States;
+            Assert.Equal(new[] { "Ar1", "Ar2" }, states.Select(s => s.Name));
+            Assert.Contains(states[0].SpectralLines, l => l.WaveLength == 811.531f && l.Intensity == 35000);
+            Assert.Equal(10, states[1].SpectralLines.Count);
+            Assert.Equal(new[] { "Show Ar", "Show Ar[1+]" }, Get<ContextMenuStrip>(et, "_ContextMenu").Items.Cast<ToolStripItem>().Select(i => i.Text));
+        }
+
+        static Materials Material(string name, out int idx)
+        {
+            Materials m = null;
+            Assert.Empty(Dismissing(() => m = new Materials()));
+            idx = Array.FindIndex(m.TFM, t => t.Name.Trim() == name);
+            m.TFM_Selected_Number = idx;
+            return m;
+        }
+
+        [Fact]
+        public void ShippedFilmMaterialsLoadAlikeInAnyCultureAndGiveTheirIndices()
+        {
+            Ship("Films");
+            CultureInfo before = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                foreach (string c in new[] { "ru-RU", "en-US" })
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo(c);
+                    Assert.Equal(1.4584, Material("SiO2", out _).Get_N(589), 3);
+                    Assert.Equal(1.5168, Material("BK7", out _).Get_N(589), 3);
+                    Materials t = Material("TiO2", out int i);
+                    Assert.InRange(t.Get_N(550), 2.6, 2.7);
+                    Assert.Equal(0, t.Get_K(600), 6);
+                    Assert.InRange(t.Get_K(300), 1, 2);
+                    Assert.Equal(180, t.TFM[i].L[0]);
+                    Assert.Equal(1080, t.TFM[i].L[t.TFM[i].Points - 1]);
+                }
+            }
+            finally { Thread.CurrentThread.CurrentCulture = before; }
+        }
+
+        [Fact]
+        public void TheoreticalSpectrumOfAQuarterWaveFilmFromTheMaterialFilesDipsToItsTransmittance()
+        {
+            MainForm f = Main(out ASpectProject ap, out SpectrumsViewer v);
+            v.TF.TFM_Selected_Number = Array.FindIndex(v.TF.TFM, t => t.Name.Trim() == "TiO2");
+            v.TS.TFM_Selected_Number = Array.FindIndex(v.TS.TFM, t => t.Name.Trim() == "BK7");
+            GlobVar.FilmTheoreticalNSource = 1;
+            GlobVar.SubstrateTheoreticalNSource = 1;
+            GlobVar.FilmTheoreticalTransmit = true;
+            double nf = v.TF.Get_N(550), ns = v.TS.Get_N(550);
+            v.fthick.d = (float)(550 / (4 * nf));
+            Call(f, "GenerateFilmSpectrum", true);
+            Spectrum s = ap.Spectrums.Single();
+            Assert.Equal(" TiO2 on the  BK7", s.SpectrumName);
+            Assert.Equal(100 * 4 * ns * nf * nf / Math.Pow(ns + nf * nf, 2), s.GetSpectrumValue(550), 1);
+        }
+
+        [Fact]
+        public void EnvelopesOfAMadeFilmSpectrumGiveBackTheFilmAndSubstrateIndices()
+        {
+            MainForm f = Main(out ASpectProject ap, out SpectrumsViewer v);
+            GlobVar.FilmTheoreticalNSource = 2;
+            GlobVar.SubstrateTheoreticalNSource = 2;
+            GlobVar.FilmTheoreticalTransmit = true;
+            GlobVar.FilmMeasurementTransmit = true;
+            v.fmnT.n = 2.3f;
+            v.smnT.n = 1.5f;
+            v.fthick.d = 2000;
+            Call(f, "GenerateFilmSpectrum", true);
+            Click(f, "calculateToolStripMenuItem_Click");
+            Assert.Equal(15f, ap.Spectrums.Single(s => s.SpectrumName == "Substrate n").GetSpectrumValue(600), 0);
+            Assert.Equal(23f, ap.Spectrums.Single(s => s.SpectrumName == "Film n").GetSpectrumValue(600), 0);
+        }
+
+        [Fact]
+        public void BlackBodySpectrumPeaksAtWiensWavelengthAndTheNelderMeadFitFindsItsTemperature()
+        {
+            MainForm f = Main(out ASpectProject ap, out _);
+            f.BBTempr = 3000;
+            f.BBscale = 50;
+            Dismissing(() => Click(f, "createBlackBodySpectrumToolStripMenuItem_Click"));
+            Spectrum bb = ap.Spectrums.Single();
+            Assert.Equal("BlackBody 3000K", bb.SpectrumName);
+            Assert.Equal(50f, bb.GetSpectrumMaxValue(), 0);
+            Assert.InRange(bb.GetSpectrumWavelength(Array.IndexOf(bb.RealSpectrum, bb.GetSpectrumMaxValue())), 960, 972);
+
+            var o = Get<RadiationMeasurementOptions>(f, "RMOptionsDlgInstance");
+            o.calc_check_extract.Checked = o.calc_check_ask.Checked = o.calc_radio_vinn.Checked = o.fit_check_asym.Checked = false;
+            o.fit_check_continue.Checked = true;
+            o.calc_numeric_from.Value = 400;
+            o.calc_numeric_to.Value = 1000;
+            o.fit_numeric_initT.Value = 2000;
+            o.fit_numeric_initM.Value = 100;
+            Dismissing(() => Click(f, "calculateTemperatureToolStripMenuItem_Click"));
+            Assert.InRange((float)o.fit_numeric_initT.Value, 2990, 3010);
+            Assert.InRange((float)o.fit_numeric_initM.Value, 49, 51);
+        }
+
+        [Fact]
+        public void RadiationUnderTheLinesIsExtractedByEachDetectorAndAbsentWhenNoMinimaAreFound()
+        {
+            MainForm f = Main(out _, out _);
+            Spectrum s = Flat(50, k => -k / 300f + (k % 500 > 240 && k % 500 < 260 ? 30 : 0));
+            foreach (int detector in new[] { 0, 1, 2 })
+            {
+                f.ExtractRadSpectrumHelper(detector, s, detector == 2 ? 750 : 300, detector % 2, out float[] y, out float[] x);
+                Assert.Equal(600f, x[4200]);
+                Assert.Equal(35f, y[4500], 1);
+                Assert.Equal(50 - 1100 / 300f, y[1100], 1);
+            }
+            f.ExtractRadSpectrumHelper(1, Flat(20, k => k / 300f), 300, 1, out float[] none, out _);
+            Assert.Null(none);
+        }
+
+        [Fact]
+        public void TransmittanceToleranceReportsTheLeastLargestAndMeanDeviationOfTheSelectedSpectrum()
+        {
+            Main(out ASpectProject ap, out SpectrumsViewer v);
+            Spectrum s = Flat(50, k => (k - 4200) / 250f);
+            s.Selected = true;
+            ap.Spectrums.Add(s);
+            v.SpectrumsWindowConfig.TransmValue = 50;
+            v.SpectrumsWindowConfig.TransmLimit = 5;
+            v.SpectrumsWindowConfig.TransmWaveL = 600;
+            v.SpectrumsWindowConfig.TransmWaveR = 700;
+            GlobVar.TransmittanceMeasurementShow = true;
+            GlobVar.TransmittanceMeasurementRestart = true;
+            using (var b = new Bitmap(800, 600))
+                Call(v, "DrawTransmittanceMeasurement", Graphics.FromImage(b));
+            Assert.Equal(0f, Get<float>(v, "totalDeltaMin"), 3);
+            Assert.Equal(3.96f, Get<float>(v, "totalDeltaMax"), 3);
+            Assert.Equal(1.98f, Get<float>(v, "totalDeltaAver"), 3);
+            GlobVar.TransmittanceMeasurementShow = false;
+        }
+    }
+}
