@@ -18,16 +18,6 @@ namespace SOLMERIO.Tests
 
         static string Tmp(string name) => Path.Combine(Path.GetTempPath(), "solmerio-jobs-" + name);
 
-        // The program reads its data beside the executable (Application.StartupPath); under the xunit
-        // runner that is the runner's folder, so the files the build put beside the tests go there.
-        static void Ship(string dir)
-        {
-            string to = Path.Combine(Application.StartupPath, dir);
-            Directory.CreateDirectory(to);
-            foreach (string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dir)))
-                File.Copy(f, Path.Combine(to, Path.GetFileName(f)), true);
-        }
-
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         static object Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, All).Invoke(o, args);
         static void Click(object o, string handler, object sender = null) => Call(o, handler, sender, EventArgs.Empty);
@@ -51,7 +41,6 @@ namespace SOLMERIO.Tests
         // MainForm as its Load leaves it, without connecting to a device
         MainForm Main(out ASpectProject ap, out SpectrumsViewer v)
         {
-            Ship("Films");
             MainForm f = null;
             Assert.Empty(Dismissing(() => f = new MainForm()));
             forms.Add(f);
@@ -309,7 +298,6 @@ namespace SOLMERIO.Tests
         [Fact]
         public void ElementMenuLoadsTheShippedLinesIntoNeutralAndIonStatesAndSaysWhenThereIsNoFile()
         {
-            Ship("Elements");
             var et = new ElementsTable();
             forms.Add(et);
             int li = et.Elements.FindIndex(e => e.Name == "Li");
@@ -337,7 +325,6 @@ namespace SOLMERIO.Tests
         [Fact]
         public void ShippedFilmMaterialsLoadAlikeInAnyCultureAndGiveTheirIndices()
         {
-            Ship("Films");
             CultureInfo before = Thread.CurrentThread.CurrentCulture;
             try
             {
@@ -450,6 +437,74 @@ namespace SOLMERIO.Tests
             Assert.Equal(3.96f, Get<float>(v, "totalDeltaMax"), 3);
             Assert.Equal(1.98f, Get<float>(v, "totalDeltaAver"), 3);
             GlobVar.TransmittanceMeasurementShow = false;
+        }
+
+        // ---- the program's start, project files, and the jobs MainForm starts itself
+
+        [Fact]
+        public void MainFormAsProgramMakesItOpensWithAnEmptyProjectAndCloses()
+        {
+            var f = new MainForm();
+            forms.Add(f);
+            Dismissing(() => { f.Show(); Application.DoEvents(); });
+            Assert.True(f.Visible);
+            Assert.Empty(Get<ASpectProject>(f, "ASpectProjectInstance").Spectrums);
+            f.Close();
+            Assert.False(f.Visible);
+        }
+
+        [Fact]
+        public void ProjectSavedAndReopenedFromRecentProjectsGivesTheSameSpectra()
+        {
+            MainForm f = Main(out ASpectProject ap, out SpectrumsViewer v);
+            ap.Spectrums.Add(Flat(12.5f, k => k % 7));
+            ap.Spectrums.Add(Flat(3f));
+            ap.Spectrums[1].SpectrumName = "second";
+            ap.Location = Tmp("p.aspect");
+            File.WriteAllText(ap.Location, "");
+            Click(f, "tsmiSaveProject_Click");
+            Click(f, "tsmiRecentProjectsClick", new ToolStripMenuItem(Tmp("p.aspect")));
+            var again = Get<ASpectProject>(f, "ASpectProjectInstance");
+            Assert.NotSame(ap, again);
+            Assert.Equal(new[] { "", "second" }, again.Spectrums.Select(s => s.SpectrumName));
+            Assert.Equal(ap.Spectrums[0].RealSpectrum, again.Spectrums[0].RealSpectrum);
+        }
+
+        [Fact]
+        public void StatisticsStartCopiesTheSelectedSpectrumIntoEveryStatisticSpectrum()
+        {
+            MainForm f = Main(out ASpectProject ap, out SpectrumsViewer v);
+            ap.Spectrums.Add(Flat(1f));
+            ap.Spectrums.Add(Flat(5f));
+            ap.Spectrums[0].Selected = true;
+            Click(f, "statisticsToolStripMenuItem_Click");
+            Assert.Equal(8, ap.Spectrums.Count);
+            Assert.All(ap.Spectrums.Where(s => s.Type != SpectrumType.Standart), s => Assert.Equal(1f, s.RealSpectrum[10]));
+        }
+
+        [Fact]
+        public void DefaultCalibrationCanBeMadeBeforeTheDeviceIsRead()
+        {
+            MainForm f = Main(out ASpectProject ap, out SpectrumsViewer v);
+            Call(f, "CreateDefaultCalibrationFactors");
+            var lines = Get<ASpectAppSettings>(f, "ASpectAppSettingsInstance").CalibrationLinesList;
+            Assert.Equal(new[] { 180f, 1079.9f }, lines.Select(l => l.WaveLength));
+        }
+
+        [Fact]
+        public void CalculatorGivesMultiplicationPrecedenceAndAverageDividesByTheCount()
+        {
+            MainForm f = Main(out ASpectProject ap, out SpectrumsViewer v);
+            SpectrumsCalculator sc = v.SC;
+            foreach (string expr in new[] { "8-2*3+1", "10-2*3-1" })
+            {
+                foreach (char c in expr)
+                    Click(sc, char.IsDigit(c) ? "btnNumeric_Click" : "btnOperator_Click", new Button { Text = c.ToString() });
+                Assert.Empty(Dismissing(() => Click(sc, "btnEqual_Click")));
+                Assert.Equal("3", Get<List<EquationElement>>(sc, "Equation")[0].Signature);
+                Click(sc, "btnClear_Click");
+            }
+            Assert.Equal(3f, Сalculation.Average(Flat(0, k => k == 100 ? 4 : k == 101 ? 2 : 0).RealSpectrum, 190f, 190.1f));
         }
     }
 }

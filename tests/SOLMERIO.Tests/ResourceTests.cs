@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -58,11 +59,16 @@ namespace SOLMERIO.Tests
             var main = new MainForm();
             var lang = (ToolStripDropDownButton)((StatusStrip)C(main, "ssStatusStrip")).Items["toolStripDropDownButton1"];
             var settings = (Form)typeof(MainForm).GetField("ASpectAppSettingsInstance", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+            var temperature = (Form)typeof(MainForm).GetField("SetTemperatureDlgInstance", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+            var viewer = C(main, "SpectrumsViewerUnit");
+            Func<string> strName = () => (string)typeof(SpectrumsViewer).GetField("strName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(viewer);
             try
             {
                 lang.DropDownItems["russianToolStripMenuItem"].PerformClick();
                 Assert.Equal("&Файл", main.MainMenuStrip.Items[0].Text);
                 Assert.Equal("Вычитать темновой спектр", C(settings, "lblSubtract").Text);
+                Assert.Equal("Требуемая температура, °C", C(temperature, "lblValue").Text);
+                Assert.Equal("Имя:", strName());
             }
             finally
             {
@@ -70,6 +76,7 @@ namespace SOLMERIO.Tests
             }
             Assert.Equal("&File", main.MainMenuStrip.Items[0].Text);
             Assert.Equal("Subtract dark spectrum", C(settings, "lblSubtract").Text);
+            Assert.Equal("Name:", strName());
         }
     }
 }
