@@ -29,8 +29,7 @@ namespace SOLMERIO
         }
 
         private int _timeCounter;
-        [System.Runtime.InteropServices.DllImport("winmm.dll")]
-        private static extern int timeGetTime();
+        private static int timeGetTime() { return Environment.TickCount; }
 
         public static int GetTime()
         {

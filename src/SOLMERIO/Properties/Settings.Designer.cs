@@ -12,5 +12,14 @@ namespace SOLMERIO.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("255.255.255.255")]
+        public string DeviceAddress {
+            get {
+                return ((string)(this["DeviceAddress"]));
+            }
+        }
     }
 }

@@ -80,7 +80,7 @@ namespace SOLMERIO
             int actualWaitTime = IDLE_TIME;
             OutMessage[] pollData = new OutMessage[16];
 
-            IPEndPoint ServerAddress = new IPEndPoint(IPAddress.Broadcast, SERVER_UDP_PORT);
+            IPEndPoint ServerAddress = new IPEndPoint(IPAddress.Parse(Settings.Default.DeviceAddress), SERVER_UDP_PORT);
             UdpClient ServerSearcher = new UdpClient();
             ServerSearcher.EnableBroadcast = true;
             ServerSearcher.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, DEFAULT_COMM_TIMEOUT);
@@ -104,11 +104,11 @@ namespace SOLMERIO
                     } 
                     while (!connectDone.WaitOne(DEFAULT_COMM_TIMEOUT));
 
-                    SendAnswerToParent(0, new CommandIs3600(rawAnswer), null);
+                    if (TCPClient.Connected) SendAnswerToParent(0, new CommandIs3600(rawAnswer), null);
 
                     while (TCPClient.Connected)
                     {
-                        if (!_hasPollMessagesEvent.WaitOne(actualWaitTime)) continue;
+                        _hasPollMessagesEvent.WaitOne(actualWaitTime);
 
                         if (_pollEnabled)
                         {
@@ -127,6 +127,7 @@ namespace SOLMERIO
                                 if (actualTime <= 0)
                                 {
                                     currentMessage.ReloadTimer();
+                                    currentMessage.SendTries = 0;
                                     actualTime = currentMessage.PollPeriod;
 
                                     int queueSize = 0;
@@ -187,12 +188,12 @@ namespace SOLMERIO
         {
             TcpClient client = (TcpClient)ar.AsyncState;
 
-            connectDone.Set();
             try
             {
                 client.EndConnect(ar);
             } 
             catch { }
+            connectDone.Set();
         }
 
         public void ReadCallback(IAsyncResult ar)
@@ -299,13 +300,15 @@ namespace SOLMERIO
 
             if (compl)
             {
+                bool hasNext;
                 lock (_outQueue)
                 {
                     if (Queue.Synchronized(_outQueue).Count > 0) Queue.Synchronized(_outQueue).Dequeue(); // forget request
+                    hasNext = Queue.Synchronized(_outQueue).Count > 0; // else the next StartSession sends it
                 }
                 SendAnswerToParent(stateObj.messageId, stateObj.answer, stateObj.extraData);
                 Thread.Sleep(1);
-                BeginSendMessageFromTop();
+                if (hasNext) BeginSendMessageFromTop();
             }
             else if (compl_with_error)
             {
