@@ -212,7 +212,7 @@ namespace SOLMERIO
             this.fit_numeric_initT.Value = 3000;
             this.fit_numeric_initM.Minimum = -1000000000;
             this.fit_numeric_initM.Maximum = 1000000000;
-            this.fit_numeric_initM.Value = 10000;
+            this.fit_numeric_initM.Value = 100;
             this.fit_numeric_iterations.Minimum = 1;
             this.fit_numeric_iterations.Maximum = 1000000;
             this.fit_numeric_iterations.Value = 1000;
