@@ -1935,7 +1935,7 @@ namespace SOLMERIO
             // 
             this.bntOK.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(82)))), ((int)(((byte)(89)))), ((int)(((byte)(98)))));
             resources.ApplyResources(this.bntOK, "bntOK");
-            this.bntOK.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.bntOK.DialogResult = System.Windows.Forms.DialogResult.None;
             this.bntOK.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(100)))), ((int)(((byte)(100)))), ((int)(((byte)(100)))));
             this.bntOK.FlatAppearance.BorderSize = 0;
             this.bntOK.ForeColor = System.Drawing.Color.White;
@@ -2164,7 +2164,7 @@ namespace SOLMERIO
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(62)))), ((int)(((byte)(69)))), ((int)(((byte)(79)))));
-            this.CancelButton = this.bntOK;
+            this.CancelButton = this.btnCancel;
             this.Controls.Add(this.selElemAnalEnable);
             this.Controls.Add(this.lblElAnEnable);
             this.Controls.Add(this.L2Stop);

@@ -350,7 +350,7 @@ namespace SOLMERIO
         public void SetTemperature(float value)
         {
             if (!IsDeviceConnected) { return; }
-            CommandIs3600 SendCommand = new CommandIs3600(MainBoardID, 14, 2, (ushort)(value * 100));
+            CommandIs3600 SendCommand = new CommandIs3600(MainBoardID, 14, 2, (ushort)(short)(value * 100));
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
         }
 

@@ -85,11 +85,11 @@ namespace SOLMERIO.Tests
             ConnectTcp();
             Assert.NotEqual(0, Ask(dev.GetFirmWareVersion, 23).DeviceParametersList.StatusData);
             Assert.InRange(Ask(dev.GetHardWareVersion, 23).DeviceParametersList.StatusData, 48, 255);
-            Ask(() => dev.SetTemperature(5), 14);
-            Assert.Equal(5f, Ask(dev.GetDesiredTemperature, 13).DeviceParametersList.Temperature);
+            Ask(() => dev.SetTemperature(-3), 14);
+            Assert.Equal(-3f, Ask(dev.GetDesiredTemperature, 13).DeviceParametersList.Temperature);
             float t1 = Ask(dev.GetRealTemperature, 13).DeviceParametersList.Temperature;
             Thread.Sleep(300);
-            Assert.InRange(Ask(dev.GetRealTemperature, 13).DeviceParametersList.Temperature, 5f, t1 - 0.1f);
+            Assert.InRange(Ask(dev.GetRealTemperature, 13).DeviceParametersList.Temperature, -3f, t1 - 0.1f);
         }
 
         [Fact]
