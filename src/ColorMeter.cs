@@ -294,6 +294,7 @@ namespace SOLMERIO
                 g.DrawPolygon(Pens.Gold, z);
                 g.DrawString(ColoreZone.Names[i], font, Brushes.Gold, z[0]);
             }
+            font.Dispose();
             PointF w = P(1 / 3.0, 1 / 3.0);
             g.DrawLine(Pens.Silver, w.X - 4, w.Y, w.X + 4, w.Y);
             g.DrawLine(Pens.Silver, w.X, w.Y - 4, w.X, w.Y + 4);

@@ -225,11 +225,13 @@ namespace SOLMERIO
             float width = g.MeasureString("VIIIA", NormalFont).Width;
 
             float scaleFactor = Math.Min(w / width, h / height);
+            Font[] oldFonts = { SmallFont, NormalFont, NormalFontBold, LargeFont, _LargeFont };
             SmallFont = new Font(SmallFont.Name, scaleFactor * SmallFont.Size, SmallFont.Style);
             NormalFont = new Font(NormalFont.Name, scaleFactor * NormalFont.Size, NormalFont.Style);
             NormalFontBold = new Font(NormalFontBold.Name, scaleFactor * NormalFontBold.Size, NormalFontBold.Style);
             LargeFont = new Font(LargeFont.Name, scaleFactor * LargeFont.Size, LargeFont.Style);
             _LargeFont = new Font(_LargeFont.Name, scaleFactor * _LargeFont.Size, _LargeFont.Style);
+            foreach (Font f in oldFonts) f.Dispose();
 
             RectangleF rf = new RectangleF();
 
@@ -322,7 +324,7 @@ namespace SOLMERIO
                         FillCell(g, "5\nVB\n5B", rf, Brushes.White, NormalFontBold);
 
                         rf.Location = new PointF(6 * w, i * h);
-                        FillCell(g, "6\nVIB\n5B", rf, Brushes.White, NormalFontBold);
+                        FillCell(g, "6\nVIB\n6B", rf, Brushes.White, NormalFontBold);
 
                         rf.Location = new PointF(7 * w, i * h);
                         FillCell(g, "7\nVIIB\n7B", rf, Brushes.White, NormalFontBold);
@@ -541,7 +543,7 @@ namespace SOLMERIO
 
             for (int i = 0; i < Elements.Count; i++)
             {
-                if (Elements[i].Name.ToLower() == item.Name.Substring(0, item.Name.Length - 3).ToLower())
+                if (Elements[i].Name.ToLower() == item.Name.Substring(0, item.Name.LastIndexOf('_') - 1).ToLower())
                 {
                     State st = Elements[i].States[index];
                     st.Visible = item.Checked;
@@ -569,6 +571,7 @@ namespace SOLMERIO
             sr.LineAlignment = StringAlignment.Center;
             sr.FormatFlags = StringFormatFlags.NoWrap;
             g.DrawString(str, f, b, rf, sr);
+            sr.Dispose();
         }
 
         void FillElementCell(Graphics g, Element e, RectangleF rf, Color bg, int num)
@@ -582,7 +585,8 @@ namespace SOLMERIO
                 sfc.Alignment = StringAlignment.Center;
                 sfc.LineAlignment = StringAlignment.Center;
                 sfc.FormatFlags = StringFormatFlags.NoWrap;
-                g.FillRectangle(new SolidBrush(bg), rf);
+                using (SolidBrush br = new SolidBrush(bg))
+                    g.FillRectangle(br, rf);
 
                 g.DrawString(e.Name, _LargeFont, Brushes.Black, rf, sfc);
                 sfc.LineAlignment = StringAlignment.Far;
@@ -592,7 +596,9 @@ namespace SOLMERIO
                     g.DrawString('(' + e.Mass.ToString() + ')', SmallFont, Brushes.Black, rf, sfc);
                 sfc.LineAlignment = StringAlignment.Near;
                 g.DrawString(num.ToString(), SmallFont, Brushes.Black, rf, sfc);
-                g.DrawRectangle(new Pen(Color.FromArgb(196, 196, 196)), rf.X, rf.Y, rf.Width, rf.Height);
+                using (Pen pen = new Pen(Color.FromArgb(196, 196, 196)))
+                    g.DrawRectangle(pen, rf.X, rf.Y, rf.Width, rf.Height);
+                sfc.Dispose();
             }
 
         void ShowElementMenu(int number, int x, int y)
@@ -639,13 +645,13 @@ namespace SOLMERIO
             xr.XmlResolver = null;
 
             XmlDocument xd = new XmlDocument();
-            xd.Load(xr);
             State s;
             SpectralLine sl;
             string sname;
             CultureInfo  provRu = new CultureInfo("ru-RU");
             try
                 {
+                xd.Load(xr);
                 foreach (XmlNode xn in xd.DocumentElement)
                     {
                     if (Elements[number].States.Count == 0)
@@ -690,6 +696,10 @@ namespace SOLMERIO
             catch
                 {
                 MessageBox.Show(strWrongFileForm, strError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                }
+            finally
+                {
+                xr.Close();
                 }
             }
 
