@@ -47,6 +47,10 @@ namespace SOLMERIO
                 {
                     continue;
                 }
+                deltamin = 100.0f;
+                deltamax = 0.0f;
+                deltaav = 0.0f;
+                deltatickcount = 0;
                 for (int waveLength = (int)TransmWaveL; waveLength < (int)TransmWaveR; waveLength++)
                 {
                     spectrValue = spectrum.GetSpectrumValue(waveLength);
@@ -75,7 +79,7 @@ namespace SOLMERIO
                 CurTrMeasMin[CurTrMeasNum] = deltamin;
                 CurTrMeasMax[CurTrMeasNum] = deltamax;
                 CurTrMeasNum++;
-                if (CurTrMeasNum > 20)
+                if (CurTrMeasNum >= 20)
                 {
                     CurTrMeasNum = 0;
                     CurTrMeasRdy = true;
@@ -299,8 +303,8 @@ namespace SOLMERIO
                 g.DrawString(string.Format("{0,4:f1}", totalDeltaAver) + strdB, rializedFont2, Brushes.Red, RTotal, stringFormat);
             }
             averWidth = RTotal.Width;
-            RTotal.Width = g.MeasureString(strMin + string.Format("{0,4:f1}", deltamin) + strdB, rializedFont2).Width;
-            RTotal.Height = g.MeasureString(strMin + string.Format("{0,4:f1}", deltamin) + strdB, rializedFont2).Height;
+            RTotal.Width = g.MeasureString(strMin + string.Format("{0,4:f1}", totalDeltaMin) + strdB, rializedFont2).Width;
+            RTotal.Height = g.MeasureString(strMin + string.Format("{0,4:f1}", totalDeltaMin) + strdB, rializedFont2).Height;
             RTotal.X = ConvertWaveLengthToPixel(TransmWaveL) + averWidth;
             RTotal.Y = ConvertYToPixel(TransmValue - (TransmLimit)) + RTotal.Height;
             if (totalDeltaMin < TransmLimit)
@@ -333,7 +337,13 @@ namespace SOLMERIO
                 g.DrawString(strMax + string.Format("{0,4:f1}", totalDeltaMax), rializedFont2, Brushes.Red, RTotal, stringFormat);
             }
             g.ResetClip();
-
+            pWhite.Dispose();
+            rPen.Dispose();
+            yPen.Dispose();
+            oPen.Dispose();
+            stringFormat.Dispose();
+            rializedFont1.Dispose();
+            rializedFont2.Dispose();
         }
 
         private void DrawFilmAnalisys(Graphics g)
@@ -370,7 +380,7 @@ namespace SOLMERIO
             rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 5;
             rFilmInfo.Width = g.MeasureString(strFilmTheoreticalSpectrum, rializedFont2).Width;
             rFilmInfo.Height = g.MeasureString(strFilmTheoreticalSpectrum, rializedFont2).Height;
-            g.DrawString(strFilmTheoreticalSpectrum, rializedFont2, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+            g.DrawString(strFilmTheoreticalSpectrum, rializedFont2, Brushes.SteelBlue, rFilmInfo, stringFormat);
             string fp = strFilmMaterial;
             switch (GlobVar.FilmTheoreticalNSource)
             {
@@ -388,7 +398,7 @@ namespace SOLMERIO
             rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 25;
             rFilmInfo.Width = pngSpectrumInfoBackGround.Width - 12;
             rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
-            g.DrawString(fp, rializedFont1, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+            g.DrawString(fp, rializedFont1, Brushes.SteelBlue, rFilmInfo, stringFormat);
             switch (GlobVar.SubstrateTheoreticalNSource)
             {
                 case 1:
@@ -405,18 +415,18 @@ namespace SOLMERIO
             rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 45;
             rFilmInfo.Width = pngSpectrumInfoBackGround.Width - 12;
             rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
-            g.DrawString(fp, rializedFont1, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+            g.DrawString(fp, rializedFont1, Brushes.SteelBlue, rFilmInfo, stringFormat);
             fp = strFilmThickness + string.Format("{0,4:f1}", fthick.d) + " nm";
             rFilmInfo.X = SpectrumsWindowConfig.X0 + (10);
             rFilmInfo.Y = SpectrumsWindowConfig.Y0 + (15 + 5 + 45);
             rFilmInfo.Width = pngSpectrumInfoBackGround.Width - 10;
             rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
-            g.DrawString(fp, rializedFont1, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+            g.DrawString(fp, rializedFont1, Brushes.SteelBlue, rFilmInfo, stringFormat);
             rFilmInfo.X = SpectrumsWindowConfig.X0 + (10);
             rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 5 + pngSpectrumInfoBackGround.Height;
             rFilmInfo.Width = g.MeasureString(strFilmMeasurement, rializedFont2).Width;
             rFilmInfo.Height = g.MeasureString(strFilmMeasurement, rializedFont2).Height;
-            g.DrawString(strFilmMeasurement, rializedFont2, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+            g.DrawString(strFilmMeasurement, rializedFont2, Brushes.SteelBlue, rFilmInfo, stringFormat);
             if (MF.Extrem1_Sel)
             {
                 fp = "λ1 = " + string.Format("{0,4:f1}", MF.Extrem1_L) + "  A1 = " + string.Format("{0,4:f1}", MF.Extrem1_A);
@@ -424,7 +434,7 @@ namespace SOLMERIO
                 rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 25 + pngSpectrumInfoBackGround.Height;
                 rFilmInfo.Width = g.MeasureString(fp, rializedFont1).Width;
                 rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
-                g.DrawString(fp, rializedFont1, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+                g.DrawString(fp, rializedFont1, Brushes.SteelBlue, rFilmInfo, stringFormat);
             }
             if (MF.Extrem2_Sel)
             {
@@ -432,7 +442,7 @@ namespace SOLMERIO
                 rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 45 + pngSpectrumInfoBackGround.Height;
                 rFilmInfo.Width = g.MeasureString(fp, rializedFont1).Width;
                 rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
-                g.DrawString(fp, rializedFont1, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+                g.DrawString(fp, rializedFont1, Brushes.SteelBlue, rFilmInfo, stringFormat);
             }
             if (MF.Extrem1_Sel && MF.Extrem2_Sel)
             {
@@ -440,8 +450,12 @@ namespace SOLMERIO
                 rFilmInfo.Y = SpectrumsWindowConfig.Y0 + (15 + 5 + 45) + pngSpectrumInfoBackGround.Height;
                 rFilmInfo.Width = g.MeasureString(fp, rializedFont1).Width;
                 rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
-                g.DrawString(fp, rializedFont1, new SolidBrush(Color.SteelBlue), rFilmInfo, stringFormat);
+                g.DrawString(fp, rializedFont1, Brushes.SteelBlue, rFilmInfo, stringFormat);
             }
+            stringFormat.Dispose();
+            rializedFont1.Dispose();
+            rializedFont2.Dispose();
+            rializedFont3.Dispose();
         }
 	}
 }

@@ -13,7 +13,9 @@ namespace SOLMERIO
 				return;
 			}
 			g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
-			SizeF sizeF = g.MeasureString(str1079, new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize, FontStyle.Bold));
+			Font font = new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize, FontStyle.Bold);
+			Font font2 = new Font(SpectrumsWindowConfig.FontFamily, 8f, FontStyle.Regular);
+			SizeF sizeF = g.MeasureString(str1079, font);
 			foreach (SliderH control in Calibration.Controls)
 			{
 				if (control.WaveLength >= SpectrumsWindowConfig.XMin && (float)control.WaveLength <= SpectrumsWindowConfig.XMax)
@@ -33,15 +35,17 @@ namespace SOLMERIO
 					}
 					if (control.AssignWaveLength != -1f)
 					{
-						g.DrawString(control.AssignWaveLength.ToString(), new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize, FontStyle.Bold), Brushes.Black, new RectangleF(num2 - sizeF.Width / 2f, control.YLable + sizeF.Height * 0.6f, sizeF.Width, sizeF.Height), sfVCenterHCenter);
+						g.DrawString(control.AssignWaveLength.ToString(), font, Brushes.Black, new RectangleF(num2 - sizeF.Width / 2f, control.YLable + sizeF.Height * 0.6f, sizeF.Width, sizeF.Height), sfVCenterHCenter);
 					}
-					g.DrawString(string.Format("{0,4:f1}", control.WaveLength), new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize, FontStyle.Bold), Brushes.Gray, new RectangleF(num2 + num3 * 43f - 0.5f * (1f - num3) * 86f, control.YLable + sizeF.Height * 0.6f, 86f, sizeF.Height), sfVCenterHCenter);
-					g.DrawString(control.CCDPx.ToString(), new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize, FontStyle.Bold), Brushes.Gray, new RectangleF(num2 + num3 * 130f - 0.5f * (1f - num3) * 86f, control.YLable + sizeF.Height * 0.6f, 86f, sizeF.Height), sfVCenterHCenter);
-					g.DrawString(strRequ, new Font(SpectrumsWindowConfig.FontFamily, 8f, FontStyle.Regular), Brushes.SteelBlue, new RectangleF(num2 - sizeF.Width / 2f - 5f, control.YLable + 24f, 86f, sizeF.Height), sfVCenterHCenter);
-					g.DrawString(strCur, new Font(SpectrumsWindowConfig.FontFamily, 8f, FontStyle.Regular), Brushes.Black, new RectangleF(num2 + num3 * 43f - 0.5f * (1f - num3) * 86f, control.YLable + 24f, 86f, sizeF.Height), sfVCenterHCenter);
-					g.DrawString(strPix, new Font(SpectrumsWindowConfig.FontFamily, 8f, FontStyle.Regular), Brushes.Black, new RectangleF(num2 + num3 * 130f - 0.5f * (1f - num3) * 86f, control.YLable + 24f, 86f, sizeF.Height), sfVCenterHCenter);
+					g.DrawString(string.Format("{0,4:f1}", control.WaveLength), font, Brushes.Gray, new RectangleF(num2 + num3 * 43f - 0.5f * (1f - num3) * 86f, control.YLable + sizeF.Height * 0.6f, 86f, sizeF.Height), sfVCenterHCenter);
+					g.DrawString(control.CCDPx.ToString(), font, Brushes.Gray, new RectangleF(num2 + num3 * 130f - 0.5f * (1f - num3) * 86f, control.YLable + sizeF.Height * 0.6f, 86f, sizeF.Height), sfVCenterHCenter);
+					g.DrawString(strRequ, font2, Brushes.SteelBlue, new RectangleF(num2 - sizeF.Width / 2f - 5f, control.YLable + 24f, 86f, sizeF.Height), sfVCenterHCenter);
+					g.DrawString(strCur, font2, Brushes.Black, new RectangleF(num2 + num3 * 43f - 0.5f * (1f - num3) * 86f, control.YLable + 24f, 86f, sizeF.Height), sfVCenterHCenter);
+					g.DrawString(strPix, font2, Brushes.Black, new RectangleF(num2 + num3 * 130f - 0.5f * (1f - num3) * 86f, control.YLable + 24f, 86f, sizeF.Height), sfVCenterHCenter);
 				}
 			}
+			font.Dispose();
+			font2.Dispose();
 		}
 
 		private void DrawZoomWindow(Graphics g)
@@ -51,6 +55,7 @@ namespace SOLMERIO
 				Pen pen = new Pen(Color.Gray);
 				pen.DashStyle = DashStyle.Dash;
 				g.DrawRectangle(pen, ZW.GetRectangle());
+				pen.Dispose();
 			}
 		}
 
@@ -125,16 +130,25 @@ namespace SOLMERIO
 			g.DrawString(strZone2 + text2, font, Brushes.Gray, layoutRectangle, stringFormat);
 			if (CM.Maximum > 20f && CM.Maximum < 80f)
 			{
-				g.DrawString(strColorMeasRes, new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize + 2f, FontStyle.Bold), new SolidBrush(Color.FromArgb(109, 193, 255)), new RectangleF(x + 50f, y + 8f, pngMiniColorMeterBG.Width - 60, 38f), stringFormat2);
+				using (Font font1 = new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize + 2f, FontStyle.Bold))
+				using (SolidBrush brush = new SolidBrush(Color.FromArgb(109, 193, 255)))
+					g.DrawString(strColorMeasRes, font1, brush, new RectangleF(x + 50f, y + 8f, pngMiniColorMeterBG.Width - 60, 38f), stringFormat2);
 			}
 			else if (CM.Maximum <= 20f)
 			{
-				g.DrawString(strAmplitLow, new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize, FontStyle.Bold), new SolidBrush(Color.FromArgb(255, 0, 0)), new RectangleF(x + 50f, y + 8f, pngMiniColorMeterBG.Width - 60, 38f), stringFormat2);
+				using (Font font1 = new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize, FontStyle.Bold))
+				using (SolidBrush brush = new SolidBrush(Color.FromArgb(255, 0, 0)))
+					g.DrawString(strAmplitLow, font1, brush, new RectangleF(x + 50f, y + 8f, pngMiniColorMeterBG.Width - 60, 38f), stringFormat2);
 			}
 			else
 			{
-				g.DrawString(strAmplitHigh, new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize, FontStyle.Bold), new SolidBrush(Color.FromArgb(255, 0, 0)), new RectangleF(x + 50f, y + 8f, pngMiniColorMeterBG.Width - 60, 38f), stringFormat2);
+				using (Font font1 = new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize, FontStyle.Bold))
+				using (SolidBrush brush = new SolidBrush(Color.FromArgb(255, 0, 0)))
+					g.DrawString(strAmplitHigh, font1, brush, new RectangleF(x + 50f, y + 8f, pngMiniColorMeterBG.Width - 60, 38f), stringFormat2);
 			}
+			font.Dispose();
+			stringFormat.Dispose();
+			stringFormat2.Dispose();
 		}
 
 		private void DrawMiniColorMeter(Graphics g)
@@ -199,16 +213,25 @@ namespace SOLMERIO
 			g.DrawString(strZone2 + text2, font, Brushes.Gray, layoutRectangle, stringFormat);
 			if (CM.Maximum > 20f && CM.Maximum < 80f)
 			{
-				g.DrawString(strColorMeasRes, new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize + 2f, FontStyle.Bold), new SolidBrush(Color.FromArgb(109, 193, 255)), new RectangleF(SpectrumsWindowConfig.X0 + 50f, SpectrumsWindowConfig.Y0 + 8f, pngMiniColorMeterBG.Width - 60, 38f), stringFormat2);
+				using (Font font1 = new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize + 2f, FontStyle.Bold))
+				using (SolidBrush brush = new SolidBrush(Color.FromArgb(109, 193, 255)))
+					g.DrawString(strColorMeasRes, font1, brush, new RectangleF(SpectrumsWindowConfig.X0 + 50f, SpectrumsWindowConfig.Y0 + 8f, pngMiniColorMeterBG.Width - 60, 38f), stringFormat2);
 			}
 			else if (CM.Maximum <= 20f)
 			{
-				g.DrawString(strAmplitLow, new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize, FontStyle.Bold), new SolidBrush(Color.FromArgb(255, 0, 0)), new RectangleF(SpectrumsWindowConfig.X0 + 50f, SpectrumsWindowConfig.Y0 + 8f, pngMiniColorMeterBG.Width - 60, 38f), stringFormat2);
+				using (Font font1 = new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize, FontStyle.Bold))
+				using (SolidBrush brush = new SolidBrush(Color.FromArgb(255, 0, 0)))
+					g.DrawString(strAmplitLow, font1, brush, new RectangleF(SpectrumsWindowConfig.X0 + 50f, SpectrumsWindowConfig.Y0 + 8f, pngMiniColorMeterBG.Width - 60, 38f), stringFormat2);
 			}
 			else
 			{
-				g.DrawString(strAmplitHigh, new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize, FontStyle.Bold), new SolidBrush(Color.FromArgb(255, 0, 0)), new RectangleF(SpectrumsWindowConfig.X0 + 50f, SpectrumsWindowConfig.Y0 + 8f, pngMiniColorMeterBG.Width - 60, 38f), stringFormat2);
+				using (Font font1 = new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize, FontStyle.Bold))
+				using (SolidBrush brush = new SolidBrush(Color.FromArgb(255, 0, 0)))
+					g.DrawString(strAmplitHigh, font1, brush, new RectangleF(SpectrumsWindowConfig.X0 + 50f, SpectrumsWindowConfig.Y0 + 8f, pngMiniColorMeterBG.Width - 60, 38f), stringFormat2);
 			}
+			font.Dispose();
+			stringFormat.Dispose();
+			stringFormat2.Dispose();
 		}
 
 		private void DrawElementAnalisysZones(Graphics g)

@@ -13,7 +13,10 @@ namespace SOLMERIO
             SpectrumsWindowConfig.Margin = 5;
             SpectrumsWindowConfig.FontFamily = "Tahoma";
             SpectrumsWindowConfig.FontSize = 10;
-            SizeF sizef = g.MeasureString("100.000", new Font(SpectrumsWindowConfig.FontFamily, 10, FontStyle.Regular));
+            Font MeasureFont = new Font(SpectrumsWindowConfig.FontFamily, 10, FontStyle.Regular);
+            SizeF sizef = g.MeasureString("100.000", MeasureFont);
+            MeasureFont.Dispose();
+            g.Dispose();
             SpectrumsWindowConfig.TextWidth = (float)Math.Round(sizef.Width, MidpointRounding.AwayFromZero);
             SpectrumsWindowConfig.TextHeight = (float)Math.Round(sizef.Height, MidpointRounding.AwayFromZero);
             SpectrumsWindowConfig.TickSize = 10;
@@ -469,7 +472,8 @@ namespace SOLMERIO
         private void Clear(Graphics g)
         {
             g.Clear(System.Drawing.Color.FromArgb(62, 69, 79));
-            g.FillRectangle(new SolidBrush(System.Drawing.Color.FromArgb(241, 245, 250)), SpectrumsWindowConfig.X0, SpectrumsWindowConfig.Y0, SpectrumsWindowConfig.Width, SpectrumsWindowConfig.Height);
+            using (SolidBrush sb = new SolidBrush(System.Drawing.Color.FromArgb(241, 245, 250)))
+                g.FillRectangle(sb, SpectrumsWindowConfig.X0, SpectrumsWindowConfig.Y0, SpectrumsWindowConfig.Width, SpectrumsWindowConfig.Height);
         }
     }
 }

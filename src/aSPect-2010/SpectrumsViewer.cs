@@ -100,6 +100,8 @@ namespace SOLMERIO
                             Frame1.Y = Frame1.Y + MyFont.Height;
                             g.DrawString(string.Format("A = {0,1:f2}", this.MeasurementsConfig.I1), MyFont, Brushes.SteelBlue, Frame1, this.sfVCenterHLeft);
                         }
+                        PenDashLine.Dispose();
+                        MyFont.Dispose();
                     }
                     break;
 
@@ -179,6 +181,9 @@ namespace SOLMERIO
                             g.DrawString(string.Format("λm = {0,1:f1}", this.MeasurementsConfig.PeakMax.X), MyFont, Brushes.Black, Frame3, sfVCenterHLeft);
                             Frame3.Y = Frame3.Y + 16;
                             g.DrawString(string.Format("Am = {0,1:f2}", this.MeasurementsConfig.PeakMax.Y), MyFont, Brushes.SteelBlue, Frame3, sfVCenterHLeft);
+                            PenDashLine.Dispose();
+                            sfVCenterHLeft.Dispose();
+                            MyFont.Dispose();
                         }
 
                     }
@@ -310,6 +315,7 @@ namespace SOLMERIO
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
             Pen PenDotted = new Pen(Brushes.LightGray);
             PenDotted.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
+            Font GridFont = new Font(this.SpectrumsWindowConfig.FontFamily, this.SpectrumsWindowConfig.FontSize, FontStyle.Bold);
 
             PointF p = new PointF();
             p.X = ConvertWaveLengthToPixel(this.SpectrumsWindowConfig.ReferencePoint.X);
@@ -325,7 +331,7 @@ namespace SOLMERIO
                     g.DrawLine(Pens.White, p.X, p.Y, p.X, p.Y + 10);
                     g.DrawLine(PenDotted, p.X, this.SpectrumsWindowConfig.Y0, p.X, this.SpectrumsWindowConfig.Y1);
                     g.DrawString(String.Format("{0}", (float)(this.SpectrumsWindowConfig.ReferencePoint.X + ((float)count / 10 * this.SpectrumsWindowConfig.DeltaX))),
-                              new Font(this.SpectrumsWindowConfig.FontFamily, this.SpectrumsWindowConfig.FontSize, FontStyle.Bold),
+                              GridFont,
                               Brushes.White,
                               new RectangleF(p.X - this.SpectrumsWindowConfig.TextWidth / 2,
                                              p.Y + 10,
@@ -393,7 +399,7 @@ namespace SOLMERIO
                     g.DrawLine(Pens.White, p.X, p.Y, p.X - 10, p.Y);
                     g.DrawLine(PenDotted, p.X, p.Y, this.SpectrumsWindowConfig.X1, p.Y);
                     g.DrawString(String.Format("{0}", (float)this.SpectrumsWindowConfig.ReferencePoint.Y + ((float)count / 10) * this.SpectrumsWindowConfig.DeltaY),
-                              new Font(this.SpectrumsWindowConfig.FontFamily, this.SpectrumsWindowConfig.FontSize, FontStyle.Bold),
+                              GridFont,
                               Brushes.White,
                               new RectangleF(p.X - this.SpectrumsWindowConfig.TextWidth - 10,
                                              p.Y - this.SpectrumsWindowConfig.TextHeight / 2,
@@ -415,8 +421,10 @@ namespace SOLMERIO
                 p.Y = p.Y - DeltaY2Pixel;
             }
 
-            g.DrawRectangle((new Pen(Brushes.White)), this.SpectrumsWindowConfig.X0, this.SpectrumsWindowConfig.Y0,
+            g.DrawRectangle(Pens.White, this.SpectrumsWindowConfig.X0, this.SpectrumsWindowConfig.Y0,
                                                       this.SpectrumsWindowConfig.Width, this.SpectrumsWindowConfig.Height);
+            PenDotted.Dispose();
+            GridFont.Dispose();
         }
         private void DrawSpectrum(Graphics g, Spectrum s)
         {
@@ -434,6 +442,7 @@ namespace SOLMERIO
                     EnLargedPen.Width = EnLargedPen.Width + 2;
                     EnLargedPen.Color = Color.FromArgb(255, EnLargedPen.Color);
                     g.DrawLines(EnLargedPen, s.DecimatedSpectrum);
+                    EnLargedPen.Dispose();
                 }
             }
             else
@@ -445,14 +454,17 @@ namespace SOLMERIO
                 }
                 EnLargedPen.Color = Color.FromArgb(255, EnLargedPen.Color);
                 g.DrawLines(EnLargedPen, s.DecimatedSpectrum);
+                EnLargedPen.Dispose();
             }
 
             if (s.DecimatedSpectrum.Length <= 50)
             {
+                SolidBrush PointBrush = new SolidBrush(s.pen.Color);
                 for (int i = 0; i < s.DecimatedSpectrum.Length; i++)
                 {
-                    g.FillEllipse(new SolidBrush(s.pen.Color), s.DecimatedSpectrum[i].X - 3, s.DecimatedSpectrum[i].Y - 3, 6, 6);
+                    g.FillEllipse(PointBrush, s.DecimatedSpectrum[i].X - 3, s.DecimatedSpectrum[i].Y - 3, 6, 6);
                 }
+                PointBrush.Dispose();
             }
 
             g.ResetClip();
@@ -589,7 +601,7 @@ namespace SOLMERIO
                                 AP.Spectrums[idx].Type = SpectrumType.OnlyRead;
                             }
                         }
-                        else
+                        else if (ReadSpectrumPresent)
                         {
                             DrawSpectrum(g, AP.Spectrums[idx]);
                         }
@@ -647,11 +659,14 @@ namespace SOLMERIO
                             Font MyFont = new Font("Tahoma", 8, FontStyle.Regular);
                             g.DrawString(string.Format("{0,1:f1}", c.SpectralLinesWL[i]),
                                         MyFont, Brushes.DarkGray, Frame3, sfVCenterHLeft);
+                            MyFont.Dispose();
                         }
                     }
+                    PenDashLine.Dispose();
                 }
             }
             g.ResetClip();
+            sfVCenterHLeft.Dispose();
         }
     }
 }

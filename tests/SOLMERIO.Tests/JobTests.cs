@@ -223,6 +223,16 @@ namespace SOLMERIO.Tests
                 ap.Spectrums[j].RealSpectrum = Flat(j - 2).RealSpectrum;
             Click(f, "stopToolStripMenuItem2_Click");
             Assert.All(ap.Spectrums[2].RealSpectrum, x => Assert.Equal(3f, x));
+
+            // a new project has no held spectrum: one spectrum below the threshold draws nothing in its place
+            Assert.Empty(Dismissing(() => Click(f, "tsmiCreateNewProject_Click")));
+            ap = Get<ASpectProject>(f, "ASpectProjectInstance");
+            ap.Spectrums.Add(Flat(10));
+            Click(f, "startToolStripMenuItem1_Click");
+            using (var b = new Bitmap(800, 600))
+                Call(v, "DrawSpectrums", Graphics.FromImage(b));
+            Assert.Equal(SpectrumType.Standart, ap.Spectrums.Single().Type);
+            Click(f, "stopToolStripMenuItem1_Click");
         }
 
         [Fact]
@@ -379,6 +389,34 @@ namespace SOLMERIO.Tests
         }
 
         [Fact]
+        public void ThicknessFromTwoPickedExtremaTakesNAs1WhileThereIsNoFilmNSpectrum()
+        {
+            MainForm f = Main(out ASpectProject ap, out SpectrumsViewer v);
+            Spectrum s = Flat(20, k => Math.Max(0, 40 - Math.Abs(k % 1000 - 200) * 0.1f));   // peaks of 60 at 500, 600 nm
+            s.Selected = true;
+            ap.Spectrums.Add(s);
+            GlobVar.FilmMeasurementShow = true;
+            GlobVar.FilmMeasurementNSource = 3;
+            try
+            {
+                Click(f, "tsmiManualPeakDetection_Click");
+                foreach (float l in new[] { 500f, 600f })
+                {
+                    var e = new MouseEventArgs(MouseButtons.Left, 1, (int)(float)Call(v, "ConvertWaveLengthToPixel", l), (int)(float)Call(v, "ConvertYToPixel", 40f), 0);
+                    Call(v, "SpectrumsWindow_MouseMove", null, e);
+                    Call(v, "SpectrumsWindow_MouseDown", null, e);
+                }
+                Assert.Equal(new[] { 500f, 600f }, new[] { v.MF.Extrem1_L, v.MF.Extrem2_L });
+                Assert.Equal(Сalculation.FilmThickness(1, 1, 500, 600), v.MF.Film_d, 6);
+            }
+            finally
+            {
+                GlobVar.FilmMeasurementShow = false;
+                GlobVar.FilmMeasurementNSource = 0;
+            }
+        }
+
+        [Fact]
         public void BlackBodySpectrumPeaksAtWiensWavelengthAndTheNelderMeadFitFindsItsTemperature()
         {
             MainForm f = Main(out ASpectProject ap, out _);
@@ -435,6 +473,17 @@ namespace SOLMERIO.Tests
                 Call(v, "DrawTransmittanceMeasurement", Graphics.FromImage(b));
             Assert.Equal(0f, Get<float>(v, "totalDeltaMin"), 3);
             Assert.Equal(3.96f, Get<float>(v, "totalDeltaMax"), 3);
+            Assert.Equal(1.98f, Get<float>(v, "totalDeltaAver"), 3);
+
+            // a second selected spectrum, 3 off all along, is measured on its own
+            Spectrum s2 = Flat(53);
+            s2.Selected = true;
+            ap.Spectrums.Add(s2);
+            GlobVar.TransmittanceMeasurementRestart = true;
+            using (var b = new Bitmap(800, 600))
+                Call(v, "DrawTransmittanceMeasurement", Graphics.FromImage(b));
+            Assert.Equal(0f, Get<float>(v, "totalDeltaMin"), 3);
+            Assert.Equal(3f, Get<float>(v, "totalDeltaMax"), 3);
             Assert.Equal(1.98f, Get<float>(v, "totalDeltaAver"), 3);
             GlobVar.TransmittanceMeasurementShow = false;
         }

@@ -267,6 +267,9 @@ namespace SOLMERIO
             g.DrawString(strDate + " " + s.DateCreated, font1, b, x0 + 10, y0 + 45);
             g.DrawString(strTempr + " " + string.Format("{0,4:f1}", s.CCDTemperature) + " °C", font1, b, x0 + 10, y0 + 65);
             g.DrawString(strSens + " " + sens, font1, b, x0 + 220, y0 + 65);
+            font1.Dispose();
+            font2.Dispose();
+            b.Dispose();
         }
 
         private void DrawElementAnalisys(Graphics g)
@@ -297,11 +300,13 @@ namespace SOLMERIO
             }
 
             RectangleF r = new RectangleF(SpectrumsWindowConfig.X0 + 8, SpectrumsWindowConfig.Y0 + 40, 192, 60);
-            g.FillRectangle(new SolidBrush(Color.FromArgb(200, 255, 255, 255)), r);
+            using (SolidBrush sb = new SolidBrush(Color.FromArgb(200, 255, 255, 255)))
+                g.FillRectangle(sb, r);
             g.DrawRectangle(Pens.SteelBlue, r.X, r.Y, r.Width, r.Height);
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
             Font font = new Font("Tahoma", 8, FontStyle.Regular);
-            g.DrawString(strAnalys, new Font("Tahoma", 8, FontStyle.Bold), Brushes.SteelBlue, r.X + 4, r.Y + 2);
+            using (Font bold = new Font("Tahoma", 8, FontStyle.Bold))
+                g.DrawString(strAnalys, bold, Brushes.SteelBlue, r.X + 4, r.Y + 2);
             float[][] traces = { Sigma1, Sigma2, Sigma };
             float[] values = { s1, s2, s };
             string[] names = { "σ1={0:f2}", "σ2={0:f2}", "σ1/σ2={0:f2}" };
@@ -310,10 +315,13 @@ namespace SOLMERIO
             for (int i = 0; i < 3; i++)
             {
                 string t = string.Format(names[i], values[i]);
-                g.DrawString(t, font, new SolidBrush(colors[i]), x, r.Y + 16);
+                using (SolidBrush sb = new SolidBrush(colors[i]))
+                    g.DrawString(t, font, sb, x, r.Y + 16);
                 x += g.MeasureString(t, font).Width + 6;
-                DrawSigma(g, traces[i], new Pen(colors[i]), r);
+                using (Pen p = new Pen(colors[i]))
+                    DrawSigma(g, traces[i], p, r);
             }
+            font.Dispose();
         }
 
         private float ZoneSigma(float[] rs, float l1, float l2)

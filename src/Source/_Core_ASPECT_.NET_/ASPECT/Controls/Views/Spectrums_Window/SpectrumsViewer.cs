@@ -385,14 +385,17 @@ namespace SOLMERIO
             ////Calibration panal clear
             SolidBrush sb = new SolidBrush(Color.FromArgb(214, 221, 229));
             g.FillRectangle(sb, 0, 0, this.SpectrumsWindowConfig.X0,this.SpectrumsWindowConfig.Height);
+            sb.Dispose();
             //right side be opasity
             sb = new SolidBrush(Color.FromArgb(96, 106, 120));
             g.FillRectangle(sb, this.SpectrumsWindowConfig.X1, 0, 200, this.SpectrumsWindowConfig.Height);
+            sb.Dispose();
             //Calibration panal name
-            g.DrawString(this.strCalib, new Font(this.SpectrumsWindowConfig.FontFamily, 10, FontStyle.Bold), Brushes.Black, new RectangleF(0f, 0f, this.SpectrumsWindowConfig.X0, Calibration.Height), this.sfVCenterHCenter);
+            using (Font CalibFont = new Font(this.SpectrumsWindowConfig.FontFamily, 10, FontStyle.Bold))
+                g.DrawString(this.strCalib, CalibFont, Brushes.Black, new RectangleF(0f, 0f, this.SpectrumsWindowConfig.X0, Calibration.Height), this.sfVCenterHCenter);
 
             //Borders
-            g.DrawImage(this.pngCalibrationPanelRightBorder, this.SpectrumsWindowConfig.X1, 0, pngCalibrationPanelLeftBorder.Width, pngCalibrationPanelLeftBorder.Height);
+            g.DrawImage(this.pngCalibrationPanelRightBorder, this.SpectrumsWindowConfig.X1, 0, pngCalibrationPanelRightBorder.Width, pngCalibrationPanelRightBorder.Height);
             g.DrawImage(this.pngCalibrationPanelLeftBorder, this.SpectrumsWindowConfig.X0 - pngCalibrationPanelLeftBorder.Width, 0, pngCalibrationPanelLeftBorder.Width, pngCalibrationPanelLeftBorder.Height);
         }
         private void SpectralLines_Paint(Object sender, PaintEventArgs e)
@@ -429,14 +432,19 @@ namespace SOLMERIO
                     g.DrawLine(color_line, ET.ElementsCache[i].SpectralLines[j].X, iStart, ET.ElementsCache[i].SpectralLines[j].X, iEnd);
                     g.ResetClip();
                 }
+                color_line.Dispose();
                 temp_sl = int.Parse(ET.ElementsCache[i].Name.Substring(ET.ElementsCache[i].Name.Length - 1, 1));
                 if (temp_sl > 1)
                     sSubscript = "[" + (temp_sl - 1).ToString() + "+]";
-                g.DrawString(ET.ElementsCache[i].Name.Substring(0, ET.ElementsCache[i].Name.Length - 1) + sSubscript, new Font(this.SpectrumsWindowConfig.FontFamily, this.SpectrumsWindowConfig.FontSize - 4, FontStyle.Bold), text_lines, new RectangleF(0f, iStart, this.SpectrumsWindowConfig.X0, 10f), this.sfVCenterHCenter);
+                using (Font NameFont = new Font(this.SpectrumsWindowConfig.FontFamily, this.SpectrumsWindowConfig.FontSize - 4, FontStyle.Bold))
+                    g.DrawString(ET.ElementsCache[i].Name.Substring(0, ET.ElementsCache[i].Name.Length - 1) + sSubscript, NameFont, text_lines, new RectangleF(0f, iStart, this.SpectrumsWindowConfig.X0, 10f), this.sfVCenterHCenter);
                 iStart += 11.0f+4.0f;
                 iEnd += 11.0f+4.0f;
                 sSubscript = "";
             }
+            sb.Dispose();
+            text_lines.Dispose();
+            tbSpectralLines.Dispose();
 
         }
         public void SpectrumsWindow_Print(Object sender, System.Drawing.Printing.PrintPageEventArgs e)
@@ -628,13 +636,16 @@ namespace SOLMERIO
                                         break;
 
                                     case 3:     // from Film n
-                                        int i = 0;
+                                        int i = -1;
                                         for (int j = 0; j < this.AP.Spectrums.Count; j++)
                                         {
                                             if (this.AP.Spectrums[j].SpectrumName == "Film n")
                                                 i = j;
                                         }
-                                        this.MF.Film_d = Сalculation.FilmThickness(this.AP.Spectrums[i].GetSpectrumValue(this.MF.Extrem1_L) / 10, this.AP.Spectrums[i].GetSpectrumValue(this.MF.Extrem2_L) / 10, this.MF.Extrem1_L, this.MF.Extrem2_L);
+                                        if (i >= 0)
+                                            this.MF.Film_d = Сalculation.FilmThickness(this.AP.Spectrums[i].GetSpectrumValue(this.MF.Extrem1_L) / 10, this.AP.Spectrums[i].GetSpectrumValue(this.MF.Extrem2_L) / 10, this.MF.Extrem1_L, this.MF.Extrem2_L);
+                                        else
+                                            this.MF.Film_d = Сalculation.FilmThickness(1, 1, this.MF.Extrem1_L, this.MF.Extrem2_L);
                                         break;
                                 }
                             }
