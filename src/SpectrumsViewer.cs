@@ -158,6 +158,7 @@ namespace SOLMERIO
             if (!RezExist)
             {
                 deltamax = 100.0f;
+                deltaav = 100.0f;
             }
 
             RectangleF RTotal = new RectangleF();
