@@ -55,7 +55,7 @@ namespace SOLMERIO
             if (curr >= _timeCounter)
                 delta = curr - _timeCounter;
             else
-                delta = Int32.MaxValue - _timeCounter + curr;
+                delta = unchecked(curr - _timeCounter); // the counter wrapped to its minimum: the int difference is still the elapsed time
 
             delta = PollPeriod - delta;
             delta = (delta / 10) * 10;

@@ -224,6 +224,7 @@ namespace SOLMERIO
                 }
                 else
                 {
+                    this.frontInterfaceID = this.InterfaceBoardID; // the next Connect starts with the interface board again
                     OnDeviceConnectEventArgs args = new OnDeviceConnectEventArgs();
                     args.ErrorCode = CommErrors.ConnectionFailed;
                     OnDeviceConnect(this, args);
@@ -264,8 +265,6 @@ namespace SOLMERIO
 
         private void _CPComm_OnAnswerReceived(object sender, int sessionId, CommandIs3600 answer, byte[] extraData)
         {
-            IsDeviceBusy = false;
-
             switch ((SessionIDS)sessionId)
             {
                 case SessionIDS.POLL_READY:
@@ -320,6 +319,7 @@ namespace SOLMERIO
                                     DeviceReceiveEventArgs.RxBuffer[ByteIdx - i - 1] = Convert.ToUInt16(spectrumBuf[2 * i + 1] << 8 | spectrumBuf[2 * i]);
                                 }
                             }
+                            IsDeviceBusy = false; // the acquisition and its data transfer are done
                             OnDeviceReceive(this, DeviceReceiveEventArgs);
                         }
                     }

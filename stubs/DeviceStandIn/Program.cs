@@ -1,7 +1,8 @@
 // DeviceStandIn: plays the CCD spectrometer that SOLMERIO drives (src/SOLMERIO/Device.cs) where no real one can be had.
 // It answers the discovery frame on UDP 127.0.0.1:12005 and serves the framed protocol on TCP 127.0.0.1:12000:
 // frames [dev][cmd][addr lo][addr hi][data lo][data hi][crc lo][crc hi], CRC-16/MODBUS over the first 6 bytes.
-// Usage: mono DeviceStandIn.exe LIGHTFILE, lines "pixel value" (value 0..1 of full scale at the reference exposure);
+// Usage: mono DeviceStandIn.exe LIGHTFILE [CMD ADDR], lines "pixel value" (value 0..1 of full scale at the reference exposure);
+// with CMD ADDR it misses the first TCP request of that command and address, as a device that never answers it;
 // run SOLMERIO beside it with DeviceAddress 127.0.0.1 in SOLMERIO.exe.config and use "Connect via TCP/IP".
 using System;
 using System.Globalization;
@@ -24,6 +25,7 @@ static class DeviceStandIn
     static double realT = 25, desiredT = 15;
     static DateTime tempAt = DateTime.Now;
     static uint exposure = 50000;
+    static int missCmd = -1, missAddr;                                    // the request left unanswered once (optional args)
 
     static void Main(string[] args)
     {
@@ -38,6 +40,7 @@ static class DeviceStandIn
         ushort[] cal = { 3, 100, 2000, 1800, 5500, 3500, 9000 };         // line count, then pixel and wavelength*10 per line
         for (int i = 0; i < cal.Length; i++) Eeprom[64 + 2 * i] = cal[i];
         Eeprom[242] = 1;                                                  // words come out in pixel order
+        if (args.Length >= 3) { missCmd = int.Parse(args[1]); missAddr = int.Parse(args[2]); }
 
         var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 12005));
         var tcp = new TcpListener(IPAddress.Loopback, 12000);
@@ -70,6 +73,7 @@ static class DeviceStandIn
                 for (int n = 0, r; n < 8; n += r)
                     if ((r = s.Read(f, n, 8 - n)) == 0) { c.Close(); return; }
                 byte[] a = Answer(f);
+                if (f[1] == missCmd && (f[2] | f[3] << 8) == missAddr) { missCmd = -1; continue; }
                 s.Write(a, 0, a.Length);
             }
         }

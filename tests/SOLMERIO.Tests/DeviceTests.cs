@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -10,6 +12,7 @@ using Xunit;
 namespace SOLMERIO.Tests
 {
     // Starts stubs/DeviceStandIn on 127.0.0.1 (UDP 12005, TCP 12000) with a light file, and points DeviceAddress at it.
+    // The stand-in misses the first read of EEPROM word 64 (command 17), as a device that never answers a request.
     public class StandInFixture : IDisposable
     {
         Process standIn;
@@ -21,7 +24,7 @@ namespace SOLMERIO.Tests
             settings["DeviceAddress"] = "127.0.0.1";
             File.WriteAllText(light, "0 0\n1000 0.5\n2000 0.25\n3647 0\n");
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceStandIn.exe");
-            standIn = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" \"{light}\"") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            standIn = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" \"{light}\" 17 64") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             Assert.StartsWith("DeviceStandIn", standIn.StandardOutput.ReadLine());
         }
 
@@ -51,12 +54,12 @@ namespace SOLMERIO.Tests
             dev.Dispose();
         }
 
-        static void Until(Func<bool> done)
+        static void Until(Func<bool> done, int ms = 5000)
         {
             var sw = Stopwatch.StartNew();
             while (!done())
             {
-                Assert.True(sw.ElapsedMilliseconds < 5000, "no answer");
+                Assert.True(sw.ElapsedMilliseconds < ms, "no answer");
                 Application.DoEvents();
                 Thread.Sleep(0);
             }
@@ -110,6 +113,39 @@ namespace SOLMERIO.Tests
             {
                 Assert.InRange(s1[p] - dark[p], light * 13107 - 150, light * 13107 + 150);
                 Assert.InRange(s2[p] - dark[p], light * 26214 - 150, light * 26214 + 150);
+            }
+        }
+
+        [Fact]
+        public void RequestTheDeviceMissesIsSentAgainAndTheQueueGoesOn()
+        {
+            ConnectTcp();
+            Assert.Equal(3, Ask(() => dev.ReadWordFromEEPROM(64), 17).DeviceParametersList.EEPROMData); // calibration line count
+            Ask(dev.GetDesiredTemperature, 13);
+        }
+
+        [Fact]
+        public void FailedConnectThenConnectAgainAsksTheInterfaceBoardFirst()
+        {
+            var settings = (SettingsBase)typeof(Device).Assembly.GetType("SOLMERIO.Properties.Settings").GetProperty("Default").GetValue(null);
+            var ep = new IPEndPoint(IPAddress.Any, 0);
+            using (var silent = new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.2"), 12005))) // an address where nothing answers
+            {
+                settings["DeviceAddress"] = "127.0.0.2";
+                try
+                {
+                    dev.Connect(false);
+                    Until(() => connected != null, 8000);
+                    Assert.Equal(CommErrors.ConnectionFailed, connected.ErrorCode);
+                    while (silent.Available > 0) silent.Receive(ref ep);
+                    dev.Connect(false);
+                    silent.Client.ReceiveTimeout = 2000;
+                    Assert.Equal(dev.InterfaceBoardID, silent.Receive(ref ep)[0]);
+                }
+                finally
+                {
+                    settings["DeviceAddress"] = "127.0.0.1";
+                }
             }
         }
 

@@ -104,6 +104,7 @@ namespace SOLMERIO
                     } 
                     while (!connectDone.WaitOne(DEFAULT_COMM_TIMEOUT));
 
+                    bool wasConnected = TCPClient.Connected;
                     if (TCPClient.Connected) SendAnswerToParent(0, new CommandIs3600(rawAnswer), null);
 
                     while (TCPClient.Connected)
@@ -124,7 +125,8 @@ namespace SOLMERIO
                                 OutMessage currentMessage = pollData[i];
 
                                 int actualTime = currentMessage.GetTimeToNextActivation();
-                                if (actualTime <= 0)
+                                if (actualTime <= 0 && Queue.Synchronized(_outQueue).Contains(currentMessage)) actualTime = currentMessage.PollPeriod; // still queued (its answer is late): no second copy to share and reset its tries
+                                else if (actualTime <= 0)
                                 {
                                     currentMessage.ReloadTimer();
                                     currentMessage.SendTries = 0;
@@ -145,7 +147,8 @@ namespace SOLMERIO
                         }
                         else actualWaitTime = IDLE_TIME;
                     }
-                    SendErrorNotify(new CommError(9, Resources.ConnectionLost));
+                    ServerSearcher.Close();
+                    SendErrorNotify(wasConnected ? new CommError(9, Resources.ConnectionLost) : new CommError((int)CommError.ErrorCodes.SocketError, Resources.SocketError));
                     break;
                 }
                 catch (SocketException sEx)
@@ -168,7 +171,8 @@ namespace SOLMERIO
                 }
                 catch (CommandIs3600ParseException)
                 {
-                    // do nothing
+                    if (TCPClient.Connected) TCPClient.GetStream().Close(); // the reply does not parse: drop its connection, search again
+                    TCPClient.Close();
                 }
                 catch
                 {
@@ -208,7 +212,7 @@ namespace SOLMERIO
                 if (rec == 0)
                 {
                     if (listener != null) listener.Close();
-                    TCPClient.Close();
+                    TCPClient?.Close();
                     return;
                 }
 
@@ -260,7 +264,7 @@ namespace SOLMERIO
                     else stateObj.stream.BeginRead(stateObj.extraData, stateObj.BytesRead, stateObj.extraData.Length - stateObj.BytesRead, new AsyncCallback(ReadCallback), stateObj);
                 }
             }
-            catch (SocketException sEx)
+            catch (System.IO.IOException ioEx) when (ioEx.InnerException is SocketException sEx) // the stream wraps socket errors
             {
                 if (sEx.ErrorCode == 10060) // receipt timeout
                 {
@@ -269,7 +273,7 @@ namespace SOLMERIO
                 else
                 {
                     if (listener != null) listener.Close();
-                    TCPClient.Close();
+                    TCPClient?.Close();
                     lock (_outQueue)
                     {
                         Queue.Synchronized(_outQueue).Clear();
@@ -287,7 +291,7 @@ namespace SOLMERIO
             catch
             {
                 if (listener != null) listener.Close();
-                TCPClient.Close();
+                TCPClient?.Close(); // null once Stop() has run: a read pending then ends here
                 lock (_outQueue)
                 {
                     Queue.Synchronized(_outQueue).Clear();
@@ -355,7 +359,7 @@ namespace SOLMERIO
                 catch
                 {
                     if (listener != null) listener.Close();
-                    TCPClient.Close();
+                    TCPClient?.Close();
                     lock (_outQueue)
                     {
                         Queue.Synchronized(_outQueue).Clear();
@@ -377,12 +381,13 @@ namespace SOLMERIO
             {
                 listener.EndWrite(ar);
                 listener.ReadTimeout = DEFAULT_COMM_TIMEOUT;
-                listener.BeginRead(stateObj.data, 0, 8, new AsyncCallback(ReadCallback), stateObj);
+                if (!TCPClient.Client.Poll(listener.ReadTimeout * 1000, SelectMode.SelectRead)) BeginSendMessageFromTop(); // receipt timeout (an asynchronous read has none): send again
+                else listener.BeginRead(stateObj.data, 0, 8, new AsyncCallback(ReadCallback), stateObj);
             }
             catch
             {
                 listener.Close();
-                TCPClient.Close();
+                TCPClient?.Close();
                 lock (_outQueue)
                 {
                     Queue.Synchronized(_outQueue).Clear();
