@@ -68,7 +68,9 @@ namespace SOLMERIO
 				Width = 6;
 			} else {
 				
-				float TextSize = CreateGraphics().MeasureString(Signature, Font).Width;
+				Graphics g = CreateGraphics();
+				float TextSize = g.MeasureString(Signature, Font).Width;
+				g.Dispose();
 				Width = (int)TextSize;
 				
 			}
@@ -123,7 +125,8 @@ namespace SOLMERIO
 					g.FillRectangle(System.Drawing.Brushes.LightSteelBlue, 0, 0, Width, Height);
 				}
 	
-				g.DrawString(Signature, Font, new System.Drawing.SolidBrush(TextColor), 0, (Height - TextHeight) / 2.0f);
+				using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(TextColor))
+					g.DrawString(Signature, Font, brush, 0, (Height - TextHeight) / 2.0f);
 
 			}
 			

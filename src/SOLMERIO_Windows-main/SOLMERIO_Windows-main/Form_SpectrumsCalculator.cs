@@ -394,6 +394,10 @@ namespace SOLMERIO
             ClrScr = false;
             Equation.Clear();
             CurrentEquationElementIdx = -1;
+            foreach (Control ctrl in this.Canvas.Controls.Cast<Control>().ToArray())
+            {
+                ctrl.Dispose();
+            }
             this.Canvas.Controls.Clear();
             Tip = String.Empty;
             Canvas.Invalidate();
@@ -949,6 +953,8 @@ namespace SOLMERIO
             foreach (var ctrl in cL)
             {
                 this.Controls.Remove(ctrl);
+                ctrl.Font.Dispose();
+                ctrl.Dispose();
             }
 
             for (int i = 0; i < AP.Spectrums.Count; i++)
@@ -1127,6 +1133,7 @@ namespace SOLMERIO
             SizeF size = g.MeasureString(Tip, fnt);
 
             g.DrawString(Tip, fnt, Brushes.Gray, this.Canvas.Width - size.Width - 4,  2);
+            fnt.Dispose();
         }
 
         private void SpectrumsCalculator_FormClosing(object sender, FormClosingEventArgs e)
@@ -1270,6 +1277,10 @@ namespace SOLMERIO
                     case EquationElementType.Numeric:
                         {
                             item.TypeValue = ConvertSignatureToValue(item.Signature);
+                            if (float.IsNaN((float)item.TypeValue))
+                            {
+                                return false;
+                            }
 
                             break;
                         }
@@ -1400,10 +1411,15 @@ namespace SOLMERIO
 
             while (PostfixNotation.Count > 1)
             {
+                IsOperator = false;
                 for (int i = 0; i < PostfixNotation.Count; i++)
                 {
                     if (PostfixNotation[i].Type == EquationElementType.Operator)
                     {
+                        if (i < 2)
+                        {
+                            return null;
+                        }
                         IsOperator = true;
                         operatorIdx = i;
                         oparand1 = PostfixNotation[i - 2];
@@ -1418,6 +1434,10 @@ namespace SOLMERIO
                 {
                     PostfixNotation.Remove(PostfixNotation[operatorIdx]);
                     PostfixNotation.Remove(PostfixNotation[operatorIdx - 1]);
+                }
+                else
+                {
+                    return null;
                 }
             }
 
