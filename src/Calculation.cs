@@ -367,6 +367,7 @@ namespace SOLMERIO
 					}
 				}
 			}
+			if (k == 0) return x;
 			ind[k] = ind[k - 1] + (9000 - ind[k - 1]) / 3;
 			y[k] = y[k - 1];
 			k++;
@@ -431,6 +432,7 @@ namespace SOLMERIO
 				}
 					
 			}
+			if (k == 0) return x;
 			ind[k] = ind[k - 1] + (9000 - ind[k - 1]) / 3;
 			y[k] = y[k - 1];
 			k++;
@@ -565,7 +567,7 @@ namespace SOLMERIO
 
 
 			float reslt = 0;
-			if (cnt < pos[ponts-1]-2)
+			if (cnt < ponts-2)
 			{
 				float l1 = val[cnt];
 				float l2 = val[cnt + 1];
@@ -727,8 +729,8 @@ namespace SOLMERIO
 				i = max_pos[target];
 			}
 
-			Array.Resize(ref max_pos, target);
-			Array.Resize(ref max_val, target);
+			Array.Resize(ref max_pos, target + 1);
+			Array.Resize(ref max_val, target + 1);
 		}
 
 		public static void toVinnCoords(out float[] dataY2, out float[] dataX2, float[] dataY1, float[] dataX1)
@@ -1067,7 +1069,7 @@ namespace SOLMERIO
 			public string status = "idle";
 
 			public int iters { get; private set; }
-			public int maxIterations = -1;
+			public int maxIterations = 1000;
 			public int evals { get; private set; }
 			public int maxEvaluations = -1;
 

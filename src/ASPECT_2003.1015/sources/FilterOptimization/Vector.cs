@@ -40,6 +40,7 @@ namespace SOLMERIO
 
         public void ones(int size)
         {
+            elements = new float[size];
             for (int i = 0; i < elements.Count(); i++)
             {
                 elements[i] = 1;
