@@ -24,6 +24,7 @@ namespace SOLMERIO
 
         public float d = 1000;
 		public float noise = 1;
+		string strError = "Error", strInvalidVal = "Invalid Value";
 
         public FilmThicknes()
 		{
@@ -71,22 +72,32 @@ namespace SOLMERIO
 
 		private void Ok_Click(object sender, System.EventArgs e)
 		{
-			if (D_Value.Text.Contains('.'))
+			float d_prev = d;
+			try
 			{
-				d = float.Parse(D_Value.Text, ci_en.NumberFormat);
-			}
-			else
-			{
-				d = float.Parse(D_Value.Text, ci_ru.NumberFormat);
-			}
+				if (D_Value.Text.Contains('.'))
+				{
+					d = float.Parse(D_Value.Text, ci_en.NumberFormat);
+				}
+				else
+				{
+					d = float.Parse(D_Value.Text, ci_ru.NumberFormat);
+				}
 
-			if (Noise_Level.Text.Contains('.'))
-			{
-				noise = float.Parse(Noise_Level.Text, ci_en.NumberFormat);
+				if (Noise_Level.Text.Contains('.'))
+				{
+					noise = float.Parse(Noise_Level.Text, ci_en.NumberFormat);
+				}
+				else
+				{
+					noise = float.Parse(Noise_Level.Text, ci_ru.NumberFormat);
+				}
 			}
-			else
+			catch
 			{
-				noise = float.Parse(Noise_Level.Text, ci_ru.NumberFormat);
+				d = d_prev;
+				MessageBox.Show(strInvalidVal, strError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
 			}
 
 			if (Enable_Noise.Checked)
@@ -105,7 +116,11 @@ namespace SOLMERIO
 		protected override void OnVisibleChanged(EventArgs e)
 		{
 			if (Visible)
+			{
 				D_Value.Text = d.ToString();
+				Noise_Level.Text = noise.ToString();
+				Enable_Noise.Checked = enable_noise;
+			}
 			base.OnVisibleChanged(e);
 		}
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -61,7 +62,7 @@ namespace SOLMERIO
 
 		  		for(int ind=0;ind<fileNames.Length;ind++)
 		  		{
-		  			ThinFilmMaterialImport(fileNames[ind],ind);
+		  			ThinFilmMaterialImport(fileNames[ind],TFM_Number);
 		  		}
 		 
 			}
@@ -117,6 +118,10 @@ namespace SOLMERIO
 				tmp_b=TFM[TFM_Selected_Number].n[u]-tmp_a*TFM[TFM_Selected_Number].L[u];
 				f=tmp_a*Lambda+tmp_b;
 				
+			}
+			else
+			{
+				f=TFM[TFM_Selected_Number].n[u];
 			}
 		}
 		
@@ -193,12 +198,12 @@ namespace SOLMERIO
 						{  //chech component tipe in line 
 							if(line.Contains("#N"))
 							{
-							line=line.Remove(0,line.IndexOf(" "));
+							line=line.Remove(0,line.IndexOf(" ")<0 ? 2 : line.IndexOf(" "));
 							TFM[num].Name=line; // read name 
 							}
 							else if (line.Contains("#D"))
 							{
-								line=line.Remove(0,line.IndexOf(" "));
+								line=line.Remove(0,line.IndexOf(" ")<0 ? 2 : line.IndexOf(" "));
 								TFM[num].Description=line;  // read description
 							}
 							else if (line.Contains("#C"))
@@ -229,12 +234,12 @@ namespace SOLMERIO
 								if(numbers.Length>1 && i<2000)
 								{
 								//changes , on .
-								if (numbers[0].Contains('.')) 	numbers[0]= numbers[0].Replace('.', ',');
-								if (numbers[1].Contains('.')) 	numbers[1]= numbers[1].Replace('.', ',');
-								if (numbers[2].Contains('.')) 	numbers[2]= numbers[2].Replace('.', ',');
-								d_tL[i]=Double.Parse(numbers[0]);
-								d_tn[i]=Double.Parse(numbers[1]);
-								d_tk[i]=Double.Parse(numbers[2]);
+								if (numbers[0].Contains(',')) 	numbers[0]= numbers[0].Replace(',', '.');
+								if (numbers[1].Contains(',')) 	numbers[1]= numbers[1].Replace(',', '.');
+								if (numbers.Length>2 && numbers[2].Contains(',')) 	numbers[2]= numbers[2].Replace(',', '.');
+								d_tL[i]=Double.Parse(numbers[0], CultureInfo.InvariantCulture);
+								d_tn[i]=Double.Parse(numbers[1], CultureInfo.InvariantCulture);
+								d_tk[i]=numbers.Length>2 ? Double.Parse(numbers[2], CultureInfo.InvariantCulture) : 0;
 								i++;
 								}
 							
@@ -315,7 +320,7 @@ namespace SOLMERIO
 		  	Pen nPen = new System.Drawing.Pen(Color.FromArgb(230,0,0), 1);
 		  	Pen kPen = new System.Drawing.Pen(Color.FromArgb(0,156,230), 1);
 		  	
-		  	System.Drawing.Rectangle clipRectangle = e.ClipRectangle;
+		  	System.Drawing.Rectangle clipRectangle = this.ClientRectangle;
 		  	
 		  	System.Drawing.RectangleF rectWindow = new System.Drawing.RectangleF();
 		  	
@@ -411,18 +416,18 @@ namespace SOLMERIO
 
 		  		// print n
 		  		System.Drawing.Point[] points = new System.Drawing.Point[TFM[TFM_Selected_Number].Points];
-		  		float W = rectWindow.Width/TFM[TFM_Selected_Number].Points;
+		  		float W = (float)(rectWindow.Width/(10*dy));
 		
 		  		for(int i=0;i<TFM[TFM_Selected_Number].Points;i++)
 		  		{
-		  			points[i].X = (int)(rectWindow.Left+i*W);
+		  			points[i].X = (int)(rectWindow.Left+(TFM[TFM_Selected_Number].L[i]-dx)*W);
 		  			points[i].Y = (int)(rectWindow.Bottom-rectWindow.Height*TFM[TFM_Selected_Number].n[i]/maxy);
 		  		}
      			e.Graphics.DrawCurve(nPen, points);
      			
 		  		for(int i=0;i<TFM[TFM_Selected_Number].Points;i++)
 		  		{
-		  			points[i].X = (int)(rectWindow.Left+i*W);
+		  			points[i].X = (int)(rectWindow.Left+(TFM[TFM_Selected_Number].L[i]-dx)*W);
 		  			points[i].Y = (int)(rectWindow.Bottom-rectWindow.Height*TFM[TFM_Selected_Number].k[i]/maxy);
 		  		}
      			e.Graphics.DrawCurve(kPen, points); 
@@ -523,6 +528,7 @@ namespace SOLMERIO
 		         e.Graphics.DrawString(strTypeFilm, new Font("Tahoma",12,FontStyle.Bold), System.Drawing.Brushes.Black, rectf, format);
 		         
 		    }                         
+			axesPen.Dispose(); nPen.Dispose(); kPen.Dispose(); format.Dispose();
 		     
 		}
 
