@@ -332,6 +332,7 @@ namespace SOLMERIO.Tests
                 {
                     Thread.CurrentThread.CurrentCulture = new CultureInfo(c);
                     Assert.Equal(1.4584, Material("SiO2", out _).Get_N(589), 3);
+                    Assert.Equal(1.4494, Material("SiO2", out _).Get_N(1080), 4);
                     Assert.Equal(1.5168, Material("BK7", out _).Get_N(589), 3);
                     Materials t = Material("TiO2", out int i);
                     Assert.InRange(t.Get_N(550), 2.6, 2.7);
@@ -342,6 +343,77 @@ namespace SOLMERIO.Tests
                 }
             }
             finally { Thread.CurrentThread.CurrentCulture = before; }
+        }
+
+        [Fact]
+        public void FilmMaterialFilesWithDecimalPointsOrTwoColumnsLoadInAnyCultureAndABrokenOneLeavesTheListInStep()
+        {
+            string films = Path.Combine(Application.StartupPath, "Films");
+            string[] files = { Path.Combine(films, "a-broken.tfm"), Path.Combine(films, "m-dotted.tfm") };
+            File.WriteAllText(files[0], "#N Broken\n500 1.5 x\n");
+            File.WriteAllText(files[1], "#N Dotted\n#D n only, decimal points\n500 1.5\n600 1.7\n");
+            CultureInfo before = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                foreach (string c in new[] { "en-US", "ru-RU" })
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo(c);
+                    Materials m = null;
+                    Assert.Equal(new[] { "Error" }, Dismissing(() => m = new Materials()));
+                    forms.Add(m);
+                    var list = Get<ListBox>(m, "MaterialList");
+                    Assert.Equal(4, list.Items.Count);
+                    for (int j = 0; j < list.Items.Count; j++)
+                    {
+                        list.SelectedIndex = j;
+                        Assert.Equal(list.Items[j], m.TFM[m.TFM_Selected_Number].Name);
+                    }
+                    list.SelectedIndex = list.Items.IndexOf(" Dotted");
+                    Assert.Equal(1.6, m.Get_N(550), 6);
+                    Assert.Equal(0, m.Get_K(550));
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = before;
+                foreach (string f in files) File.Delete(f);
+            }
+        }
+
+        [Fact]
+        public void FilmMaterialPlotIsLaidOutOnTheWholeDialogWhenOnlyPartOfItIsRepainted()
+        {
+            Materials m = Material("TiO2", out _);
+            forms.Add(m);
+            m.TFM_Selected = true;
+            Rectangle part = new Rectangle(400, 150, 300, 200);
+            using (var full = new Bitmap(m.ClientSize.Width, m.ClientSize.Height))
+            using (var some = new Bitmap(m.ClientSize.Width, m.ClientSize.Height))
+            {
+                using (Graphics g = Graphics.FromImage(full))
+                    Call(m, "Films_Paint", m, new PaintEventArgs(g, m.ClientRectangle));
+                using (Graphics g = Graphics.FromImage(some))
+                {
+                    g.SetClip(part);
+                    Call(m, "Films_Paint", m, new PaintEventArgs(g, part));
+                }
+                for (int x = part.Left; x < part.Right; x += 5)
+                    for (int y = part.Top; y < part.Bottom; y += 5)
+                        Assert.Equal(full.GetPixel(x, y), some.GetPixel(x, y));
+            }
+        }
+
+        [Fact]
+        public void FilmThicknessOkWithAnEmptyOrWrongValueSaysSoAndKeepsTheThickness()
+        {
+            Main(out _, out SpectrumsViewer v);
+            FilmThicknes ft = v.fthick;
+            Get<TextBox>(ft, "D_Value").Text = "";
+            Assert.Equal(new[] { "Error" }, Dismissing(() => Click(ft, "Ok_Click")));
+            Get<TextBox>(ft, "D_Value").Text = "500";
+            Get<TextBox>(ft, "Noise_Level").Text = "abc";
+            Assert.Equal(new[] { "Error" }, Dismissing(() => Click(ft, "Ok_Click")));
+            Assert.Equal(1000f, ft.d);
         }
 
         [Fact]
@@ -376,6 +448,20 @@ namespace SOLMERIO.Tests
             Click(f, "calculateToolStripMenuItem_Click");
             Assert.Equal(15f, ap.Spectrums.Single(s => s.SpectrumName == "Substrate n").GetSpectrumValue(600), 0);
             Assert.Equal(23f, ap.Spectrums.Single(s => s.SpectrumName == "Film n").GetSpectrumValue(600), 0);
+
+            // a spectrum without extrema has no envelopes
+            f = Main(out ap, out v);
+            ap.Spectrums.Add(Flat(10, k => k / 300f));
+            ap.Spectrums[0].Selected = true;
+            Click(f, "calculateToolStripMenuItem_Click");
+            Assert.All(ap.Spectrums.Single(s => s.SpectrumName == "Maximums").RealSpectrum, x => Assert.Equal(0f, x));
+            Assert.All(ap.Spectrums.Single(s => s.SpectrumName == "Minimums").RealSpectrum, x => Assert.Equal(0f, x));
+
+            // the interpolation between envelope points, in the last interval too
+            int[] pos = { 100, 200, 300, 400 };
+            float[] val = { 1, 2, 3, 4 };
+            Assert.Equal(2.5f, new Сalculation().Get_Interpol_Val(250, 4, pos, val), 4);
+            Assert.Equal(3.5f, new Сalculation().Get_Interpol_Val(350, 4, pos, val), 4);
         }
 
         [Fact]
@@ -400,6 +486,12 @@ namespace SOLMERIO.Tests
             Dismissing(() => Click(f, "calculateTemperatureToolStripMenuItem_Click"));
             Assert.InRange((float)o.fit_numeric_initT.Value, 2990, 3010);
             Assert.InRange((float)o.fit_numeric_initM.Value, 49, 51);
+
+            // with its default settings the fit ends too
+            var op = new Сalculation.NelderMeadOptimizer(new[] { 0f, 0f }, p => (p[0] - 3) * (p[0] - 3) + (p[1] + 1) * (p[1] + 1));
+            op.run();
+            Assert.Equal(3f, op.result()[0], 2);
+            Assert.Equal(-1f, op.result()[1], 2);
         }
 
         [Fact]
@@ -505,6 +597,23 @@ namespace SOLMERIO.Tests
                 Click(sc, "btnClear_Click");
             }
             Assert.Equal(3f, Сalculation.Average(Flat(0, k => k == 100 ? 4 : k == 101 ? 2 : 0).RealSpectrum, 190f, 190.1f));
+        }
+
+        [Fact]
+        public void CalculatorCallsATrailingOperatorAnUnclosedBracketOrAnEmptyNumberAnIncorrectEquation()
+        {
+            Main(out _, out SpectrumsViewer v);
+            SpectrumsCalculator sc = v.SC;
+            // '<' is the delete key
+            foreach (string keys in new[] { "1+", "(1+2", "(1", "1+2<" })
+            {
+                foreach (char c in keys)
+                    if (c == '(') Click(sc, "btnOpeningBracket_Click");
+                    else if (c == '<') Click(sc, "btnDelete_Click");
+                    else Click(sc, char.IsDigit(c) ? "btnNumeric_Click" : "btnOperator_Click", new Button { Text = c.ToString() });
+                Assert.Equal(new[] { "Error" }, Dismissing(() => Click(sc, "btnEqual_Click")));
+                Click(sc, "btnClear_Click");
+            }
         }
     }
 }
