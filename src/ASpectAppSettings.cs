@@ -519,8 +519,8 @@ namespace SOLMERIO
                 selROIEnable.Checked = true;
                 lblXMinROI.ForeColor = Color.DodgerBlue;
                 lblXMaxROI.ForeColor = Color.DodgerBlue;
-                lnklblXMinROI.Text = Config.SpectrumsViewerUnitConfig.XMinROI.ToString();
-                lnklblXMaxROI.Text = Config.SpectrumsViewerUnitConfig.XMaxROI.ToString();
+                lnklblXMinROI.Text = Config.SpectrumsViewerUnitConfig.XMinROI.ToString(culture.NumberFormat);
+                lnklblXMaxROI.Text = Config.SpectrumsViewerUnitConfig.XMaxROI.ToString(culture.NumberFormat);
                 lnklblXMinROI.Enabled = true;
                 lnklblXMaxROI.Enabled = true;
             }
@@ -530,8 +530,8 @@ namespace SOLMERIO
                 selROIEnable.Checked = false;
                 lblXMinROI.ForeColor = Color.DarkGray;
                 lblXMaxROI.ForeColor = Color.DarkGray;
-                lnklblXMinROI.Text = Config.SpectrumsViewerUnitConfig.XMinROI.ToString();
-                lnklblXMaxROI.Text = Config.SpectrumsViewerUnitConfig.XMaxROI.ToString();
+                lnklblXMinROI.Text = Config.SpectrumsViewerUnitConfig.XMinROI.ToString(culture.NumberFormat);
+                lnklblXMaxROI.Text = Config.SpectrumsViewerUnitConfig.XMaxROI.ToString(culture.NumberFormat);
                 lnklblXMinROI.Enabled = false;
                 lnklblXMaxROI.Enabled = false;
             }
@@ -545,14 +545,14 @@ namespace SOLMERIO
                 lblL1Stop.ForeColor = Color.DodgerBlue;
                 lblL2Start.ForeColor = Color.DodgerBlue;
                 lblL2Stop.ForeColor = Color.DodgerBlue;
-                tbL1start.Text = Config.ElementsAnalysisConfig.L1Start.ToString();
-                tbL1stop.Text = Config.ElementsAnalysisConfig.L1Stop.ToString();
-                tbL2start.Text = Config.ElementsAnalysisConfig.L2Start.ToString();
-                tbL2stop.Text = Config.ElementsAnalysisConfig.L2Stop.ToString();
-                L1Start.Text = Config.ElementsAnalysisConfig.L1Start.ToString();
-                L1Stop.Text = Config.ElementsAnalysisConfig.L1Stop.ToString();
-                L2Start.Text = Config.ElementsAnalysisConfig.L2Start.ToString();
-                L2Stop.Text = Config.ElementsAnalysisConfig.L2Stop.ToString();
+                tbL1start.Text = Config.ElementsAnalysisConfig.L1Start.ToString(culture.NumberFormat);
+                tbL1stop.Text = Config.ElementsAnalysisConfig.L1Stop.ToString(culture.NumberFormat);
+                tbL2start.Text = Config.ElementsAnalysisConfig.L2Start.ToString(culture.NumberFormat);
+                tbL2stop.Text = Config.ElementsAnalysisConfig.L2Stop.ToString(culture.NumberFormat);
+                L1Start.Text = Config.ElementsAnalysisConfig.L1Start.ToString(culture.NumberFormat);
+                L1Stop.Text = Config.ElementsAnalysisConfig.L1Stop.ToString(culture.NumberFormat);
+                L2Start.Text = Config.ElementsAnalysisConfig.L2Start.ToString(culture.NumberFormat);
+                L2Stop.Text = Config.ElementsAnalysisConfig.L2Stop.ToString(culture.NumberFormat);
                 L1Start.Enabled = true;
                 L1Stop.Enabled = true;
                 L2Start.Enabled = true;
@@ -566,14 +566,14 @@ namespace SOLMERIO
                 lblL1Stop.ForeColor = Color.DarkGray;
                 lblL2Start.ForeColor = Color.DarkGray;
                 lblL2Stop.ForeColor = Color.DarkGray;
-                tbL1start.Text = Config.ElementsAnalysisConfig.L1Start.ToString();
-                tbL1stop.Text = Config.ElementsAnalysisConfig.L1Stop.ToString();
-                tbL2start.Text = Config.ElementsAnalysisConfig.L2Start.ToString();
-                tbL2stop.Text = Config.ElementsAnalysisConfig.L2Stop.ToString();
-                L1Start.Text = Config.ElementsAnalysisConfig.L1Start.ToString();
-                L1Stop.Text = Config.ElementsAnalysisConfig.L1Stop.ToString();
-                L2Start.Text = Config.ElementsAnalysisConfig.L2Start.ToString();
-                L2Stop.Text = Config.ElementsAnalysisConfig.L2Stop.ToString();
+                tbL1start.Text = Config.ElementsAnalysisConfig.L1Start.ToString(culture.NumberFormat);
+                tbL1stop.Text = Config.ElementsAnalysisConfig.L1Stop.ToString(culture.NumberFormat);
+                tbL2start.Text = Config.ElementsAnalysisConfig.L2Start.ToString(culture.NumberFormat);
+                tbL2stop.Text = Config.ElementsAnalysisConfig.L2Stop.ToString(culture.NumberFormat);
+                L1Start.Text = Config.ElementsAnalysisConfig.L1Start.ToString(culture.NumberFormat);
+                L1Stop.Text = Config.ElementsAnalysisConfig.L1Stop.ToString(culture.NumberFormat);
+                L2Start.Text = Config.ElementsAnalysisConfig.L2Start.ToString(culture.NumberFormat);
+                L2Stop.Text = Config.ElementsAnalysisConfig.L2Stop.ToString(culture.NumberFormat);
                 L1Start.Enabled = false;
                 L1Stop.Enabled = false;
                 L2Start.Enabled = false;
@@ -1141,6 +1141,7 @@ namespace SOLMERIO
             float fTemp2 = 0;
             float fTemp3 = 0;
             float fTemp4 = 0;
+            Config saved = Config; // nothing is kept unless every value is valid
             // Capture mode
             if (selMultispectrum.Checked)
             {
@@ -1165,6 +1166,7 @@ namespace SOLMERIO
                 {
                     MessageBox.Show(strInvalidDark, strError,
                                                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Config = saved;
                     this.DialogResult = DialogResult.None;
                     return;
                 }
@@ -1196,6 +1198,7 @@ namespace SOLMERIO
                 {
                     MessageBox.Show(strInvalidAverage, strError,
                                                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Config = saved;
                     this.DialogResult = DialogResult.None;
                     return;
                 }
@@ -1214,6 +1217,7 @@ namespace SOLMERIO
                 {
                     MessageBox.Show(strInvalidSpline, strError,
                                                        MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Config = saved;
                     this.DialogResult = DialogResult.None;
                     return;
                 }
@@ -1232,6 +1236,7 @@ namespace SOLMERIO
                 {
                     MessageBox.Show(strInvalidCut, strError,
                                                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Config = saved;
                     this.DialogResult = DialogResult.None;
                     return;
                 }
@@ -1254,6 +1259,7 @@ namespace SOLMERIO
                     Config.SpectralCorrection.FilePathReal = string.Empty;
                     MessageBox.Show(strNoCreateCorrFact, strError,
                                                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Config = saved;
                     this.DialogResult = DialogResult.None;
                     return;
                 }
@@ -1281,6 +1287,7 @@ namespace SOLMERIO
                 {
                     MessageBox.Show(strInvalidROI, strError,
                                                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Config = saved;
                     this.DialogResult = DialogResult.None;
                     return;
                 }
@@ -1289,6 +1296,7 @@ namespace SOLMERIO
                 {
                     MessageBox.Show(strInvalidROI, strError,
                                                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Config = saved;
                     this.DialogResult = DialogResult.None;
                     return;
                 }
@@ -1315,6 +1323,7 @@ namespace SOLMERIO
                 {
                     MessageBox.Show(strInvalidElAn, strError,
                                                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Config = saved;
                     this.DialogResult = DialogResult.None;
                     return;
                 }
@@ -1323,6 +1332,7 @@ namespace SOLMERIO
                 {
                     MessageBox.Show(strInvalidElAn, strError,
                                                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Config = saved;
                     this.DialogResult = DialogResult.None;
                     return;
                 }
