@@ -126,6 +126,7 @@ namespace SOLMERIO
                                                 }
                                                 else
                                                 {
+                                                    sp.pen.Dispose();
                                                     sp.pen = ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].pen;
                                                     sp.SpectrumName = ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].SpectrumName;
                                                     ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1] = sp;
@@ -141,6 +142,7 @@ namespace SOLMERIO
                                                 }
                                                 else
                                                 {
+                                                    sp.pen.Dispose();
                                                     sp.pen = ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].pen;
                                                     sp.SpectrumName = ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].SpectrumName;
                                                     ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1] = sp;
@@ -167,6 +169,7 @@ namespace SOLMERIO
                                     }
                                     else
                                     {
+                                        sp.pen.Dispose();
                                         sp.pen = ASpectProjectInstance.Spectrums[increment].pen;
                                         sp.SpectrumName = ASpectProjectInstance.Spectrums[increment].SpectrumName;
                                         ASpectProjectInstance.Spectrums[increment] = sp;
@@ -503,7 +506,12 @@ namespace SOLMERIO
                     }
                 }
                 ASpectProject p;
-                FileParser.LoadProject(ques.Text, out p);
+                if (!FileParser.LoadProject(ques.Text, out p))
+                {
+                    MessageBox.Show(strInvalidPrgFile, strError, MessageBoxButtons.OK,
+                                    MessageBoxIcon.Error);
+                    return;
+                }
                 //update the current project                            
                 ASpectProjectInstance = p;     
 
