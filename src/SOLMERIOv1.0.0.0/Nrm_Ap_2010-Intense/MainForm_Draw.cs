@@ -122,12 +122,12 @@ namespace SOLMERIO
             stopToolStripMenuItem2.Enabled = false;
             MultiWithAverage = false;
             SpectrumsViewerUnit.MultiWithAverage = false;
-            int ind1 = 0, ind2 = 0;
+            int ind0 = -1, ind1 = 0, ind2 = 0;
             for (int j = 0; j < ASpectProjectInstance.Spectrums.Count; j++)
             {
                 if (ASpectProjectInstance.Spectrums[j].Type == SpectrumType.OnlyRead)
                 {
-                    ind1 = j - 1; j = ASpectProjectInstance.Spectrums.Count;
+                    ind1 = j; j = ASpectProjectInstance.Spectrums.Count;
                 }
             }
 
@@ -136,18 +136,24 @@ namespace SOLMERIO
                 if (ASpectProjectInstance.Spectrums[j].Type == SpectrumType.OnlyRead)
                     ind2++;
             }
+            // the average goes to the spectrum that the capture replaces (see DeviceManagerOnDeviceReceive)
+            for (int j = ASpectProjectInstance.Spectrums.Count - 1; j >= 0 && ind0 == -1; j--)
+            {
+                if (ASpectProjectInstance.Spectrums[j].Type != SpectrumType.Dark && ASpectProjectInstance.Spectrums[j].Type != SpectrumType.OnlyRead)
+                    ind0 = j;
+            }
 
-            for (int j = ind1 + 2; j < ASpectProjectInstance.Spectrums.Count; j++)
+            for (int j = ind1 + 1; j < ASpectProjectInstance.Spectrums.Count; j++)
             {
                 if (ASpectProjectInstance.Spectrums[j].Type == SpectrumType.OnlyRead)
                     for (int i = 0; i < ASpectProjectInstance.Spectrums[ind1].RealSpectrum.Length; i++)
                     {
-                        ASpectProjectInstance.Spectrums[ind1 + 1].RealSpectrum[i] += ASpectProjectInstance.Spectrums[j].RealSpectrum[i];
+                        ASpectProjectInstance.Spectrums[ind1].RealSpectrum[i] += ASpectProjectInstance.Spectrums[j].RealSpectrum[i];
                     }
             }
-            for (int i = 0; i < ASpectProjectInstance.Spectrums[ind1].RealSpectrum.Length; i++)
+            for (int i = 0; ind0 != -1 && i < ASpectProjectInstance.Spectrums[ind1].RealSpectrum.Length; i++)
             {
-                ASpectProjectInstance.Spectrums[ind1].RealSpectrum[i] = ASpectProjectInstance.Spectrums[ind1 + 1].RealSpectrum[i] / ind2;
+                ASpectProjectInstance.Spectrums[ind0].RealSpectrum[i] = ASpectProjectInstance.Spectrums[ind1].RealSpectrum[i] / ind2;
             }
 
             SpectrumsViewerUnit.GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumCapture);
@@ -285,7 +291,8 @@ namespace SOLMERIO
                 CalcTemperatureDlgInstance.numeric_Lfrom.Value = (decimal)val_L_from;
                 CalcTemperatureDlgInstance.numeric_Lto.Value = (decimal)val_L_to;
 
-                CalcTemperatureDlgInstance.ShowDialog();
+                if (CalcTemperatureDlgInstance.ShowDialog() != DialogResult.OK)
+                    return;
                 val_L_from = (float)CalcTemperatureDlgInstance.numeric_Lfrom.Value;
                 val_L_to = (float)CalcTemperatureDlgInstance.numeric_Lto.Value;
 
