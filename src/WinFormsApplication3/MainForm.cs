@@ -296,7 +296,7 @@ namespace SOLMERIO
                     CalibrationLine cl = new CalibrationLine();
                     cl.PxNum = EEPROMDataMemory[33 + i * 2];
                     cl.WaveLength = Convert.ToSingle(EEPROMDataMemory[33 + i * 2 + 1]) / 10.0F;
-                    if (cl.PxNum < 3647)
+                    if (cl.PxNum <= 3647)
                         ASpectAppSettingsInstance.CalibrationLinesList.Add(cl);
                 }
             }
@@ -531,7 +531,8 @@ namespace SOLMERIO
                 spc.CCDTemperature = (float)20;
                 spc.SpectrumName = "NoName";
                 ASpectProjectInstance.Spectrums.Add(spc);
-                ASpectProjectInstance.Spectrums[0].Selected = true;
+                for (int i = 0; i < ASpectProjectInstance.Spectrums.Count - 1; i++)
+                    ASpectProjectInstance.Spectrums[i].Selected = false;
                 ASpectAppStateInstance = ASpectAppState.ProjectContainsAtLeastOneSpectrum;
                 IsProjectSaved = false;
             }
@@ -743,7 +744,7 @@ namespace SOLMERIO
                     ASpectAppStateInstance = ASpectAppState.ProjectContainsAtLeastOneSpectrum;
                     for (int i = 0; i < ASpectProjectInstanceADD.Spectrums.Count; i++) { ASpectProjectInstance.Spectrums.Add(ASpectProjectInstanceADD.Spectrums[i]); }
                     ASpectAppSettingsInstance.AP = ASpectProjectInstance;
-                    IsProjectSaved = true;
+                    IsProjectSaved = false;
                     for (int i = 0; i < ASpectProjectInstance.Spectrums.Count; i++)
                     {
                         ASpectProjectInstance.Spectrums[i].Selected = false;
@@ -756,7 +757,6 @@ namespace SOLMERIO
                 else
                 {
                     MessageBox.Show(strInvalidPrgFile, strError, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    CreateEmptyProject();
                 }
             }
         }
