@@ -171,6 +171,7 @@ namespace SOLMERIO
                             ASpectProjectInstance.Spectrums.Remove(ASpectProjectInstance.Spectrums[i]);
                             ASpectProjectInstance.Spectrums.Add(virtual_spectrum);
                             virtual_spectrum.Selected = true;
+                            break;
                         }
                     }
                 }
@@ -669,12 +670,13 @@ namespace SOLMERIO
 
         private void createBlackBodySpectrumToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            this.GenerateBlackBodySpectrum();
+            if (!this.GenerateBlackBodySpectrum())
+                return;
             this.ASpectAppStateInstance = ASpectAppState.ProjectContainsAtLeastOneSpectrum;
             IsProjectSaved = false;
         }
 
-        private void GenerateBlackBodySpectrum()
+        private bool GenerateBlackBodySpectrum()
         {
             Spectrum bb_spectrum = new Spectrum();
             double Lamba_min, Lamba_max, Lamba_current, maxBB_Intensity;
@@ -690,6 +692,8 @@ namespace SOLMERIO
                 this.BBTempr = SetBBTemperatureDlgInstance.BBT;
                 this.BBscale = SetBBTemperatureDlgInstance.BBTScale;
             }
+            else
+                return false;
 
             bb_spectrum.VirtualSpectrum = new ushort[3648];
             for (int i = 0; i < bb_spectrum.VirtualSpectrum.Length; i++)
@@ -726,6 +730,7 @@ namespace SOLMERIO
             this.SpectrumsViewerUnit.GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumCapture);
             this.ASpectAppStateInstance = ASpectAppState.ProjectContainsAtLeastOneSpectrum;
             this.UpdateASpectGUI();
+            return true;
         }
 
         public int drawBlackBodySpectrum(float T, float scale)
