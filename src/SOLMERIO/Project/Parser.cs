@@ -194,11 +194,12 @@ namespace SOLMERIO
         public bool LoadProject(string path, out ASpectProject ap)// Открыть проект
         {
             ap = new ASpectProject();
+            XmlTextReader tr = null;
             try
             {
                 ap.Location = path;
                 //открываем файл XML тем же конструктором
-                XmlTextReader tr = new XmlTextReader(path);
+                tr = new XmlTextReader(path);
                 //игнорируем все символы-разделители, так как этот код не обязательно переносить на др. платформы
                 tr.WhitespaceHandling = WhitespaceHandling.None;
                 //грузим документ чтения, так как отсюда мы будем считывать, а не записывать
@@ -386,6 +387,8 @@ namespace SOLMERIO
             }
             catch (Exception)
             {
+                if (tr != null)
+                    tr.Close();
                 return false;
             }
         }
@@ -1114,7 +1117,10 @@ namespace SOLMERIO
             }
 
             if (!notNull01 && !notNull02)
+            {
+                sr.Close();
                 return SpectralResults;
+            }
 
             float x1 = 0;
             float y1 = 0;
@@ -1166,6 +1172,7 @@ namespace SOLMERIO
                 }
             }
 
+            sr.Close();
             return SpectralResults;
         }
     }

@@ -145,7 +145,7 @@ namespace SOLMERIO
             int l = i0, r = i0;
             while (l >= 0 && RealSpectrum[l] >= level) l--;
             while (r < RealSpectrum.Length && RealSpectrum[r] >= level) r++;
-            if (l < 0 || r >= RealSpectrum.Length)
+            if (l < 0 || r >= RealSpectrum.Length || l == r)
                 return false;
             left = GetSpectrumWavelength(l);
             right = GetSpectrumWavelength(r);
