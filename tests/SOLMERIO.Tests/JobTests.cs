@@ -24,14 +24,35 @@ namespace SOLMERIO.Tests
         static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, All).GetValue(o);
 
         // runs a job that opens modal dialogs or message boxes, closing each as a user would; returns their captions
-        static List<string> Dismissing(Action job)
+        // (or presses the button named press where the dialog has one)
+        static List<string> Dismissing(Action job, string press = null)
         {
             var captions = new List<string>();
             var t = new System.Windows.Forms.Timer { Interval = 100 };
             t.Tick += (s, e) =>
             {
                 foreach (Form o in Application.OpenForms.Cast<Form>().ToArray())
-                    if (o.Modal) { captions.Add(o.Text); o.Close(); }
+                    if (o.Modal && press != null && o.Controls.Find(press, true).Length > 0) ((Button)o.Controls.Find(press, true)[0]).PerformClick();
+                    else if (o.Modal) { captions.Add(o.Text); o.Close(); }
+            };
+            t.Start();
+            try { job(); } finally { t.Dispose(); }
+            return captions;
+        }
+
+        // runs a job that opens the file dialog d: types the file's name into it and presses Open, as a user would;
+        // other dialogs are closed as by Dismissing
+        static List<string> Opening(FileDialog d, string file, Action job)
+        {
+            var captions = new List<string>();
+            var name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(d);
+            var open = (Button)typeof(FileDialog).GetField("openSaveButton", All).GetValue(d);
+            var t = new System.Windows.Forms.Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form o in Application.OpenForms.Cast<Form>().ToArray())
+                    if (o.Modal && o == name.FindForm()) { name.Text = file; open.PerformClick(); }
+                    else if (o.Modal) { captions.Add(o.Text); o.Close(); }
             };
             t.Start();
             try { job(); } finally { t.Dispose(); }
@@ -223,6 +244,16 @@ namespace SOLMERIO.Tests
                 ap.Spectrums[j].RealSpectrum = Flat(j - 2).RealSpectrum;
             Click(f, "stopToolStripMenuItem2_Click");
             Assert.All(ap.Spectrums[2].RealSpectrum, x => Assert.Equal(3f, x));
+
+            // averaging started on an empty project: the read spectra come first, the captured one after them
+            f = Main(out ap, out v);
+            Click(f, "startToolStripMenuItem2_Click");
+            Assert.Equal(5, ap.Spectrums.Count);
+            ap.Spectrums.Add(Flat(9));
+            for (int j = 0; j < 5; j++)
+                ap.Spectrums[j].RealSpectrum = Flat(j + 1).RealSpectrum;
+            Click(f, "stopToolStripMenuItem2_Click");
+            Assert.All(ap.Spectrums[5].RealSpectrum, x => Assert.Equal(3f, x));
         }
 
         [Fact]
@@ -267,6 +298,24 @@ namespace SOLMERIO.Tests
             Assert.True(c.ColorMeterUnitConfig.IsMinimalisticView);
             Assert.Equal(33f, c.SpectrumsViewerUnitConfig.ThLevel);
             Assert.Equal(UILang.Rus, c.Lang);
+        }
+
+        [Fact]
+        public void SettingsOkRefusingALaterValueKeepsTheEarlierSettingsAndTheCorrectionFiles()
+        {
+            var st = new ASpectAppSettings();
+            forms.Add(st);
+            st.Config.SpectrumCaptureMode = SpectrumCaptureMode.ReplaceLastSpectrum;
+            st.Config.SpectralCorrection.FilePathEtalon = Tmp("e.aspect");
+            st.Config.SpectralCorrection.FilePathReal = Tmp("r.aspect");
+            st.UpdateData();
+            // the user turns on "add spectrum" and the correction without choosing its files, then presses OK
+            Get<Selector>(st, "selMultispectrum").Checked = true;
+            Get<Selector>(st, "selSpectralCorrectionEnable").Checked = true;
+            Assert.Equal(new[] { st.strError }, Dismissing(() => Click(st, "bntOK_Click")));
+            Assert.Equal(SpectrumCaptureMode.ReplaceLastSpectrum, st.Config.SpectrumCaptureMode);
+            Assert.Equal(Tmp("e.aspect"), st.Config.SpectralCorrection.FilePathEtalon);
+            Assert.Equal(Tmp("r.aspect"), st.Config.SpectralCorrection.FilePathReal);
         }
 
         [Fact]
@@ -359,6 +408,15 @@ namespace SOLMERIO.Tests
             Spectrum s = ap.Spectrums.Single();
             Assert.Equal(" TiO2 on the  BK7", s.SpectrumName);
             Assert.Equal(100 * 4 * ns * nf * nf / Math.Pow(ns + nf * nf, 2), s.GetSpectrumValue(550), 1);
+
+            // regenerated while another spectrum is selected too: the film spectrum is in the project once
+            Spectrum other = Flat(7f);
+            other.Selected = true;
+            ap.Spectrums.Insert(0, other);
+            Click(f, "toolStripMenuItemTheoretRegenerate_Click");
+            Assert.Equal(2, ap.Spectrums.Count);
+            Assert.Equal(2, ap.Spectrums.Distinct().Count());
+            Assert.Contains(other, ap.Spectrums);
         }
 
         [Fact]
@@ -384,7 +442,7 @@ namespace SOLMERIO.Tests
             MainForm f = Main(out ASpectProject ap, out _);
             f.BBTempr = 3000;
             f.BBscale = 50;
-            Dismissing(() => Click(f, "createBlackBodySpectrumToolStripMenuItem_Click"));
+            Dismissing(() => Click(f, "createBlackBodySpectrumToolStripMenuItem_Click"), "btnOk");
             Spectrum bb = ap.Spectrums.Single();
             Assert.Equal("BlackBody 3000K", bb.SpectrumName);
             Assert.Equal(50f, bb.GetSpectrumMaxValue(), 0);
@@ -468,6 +526,31 @@ namespace SOLMERIO.Tests
             Assert.NotSame(ap, again);
             Assert.Equal(new[] { "", "second" }, again.Spectrums.Select(s => s.SpectrumName));
             Assert.Equal(ap.Spectrums[0].RealSpectrum, again.Spectrums[0].RealSpectrum);
+
+            // a recent project file that is no project: an error, and the open project stays
+            File.WriteAllText(Tmp("bad.aspect"), "no project");
+            Assert.Equal(new[] { Get<string>(f, "strError") },
+                Dismissing(() => Click(f, "tsmiRecentProjectsClick", new ToolStripMenuItem(Tmp("bad.aspect")))));
+            Assert.Same(again, Get<ASpectProject>(f, "ASpectProjectInstance"));
+        }
+
+        [Fact]
+        public void ProjectAddedFromAnotherFileIsUnsavedAndAFileThatIsNoProjectLeavesTheProjectAsItWas()
+        {
+            MainForm f = Main(out ASpectProject ap, out _);
+            ap.Spectrums.Add(Flat(1f));
+            var other = new ASpectProject { ProjectName = "other" };
+            other.Spectrums.Add(Flat(2f));
+            new Parser().SaveProjectAs(Tmp("add.aspect"), other);
+            var ofd = Get<OpenFileDialog>(f, "ofdOpenProject");
+            Assert.Empty(Opening(ofd, Tmp("add.aspect"), () => Click(f, "addProjectToolStripMenuItem_Click")));
+            Assert.Equal(new[] { 1f, 2f }, ap.Spectrums.Select(s => s.RealSpectrum[10]));
+            Assert.False(Get<bool>(f, "_IsProjectSaved"));
+
+            File.WriteAllText(Tmp("bad.aspect"), "no project");
+            Assert.Equal(new[] { Get<string>(f, "strError") }, Opening(ofd, Tmp("bad.aspect"), () => Click(f, "addProjectToolStripMenuItem_Click")));
+            Assert.Same(ap, Get<ASpectProject>(f, "ASpectProjectInstance"));
+            Assert.Equal(2, ap.Spectrums.Count);
         }
 
         [Fact]
@@ -488,6 +571,16 @@ namespace SOLMERIO.Tests
             MainForm f = Main(out ASpectProject ap, out SpectrumsViewer v);
             Call(f, "CreateDefaultCalibrationFactors");
             var lines = Get<ASpectAppSettings>(f, "ASpectAppSettingsInstance").CalibrationLinesList;
+            Assert.Equal(new[] { 180f, 1079.9f }, lines.Select(l => l.WaveLength));
+
+            // the same calibration as the device's EEPROM gives it back: count, then pixel and λ×10 of each line
+            var eeprom = Get<ushort[]>(f, "EEPROMDataMemory");
+            eeprom[32] = 2;
+            eeprom[33] = 0; eeprom[34] = 1800;
+            eeprom[35] = 3647; eeprom[36] = 10799;
+            Call(f, "CreateCalibrationFactors");
+            lines = Get<ASpectAppSettings>(f, "ASpectAppSettingsInstance").CalibrationLinesList;
+            Assert.Equal(new[] { 0, 3647 }, lines.Select(l => (int)l.PxNum));
             Assert.Equal(new[] { 180f, 1079.9f }, lines.Select(l => l.WaveLength));
         }
 

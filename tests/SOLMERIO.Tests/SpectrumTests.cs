@@ -47,6 +47,8 @@ namespace SOLMERIO.Tests
             Assert.Equal(482f, m, 2);
             Assert.Equal(80f, mv);
             Assert.Equal(50f / 80f, ratio, 4);
+            // below the level at the wavelength itself: no peak
+            Assert.False(s.GetPeakLevels(300f, 40f, out l, out r, out c, out cv, out m, out mv, out ratio));
             s.RealSpectrum[0] = 60f;
             for (int k = 0; k < 3000; k++) s.RealSpectrum[k] = 60f;
             Assert.False(s.GetPeakLevels(485f, 40f, out l, out r, out c, out cv, out m, out mv, out ratio));
