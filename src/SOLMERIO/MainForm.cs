@@ -444,7 +444,8 @@ namespace SOLMERIO
                     //set mark                      
                     IsProjectSaved = true;
                     //set last spectrum selected
-                    ASpectAppSettingsInstance.AP.Spectrums[ASpectAppSettingsInstance.AP.Spectrums.Count - 1].Selected = true;
+                    if (ASpectAppSettingsInstance.AP.Spectrums.Count > 0)
+                        ASpectAppSettingsInstance.AP.Spectrums[ASpectAppSettingsInstance.AP.Spectrums.Count - 1].Selected = true;
                     //generate event indicating opening a new project to refresh the calibration panel
                     SpectrumsViewerUnit.GenerateSpectrumsViewerEvent(SpectrumEventType.OnOpenProjectEvent);
                     //refree UI
@@ -521,7 +522,8 @@ namespace SOLMERIO
                 SpectrumsViewerUnit.AP = ASpectProjectInstance;
                 ASpectAppSettingsInstance.AP = ASpectProjectInstance;
                 //set last spectrum selected
-                ASpectAppSettingsInstance.AP.Spectrums[ASpectAppSettingsInstance.AP.Spectrums.Count - 1].Selected = true;             
+                if (ASpectAppSettingsInstance.AP.Spectrums.Count > 0)
+                    ASpectAppSettingsInstance.AP.Spectrums[ASpectAppSettingsInstance.AP.Spectrums.Count - 1].Selected = true;             
                 SpectrumsViewerUnit.GenerateSpectrumsViewerEvent(SpectrumEventType.OnOpenProjectEvent);
                 ASpectAppStateInstance = ASpectAppState.ProjectContainsAtLeastOneSpectrum;
                 UpdateASpectGUI();

@@ -749,7 +749,8 @@ namespace SOLMERIO
                     {
                         ASpectProjectInstance.Spectrums[i].Selected = false;
                     }
-                    ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].Selected = true;
+                    if (ASpectProjectInstance.Spectrums.Count > 0)
+                        ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].Selected = true;
                     SpectrumsViewerUnit.GenerateSpectrumsViewerEvent(SpectrumEventType.OnOpenProjectEvent);
                     UpdateASpectGUI();
                     ModifyRecentProjectList(ofdOpenProject.FileName);

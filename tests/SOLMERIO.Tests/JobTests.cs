@@ -532,6 +532,11 @@ namespace SOLMERIO.Tests
             Assert.Equal(new[] { Get<string>(f, "strError") },
                 Dismissing(() => Click(f, "tsmiRecentProjectsClick", new ToolStripMenuItem(Tmp("bad.aspect")))));
             Assert.Same(again, Get<ASpectProject>(f, "ASpectProjectInstance"));
+
+            // a project saved with no spectra opens again, empty
+            new Parser().SaveProjectAs(Tmp("empty.aspect"), new ASpectProject { ProjectName = "empty" });
+            Assert.Empty(Dismissing(() => Click(f, "tsmiRecentProjectsClick", new ToolStripMenuItem(Tmp("empty.aspect")))));
+            Assert.Empty(Get<ASpectProject>(f, "ASpectProjectInstance").Spectrums);
         }
 
         [Fact]
