@@ -126,6 +126,7 @@ namespace SOLMERIO
                                                 }
                                                 else
                                                 {
+                                                    sp.pen.Dispose();
                                                     sp.pen = ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].pen;
                                                     sp.SpectrumName = ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].SpectrumName;
                                                     ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1] = sp;
@@ -141,6 +142,7 @@ namespace SOLMERIO
                                                 }
                                                 else
                                                 {
+                                                    sp.pen.Dispose();
                                                     sp.pen = ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].pen;
                                                     sp.SpectrumName = ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].SpectrumName;
                                                     ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1] = sp;
@@ -167,6 +169,7 @@ namespace SOLMERIO
                                     }
                                     else
                                     {
+                                        sp.pen.Dispose();
                                         sp.pen = ASpectProjectInstance.Spectrums[increment].pen;
                                         sp.SpectrumName = ASpectProjectInstance.Spectrums[increment].SpectrumName;
                                         ASpectProjectInstance.Spectrums[increment] = sp;
@@ -441,7 +444,8 @@ namespace SOLMERIO
                     //set mark                      
                     IsProjectSaved = true;
                     //set last spectrum selected
-                    ASpectAppSettingsInstance.AP.Spectrums[ASpectAppSettingsInstance.AP.Spectrums.Count - 1].Selected = true;
+                    if (ASpectAppSettingsInstance.AP.Spectrums.Count > 0)
+                        ASpectAppSettingsInstance.AP.Spectrums[ASpectAppSettingsInstance.AP.Spectrums.Count - 1].Selected = true;
                     //generate event indicating opening a new project to refresh the calibration panel
                     SpectrumsViewerUnit.GenerateSpectrumsViewerEvent(SpectrumEventType.OnOpenProjectEvent);
                     //refree UI
@@ -503,7 +507,12 @@ namespace SOLMERIO
                     }
                 }
                 ASpectProject p;
-                FileParser.LoadProject(ques.Text, out p);
+                if (!FileParser.LoadProject(ques.Text, out p))
+                {
+                    MessageBox.Show(strInvalidPrgFile, strError, MessageBoxButtons.OK,
+                                    MessageBoxIcon.Error);
+                    return;
+                }
                 //update the current project                            
                 ASpectProjectInstance = p;     
 
@@ -513,7 +522,8 @@ namespace SOLMERIO
                 SpectrumsViewerUnit.AP = ASpectProjectInstance;
                 ASpectAppSettingsInstance.AP = ASpectProjectInstance;
                 //set last spectrum selected
-                ASpectAppSettingsInstance.AP.Spectrums[ASpectAppSettingsInstance.AP.Spectrums.Count - 1].Selected = true;             
+                if (ASpectAppSettingsInstance.AP.Spectrums.Count > 0)
+                    ASpectAppSettingsInstance.AP.Spectrums[ASpectAppSettingsInstance.AP.Spectrums.Count - 1].Selected = true;             
                 SpectrumsViewerUnit.GenerateSpectrumsViewerEvent(SpectrumEventType.OnOpenProjectEvent);
                 ASpectAppStateInstance = ASpectAppState.ProjectContainsAtLeastOneSpectrum;
                 UpdateASpectGUI();
