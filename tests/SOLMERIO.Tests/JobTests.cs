@@ -24,39 +24,42 @@ namespace SOLMERIO.Tests
         static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, All).GetValue(o);
 
         // runs a job that opens modal dialogs or message boxes, closing each as a user would; returns their captions
-        // (or presses the button named press where the dialog has one)
-        static List<string> Dismissing(Action job, string press = null)
+        // (or answers a dialog where answer does, returning true)
+        static List<string> Dismissing(Action job, Func<Form, bool> answer = null)
         {
             var captions = new List<string>();
             var t = new System.Windows.Forms.Timer { Interval = 100 };
             t.Tick += (s, e) =>
             {
                 foreach (Form o in Application.OpenForms.Cast<Form>().ToArray())
-                    if (o.Modal && press != null && o.Controls.Find(press, true).Length > 0) ((Button)o.Controls.Find(press, true)[0]).PerformClick();
-                    else if (o.Modal) { captions.Add(o.Text); o.Close(); }
+                    if (o.Modal && (answer == null || !answer(o))) { captions.Add(o.Text); o.Close(); }
             };
             t.Start();
             try { job(); } finally { t.Dispose(); }
             return captions;
         }
 
+        // presses the button named button in a dialog that has one
+        static Func<Form, bool> Pressing(string button) => o =>
+        {
+            Control[] b = o.Controls.Find(button, true);
+            if (b.Length > 0) ((Button)b[0]).PerformClick();
+            return b.Length > 0;
+        };
+
         // runs a job that opens the file dialog d: types the file's name into it and presses Open, as a user would;
         // other dialogs are closed as by Dismissing
         static List<string> Opening(FileDialog d, string file, Action job)
         {
-            var captions = new List<string>();
             var name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(d);
             var open = (Button)typeof(FileDialog).GetField("openSaveButton", All).GetValue(d);
-            var t = new System.Windows.Forms.Timer { Interval = 100 };
-            t.Tick += (s, e) =>
+            return Dismissing(job, o =>
             {
-                foreach (Form o in Application.OpenForms.Cast<Form>().ToArray())
-                    if (o.Modal && o == name.FindForm()) { name.Text = file; open.PerformClick(); }
-                    else if (o.Modal) { captions.Add(o.Text); o.Close(); }
-            };
-            t.Start();
-            try { job(); } finally { t.Dispose(); }
-            return captions;
+                if (o != name.FindForm()) return false;
+                name.Text = file;
+                open.PerformClick();
+                return true;
+            });
         }
 
         // MainForm as its Load leaves it, without connecting to a device
@@ -566,7 +569,7 @@ namespace SOLMERIO.Tests
             MainForm f = Main(out ASpectProject ap, out _);
             f.BBTempr = 3000;
             f.BBscale = 50;
-            Dismissing(() => Click(f, "createBlackBodySpectrumToolStripMenuItem_Click"), "btnOk");
+            Dismissing(() => Click(f, "createBlackBodySpectrumToolStripMenuItem_Click"), Pressing("btnOk"));
             Spectrum bb = ap.Spectrums.Single();
             Assert.Equal("BlackBody 3000K", bb.SpectrumName);
             Assert.Equal(50f, bb.GetSpectrumMaxValue(), 0);
