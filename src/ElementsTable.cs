@@ -543,7 +543,7 @@ namespace SOLMERIO
 
             for (int i = 0; i < Elements.Count; i++)
             {
-                if (Elements[i].Name.ToLower() == item.Name.Substring(0, item.Name.LastIndexOf('_') - 1).ToLower())
+                if (Elements[i].Name.ToLower() == item.Name.Substring(0, item.Name.LastIndexOf('_')).TrimEnd("0123456789".ToCharArray()).ToLower())
                 {
                     State st = Elements[i].States[index];
                     st.Visible = item.Checked;
@@ -617,10 +617,10 @@ namespace SOLMERIO
 
             for (int i = 0; i < Elements[number].States.Count; i++)
                 {
-                if(int.Parse(Elements[number].States[i].Name.Substring(Elements[number].States[i].Name.Length - 1, 1)) == 1)
+                if(int.Parse(Elements[number].States[i].Name.Substring(Elements[number].Name.Length)) == 1)
                     tsmi = new ToolStripMenuItem(string.Format(strShow1, Elements[number].Name));
                 else
-                    tsmi = new ToolStripMenuItem(string.Format(strShow0, Elements[number].Name, int.Parse(Elements[number].States[i].Name.Substring(Elements[number].States[i].Name.Length - 1, 1)) - 1));
+                    tsmi = new ToolStripMenuItem(string.Format(strShow0, Elements[number].Name, int.Parse(Elements[number].States[i].Name.Substring(Elements[number].Name.Length)) - 1));
                 tsmi.Click += new EventHandler(tsmi_Click);
                 tsmi.Name = Elements[number].States[i].Name + "_" + i.ToString();
                 if (Elements[number].States[i].Visible) tsmi.Checked = true;

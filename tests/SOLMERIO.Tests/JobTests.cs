@@ -108,7 +108,7 @@ namespace SOLMERIO.Tests
         }
 
         [Fact]
-        public void ImportInterpolatesSpaceSeparatedPointsAndIgnoresFilesStartingOutside180To1100()
+        public void ImportInterpolatesSpaceSeparatedPointsAndIgnoresFilesStartingOutside180To1100OrWithAHeaderLine()
         {
             var p = new Parser();
             File.WriteAllText(Tmp("sp.txt"), "500 10\n600 20\n");
@@ -117,6 +117,8 @@ namespace SOLMERIO.Tests
             Assert.Equal(0f, r[3199]);
             File.WriteAllText(Tmp("low.txt"), "100\t5\n600\t5\n");
             Assert.All(p.ConverLampTXTtoASpectProject(Tmp("low.txt")), v => Assert.Equal(0f, v));
+            File.WriteAllText(Tmp("head.txt"), "nm value\n500 10\n600 20\n");
+            Assert.All(p.ConverLampTXTtoASpectProject(Tmp("head.txt")), v => Assert.Equal(0f, v));
         }
 
         // UpdateSpectrum as the capture of a raw frame calls it: a flat 3000 counts with a 7000 count spike
@@ -411,8 +413,9 @@ namespace SOLMERIO.Tests
         public void FilmMaterialFilesWithDecimalPointsOrTwoColumnsLoadInAnyCultureAndABrokenOneLeavesTheListInStep()
         {
             string films = Path.Combine(Application.StartupPath, "Films");
-            string[] files = { Path.Combine(films, "a-broken.tfm"), Path.Combine(films, "m-dotted.tfm") };
+            string[] files = { Path.Combine(films, "a-broken.tfm"), Path.Combine(films, "m-dotted.tfm"), Path.Combine(films, "b-unnamed.tfm") };
             File.WriteAllText(files[0], "#N Broken\n500 1.5 x\n");
+            File.WriteAllText(files[2], "#D no name line\n500 1.5\n600 1.7\n");
             File.WriteAllText(files[1], "#N Dotted\n#D n only, decimal points\n500 1.5\n600 1.7\n");
             CultureInfo before = Thread.CurrentThread.CurrentCulture;
             try
@@ -421,10 +424,11 @@ namespace SOLMERIO.Tests
                 {
                     Thread.CurrentThread.CurrentCulture = new CultureInfo(c);
                     Materials m = null;
-                    Assert.Equal(new[] { "Error" }, Dismissing(() => m = new Materials()));
+                    Assert.Equal(new[] { "Error", "Error" }, Dismissing(() => m = new Materials()));
                     forms.Add(m);
                     var list = Get<ListBox>(m, "MaterialList");
                     Assert.Equal(4, list.Items.Count);
+                    Assert.Equal(4, m.TFM_Number);
                     for (int j = 0; j < list.Items.Count; j++)
                     {
                         list.SelectedIndex = j;
@@ -755,7 +759,7 @@ namespace SOLMERIO.Tests
             Main(out _, out SpectrumsViewer v);
             SpectrumsCalculator sc = v.SC;
             // '<' is the delete key
-            foreach (string keys in new[] { "1+", "(1+2", "(1", "1+2<" })
+            foreach (string keys in new[] { "1+", "(1+2", "(1", "1+2<", "1+(2", "1+(" })
             {
                 foreach (char c in keys)
                     if (c == '(') Click(sc, "btnOpeningBracket_Click");

@@ -1107,73 +1107,81 @@ namespace SOLMERIO
 
             string s = string.Empty;
             StreamReader sr = new StreamReader(path);
-            s = sr.ReadLine();
-            bool notNull01 = s.Contains(' ');
-            bool notNull02 = s.Contains('\t');
+            try
+            {
+                s = sr.ReadLine();
+                bool notNull01 = s.Contains(' ');
+                bool notNull02 = s.Contains('\t');
             
-            for (int j = 0; j < 9000; j++)
-            {
-                SpectralResults[j] = 0;
-            }
+                for (int j = 0; j < 9000; j++)
+                {
+                    SpectralResults[j] = 0;
+                }
 
-            if (!notNull01 && !notNull02)
-            {
+                if (!notNull01 && !notNull02)
+                {
+                    sr.Close();
+                    return SpectralResults;
+                }
+
+                float x1 = 0;
+                float y1 = 0;
+                float x2 = 0;
+                float y2 = 0;
+
+                if (notNull01)
+                {
+                    x1 = float.Parse(s.Split(' ')[0]);
+                    y1 = float.Parse(s.Split(' ')[1]);
+                }
+
+                if (notNull02)
+                {
+                    x1 = float.Parse(s.Split('\t')[0]);
+                    y1 = float.Parse(s.Split('\t')[1]);
+                }
+
+                if ((x1 >= 180) && (x1 <= 1100))
+                {
+                    while (sr.Peek() >= 0) // Проверим считались ли данные до конца (дальше 9000 не считаем, потому что больше нам не надо)
+                    {
+                        s = sr.ReadLine();
+
+                        if (notNull01)
+                        {
+                            x2 = float.Parse(s.Split(' ')[0]);
+                            y2 = float.Parse(s.Split(' ')[1]);
+                        }
+
+                        if (notNull02)
+                        {
+                            x2 = float.Parse(s.Split('\t')[0]);
+                            y2 = float.Parse(s.Split('\t')[1]);
+                        }
+
+                        int j = (int)((x1 - 180.0) * 10.0);
+                        int i = (int)((x2 - 180.0) * 10.0);
+
+                        if (i > 9000)
+                            break;
+
+                        float al = (y2 - y1) / (x2 - x1);
+                        for (int k = j; k < i; k++)
+                            SpectralResults[k] = y1 + al * ((float)k / 10.0f + 180.0f - x1);
+
+                        x1 = x2;
+                        y1 = y2;
+                    }
+                }
+
                 sr.Close();
                 return SpectralResults;
             }
-
-            float x1 = 0;
-            float y1 = 0;
-            float x2 = 0;
-            float y2 = 0;
-
-            if (notNull01)
+            catch (Exception)
             {
-                x1 = float.Parse(s.Split(' ')[0]);
-                y1 = float.Parse(s.Split(' ')[1]);
+                sr.Close();
+                return new float[9000];
             }
-
-            if (notNull02)
-            {
-                x1 = float.Parse(s.Split('\t')[0]);
-                y1 = float.Parse(s.Split('\t')[1]);
-            }
-
-            if ((x1 >= 180) && (x1 <= 1100))
-            {
-                while (sr.Peek() >= 0) // Проверим считались ли данные до конца (дальше 9000 не считаем, потому что больше нам не надо)
-                {
-                    s = sr.ReadLine();
-
-                    if (notNull01)
-                    {
-                        x2 = float.Parse(s.Split(' ')[0]);
-                        y2 = float.Parse(s.Split(' ')[1]);
-                    }
-
-                    if (notNull02)
-                    {
-                        x2 = float.Parse(s.Split('\t')[0]);
-                        y2 = float.Parse(s.Split('\t')[1]);
-                    }
-
-                    int j = (int)((x1 - 180.0) * 10.0);
-                    int i = (int)((x2 - 180.0) * 10.0);
-
-                    if (i > 9000)
-                        break;
-
-                    float al = (y2 - y1) / (x2 - x1);
-                    for (int k = j; k < i; k++)
-                        SpectralResults[k] = y1 + al * ((float)k / 10.0f + 180.0f - x1);
-
-                    x1 = x2;
-                    y1 = y2;
-                }
-            }
-
-            sr.Close();
-            return SpectralResults;
         }
     }
 }

@@ -9,8 +9,8 @@ namespace SOLMERIO
     {
         public int Compare(State lhs, State rhs)
         {
-            int nl = int.Parse(lhs.Name.Substring(lhs.Name.Length-1,1));
-            int nr = int.Parse(rhs.Name.Substring(rhs.Name.Length-1,1));
+            int nl = int.Parse(lhs.Name.Substring(lhs.Name.TrimEnd("0123456789".ToCharArray()).Length));
+            int nr = int.Parse(rhs.Name.Substring(rhs.Name.TrimEnd("0123456789".ToCharArray()).Length));
             if (nl < nr) {
                     return -1;
             }

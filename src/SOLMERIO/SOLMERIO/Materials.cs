@@ -177,6 +177,7 @@ namespace SOLMERIO
 		double[] d_tL=new double[2000];
 		double[] d_tn=new double[2000];
 		double[] d_tk=new double[2000];
+		TFM[num]=new TFMaterial();
 	
 		  int i=0;
 		  
@@ -259,9 +260,9 @@ namespace SOLMERIO
 				}
 				TFM[num].Points=i;
 				TFM[num].Ready=true;
-				TFM_Number++;
 				// add material to list
 				MaterialList.Items.Add(TFM[num].Name);
+				TFM_Number++;
 			}
 			}
 			catch (Exception)
@@ -319,6 +320,9 @@ namespace SOLMERIO
 		  	Pen axesPen = new Pen(Color.FromArgb(230,230,230));
 		  	Pen nPen = new System.Drawing.Pen(Color.FromArgb(230,0,0), 1);
 		  	Pen kPen = new System.Drawing.Pen(Color.FromArgb(0,156,230), 1);
+		  	Font axisFont = new Font("Tahoma",8,FontStyle.Bold);
+		  	Font labelFont = new Font("Tahoma",10,FontStyle.Bold);
+		  	Font titleFont = new Font("Tahoma",12,FontStyle.Bold);
 		  	
 		  	System.Drawing.Rectangle clipRectangle = this.ClientRectangle;
 		  	
@@ -328,13 +332,15 @@ namespace SOLMERIO
 		  	rectWindow.X = clipRectangle.Left+140;
 		  	rectWindow.Y = clipRectangle.Top+12;
 
-		  	e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb (127, 127, 127)), rectWindow);
+		  	using (SolidBrush frameBrush = new SolidBrush(Color.FromArgb (127, 127, 127)))
+		  		e.Graphics.FillRectangle(frameBrush, rectWindow);
 		  	e.Graphics.DrawRectangle(System.Drawing.Pens.Black, clipRectangle.Left+140, clipRectangle.Top+12, clipRectangle.Width-152, clipRectangle.Height-70);
 		  	
 		  	rectWindow.Size = new System.Drawing.SizeF(clipRectangle.Width- 170-20, clipRectangle.Height-90-20);
 		  	rectWindow.X = clipRectangle.Left+150+20;
 		  	rectWindow.Y = clipRectangle.Top+20;
-		  	e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(250,250,250)), rectWindow);
+		  	using (SolidBrush plotBrush = new SolidBrush(Color.FromArgb(250,250,250)))
+		  		e.Graphics.FillRectangle(plotBrush, rectWindow);
 
 		  	//set axis
 		  	format.LineAlignment = StringAlignment.Center;
@@ -386,7 +392,7 @@ namespace SOLMERIO
 		  			rectf.X = rectWindow.X ;
 	            	rectf.Y = rectWindow.Y+(i*rectWindow.Height)/10;
 
-			  		e.Graphics.DrawString(axisString, new Font("Tahoma",8,FontStyle.Bold), System.Drawing.Brushes.White, rectf, format);
+			  		e.Graphics.DrawString(axisString, axisFont, System.Drawing.Brushes.White, rectf, format);
 		  			
 
 		  		}
@@ -405,14 +411,14 @@ namespace SOLMERIO
 		  			rectf.X = rectWindow.X+(i*rectWindow.Width)/10;
 	            	rectf.Y = rectWindow.Y+rectWindow.Height+4;
 		  		   	
-	            	e.Graphics.DrawString(axisString, new Font("Tahoma",8,FontStyle.Bold), System.Drawing.Brushes.White, rectf, format);
+	            	e.Graphics.DrawString(axisString, axisFont, System.Drawing.Brushes.White, rectf, format);
 
 		 		}
 		 		
 		 		// print λ nm
 		 		format.Alignment = StringAlignment.Far;
 		 		rectf.X = rectWindow.Right;
-				e.Graphics.DrawString("λ nm", new Font("Tahoma",8,FontStyle.Bold), System.Drawing.Brushes.White, rectf, format);
+				e.Graphics.DrawString("λ nm", axisFont, System.Drawing.Brushes.White, rectf, format);
 
 		  		// print n
 		  		System.Drawing.Point[] points = new System.Drawing.Point[TFM[TFM_Selected_Number].Points];
@@ -439,10 +445,10 @@ namespace SOLMERIO
 	            rectf.Y = rectWindow.Y+10;
      			format.LineAlignment = StringAlignment.Center;
 				format.Alignment = StringAlignment.Near;
-     			e.Graphics.DrawString("n", new Font("Tahoma",10,FontStyle.Bold), System.Drawing.Brushes.Black, rectf, format); 
+     			e.Graphics.DrawString("n", labelFont, System.Drawing.Brushes.Black, rectf, format); 
      			
      			rectf.Y = rectWindow.Y+25;
-		 		e.Graphics.DrawString("k", new Font("Tahoma",10,FontStyle.Bold), System.Drawing.Brushes.Black, rectf, format); 
+		 		e.Graphics.DrawString("k", labelFont, System.Drawing.Brushes.Black, rectf, format); 
      			
      			
      			 		
@@ -457,7 +463,7 @@ namespace SOLMERIO
 		  			axisString = string.Format("{0,1:f1}",(1.0-i/10.0));
 		  			rectf.X = rectWindow.X ;
 	            	rectf.Y = rectWindow.Y+(i*rectWindow.Height)/10;
-		  			e.Graphics.DrawString(axisString, new Font("Tahoma",8,FontStyle.Bold), System.Drawing.Brushes.White, rectf, format);
+		  			e.Graphics.DrawString(axisString, axisFont, System.Drawing.Brushes.White, rectf, format);
 
 		 		}
 		 		
@@ -472,7 +478,7 @@ namespace SOLMERIO
 		  			rectf.X = rectWindow.X+(i*rectWindow.Width)/10;
 	            	rectf.Y = rectWindow.Y+rectWindow.Height+4;
 	           
-		  			e.Graphics.DrawString(axisString, new Font("Tahoma",8,FontStyle.Bold), System.Drawing.Brushes.White, rectf, format);
+		  			e.Graphics.DrawString(axisString, axisFont, System.Drawing.Brushes.White, rectf, format);
 		  			
 		 		}
 		 		
@@ -480,7 +486,7 @@ namespace SOLMERIO
 				format.Alignment = StringAlignment.Far;
 		 		rectf.X = rectWindow.Right;
 
-				e.Graphics.DrawString("λ nm", new Font("Tahoma",8,FontStyle.Bold), System.Drawing.Brushes.White, rectf, format);
+				e.Graphics.DrawString("λ nm", axisFont, System.Drawing.Brushes.White, rectf, format);
 
 		 	}
 
@@ -492,21 +498,21 @@ namespace SOLMERIO
 				axisString = strMaterial;
 				rectf.X = 12;
 	            rectf.Y = clipRectangle.Height-50;
-				e.Graphics.DrawString(axisString, new Font("Tahoma",10,FontStyle.Bold), System.Drawing.Brushes.Gray, rectf, format);
+				e.Graphics.DrawString(axisString, labelFont, System.Drawing.Brushes.Gray, rectf, format);
 				
 				axisString = TFM[TFM_Selected_Number].Name;
 				rectf.Y = clipRectangle.Height-30; 
-				 e.Graphics.DrawString(axisString, new Font("Tahoma",10,FontStyle.Bold), System.Drawing.Brushes.White, rectf, format);
+				 e.Graphics.DrawString(axisString, labelFont, System.Drawing.Brushes.White, rectf, format);
 				 
 				rectf.Size = new System.Drawing.SizeF(300, 20);
 				axisString = strDescription;
 				rectf.X = 160;
 	            rectf.Y = clipRectangle.Height-50;
-				e.Graphics.DrawString(axisString, new Font("Tahoma",10,FontStyle.Bold), System.Drawing.Brushes.Gray, rectf, format);
+				e.Graphics.DrawString(axisString, labelFont, System.Drawing.Brushes.Gray, rectf, format);
 				
 				axisString = TFM[TFM_Selected_Number].Description;
 				rectf.Y = clipRectangle.Height-30;
-				e.Graphics.DrawString(axisString, new Font("Tahoma",10,FontStyle.Bold), System.Drawing.Brushes.White, rectf, format);
+				e.Graphics.DrawString(axisString, labelFont, System.Drawing.Brushes.White, rectf, format);
 
 			}
 						
@@ -520,15 +526,15 @@ namespace SOLMERIO
 			if(TFM_Type)
 			{
 
-		         e.Graphics.DrawString(strTypeSubstrate, new Font("Tahoma",12,FontStyle.Bold), System.Drawing.Brushes.Black, rectf, format);
+		         e.Graphics.DrawString(strTypeSubstrate, titleFont, System.Drawing.Brushes.Black, rectf, format);
 		         
 		    }
 			else
 			{ 
-		         e.Graphics.DrawString(strTypeFilm, new Font("Tahoma",12,FontStyle.Bold), System.Drawing.Brushes.Black, rectf, format);
+		         e.Graphics.DrawString(strTypeFilm, titleFont, System.Drawing.Brushes.Black, rectf, format);
 		         
 		    }                         
-			axesPen.Dispose(); nPen.Dispose(); kPen.Dispose(); format.Dispose();
+			axesPen.Dispose(); nPen.Dispose(); kPen.Dispose(); format.Dispose(); axisFont.Dispose(); labelFont.Dispose(); titleFont.Dispose();
 		     
 		}
 

@@ -1391,6 +1391,11 @@ namespace SOLMERIO
 
             while (TempStack.Count != 0)
             {
+                if (TempStack.Peek().Type == EquationElementType.OpeningBracket)
+                {
+                    Res = false;
+                    return Res;
+                }
                 PostfixNotation.Add(TempStack.Pop());
             }
 

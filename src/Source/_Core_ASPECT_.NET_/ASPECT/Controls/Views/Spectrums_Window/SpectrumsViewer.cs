@@ -433,11 +433,12 @@ namespace SOLMERIO
                     g.ResetClip();
                 }
                 color_line.Dispose();
-                temp_sl = int.Parse(ET.ElementsCache[i].Name.Substring(ET.ElementsCache[i].Name.Length - 1, 1));
+                string symbol = ET.ElementsCache[i].Name.TrimEnd("0123456789".ToCharArray());
+                temp_sl = int.Parse(ET.ElementsCache[i].Name.Substring(symbol.Length));
                 if (temp_sl > 1)
                     sSubscript = "[" + (temp_sl - 1).ToString() + "+]";
                 using (Font NameFont = new Font(this.SpectrumsWindowConfig.FontFamily, this.SpectrumsWindowConfig.FontSize - 4, FontStyle.Bold))
-                    g.DrawString(ET.ElementsCache[i].Name.Substring(0, ET.ElementsCache[i].Name.Length - 1) + sSubscript, NameFont, text_lines, new RectangleF(0f, iStart, this.SpectrumsWindowConfig.X0, 10f), this.sfVCenterHCenter);
+                    g.DrawString(symbol + sSubscript, NameFont, text_lines, new RectangleF(0f, iStart, this.SpectrumsWindowConfig.X0, 10f), this.sfVCenterHCenter);
                 iStart += 11.0f+4.0f;
                 iEnd += 11.0f+4.0f;
                 sSubscript = "";
