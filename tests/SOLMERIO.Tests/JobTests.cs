@@ -690,8 +690,10 @@ namespace SOLMERIO.Tests
         [Fact]
         public void ProjectAddedFromAnotherFileIsUnsavedAndAFileThatIsNoProjectLeavesTheProjectAsItWas()
         {
-            MainForm f = Main(out ASpectProject ap, out _);
+            MainForm f = Main(out ASpectProject ap, out SpectrumsViewer v);
             ap.Spectrums.Add(Flat(1f));
+            // the viewer decimates the spectrum as it does for one the program adds; the file dialog paints it
+            v.GenerateSpectrumsViewerEvent(SpectrumEventType.OnLoadEvent);
             var other = new ASpectProject { ProjectName = "other" };
             other.Spectrums.Add(Flat(2f));
             new Parser().SaveProjectAs(Tmp("add.aspect"), other);
