@@ -19,13 +19,13 @@ namespace SOLMERIO
         private string strWrongFileForm        = "Wrong File Format";
         private string strInvalidLine          = "This Element Has No Spectral Lines In The Device Spectral Range";
         private string strInfo                 = "Information";
-        private string strShow0                = "Show {0}[{1}+]";
-        private string strShow1                = "Show {0}";
+        private string strShowIon              = "Show {0}[{1}+]";
+        private string strShowAtom             = "Show {0}";
         private string strActin                = "Actinides";
         private string strLant                 = "Lanthanides";
         private string strPerTab               = "Periodic Table";
 
-        Font _LargeFont;
+        Font SymbolFont;
         Font LargeFont;
         Font NormalFont;
         Font NormalFontBold;
@@ -57,7 +57,7 @@ namespace SOLMERIO
             this.Elements = new List<Element>();
             ClickArea = new List<ClickInfo>();
 
-            _LargeFont = new Font("Tahoma", 16, FontStyle.Bold);
+            SymbolFont = new Font("Tahoma", 16, FontStyle.Bold);
             this.LargeFont = new Font("Tahoma", 16, FontStyle.Bold);  
             this.NormalFont = new Font("Tahoma", 12);
             this.NormalFontBold = new Font("Tahoma", 12, FontStyle.Bold);
@@ -225,12 +225,12 @@ namespace SOLMERIO
             float width = g.MeasureString("VIIIA", NormalFont).Width;
 
             float scaleFactor = Math.Min(w / width, h / height);
-            Font[] oldFonts = { SmallFont, NormalFont, NormalFontBold, LargeFont, _LargeFont };
+            Font[] oldFonts = { SmallFont, NormalFont, NormalFontBold, LargeFont, SymbolFont };
             SmallFont = new Font(SmallFont.Name, scaleFactor * SmallFont.Size, SmallFont.Style);
             NormalFont = new Font(NormalFont.Name, scaleFactor * NormalFont.Size, NormalFont.Style);
             NormalFontBold = new Font(NormalFontBold.Name, scaleFactor * NormalFontBold.Size, NormalFontBold.Style);
             LargeFont = new Font(LargeFont.Name, scaleFactor * LargeFont.Size, LargeFont.Style);
-            _LargeFont = new Font(_LargeFont.Name, scaleFactor * _LargeFont.Size, _LargeFont.Style);
+            SymbolFont = new Font(SymbolFont.Name, scaleFactor * SymbolFont.Size, SymbolFont.Style);
             foreach (Font f in oldFonts) f.Dispose();
 
             RectangleF rf = new RectangleF();
@@ -588,7 +588,7 @@ namespace SOLMERIO
                 using (SolidBrush br = new SolidBrush(bg))
                     g.FillRectangle(br, rf);
 
-                g.DrawString(e.Name, _LargeFont, Brushes.Black, rf, sfc);
+                g.DrawString(e.Name, SymbolFont, Brushes.Black, rf, sfc);
                 sfc.LineAlignment = StringAlignment.Far;
                 if(e.Mass.ToString().Contains(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator))
                     g.DrawString(e.Mass.ToString(), SmallFont, Brushes.Black, rf, sfc);
@@ -618,9 +618,9 @@ namespace SOLMERIO
             for (int i = 0; i < Elements[number].States.Count; i++)
                 {
                 if(int.Parse(Elements[number].States[i].Name.Substring(Elements[number].Name.Length)) == 1)
-                    tsmi = new ToolStripMenuItem(string.Format(strShow1, Elements[number].Name));
+                    tsmi = new ToolStripMenuItem(string.Format(strShowAtom, Elements[number].Name));
                 else
-                    tsmi = new ToolStripMenuItem(string.Format(strShow0, Elements[number].Name, int.Parse(Elements[number].States[i].Name.Substring(Elements[number].Name.Length)) - 1));
+                    tsmi = new ToolStripMenuItem(string.Format(strShowIon, Elements[number].Name, int.Parse(Elements[number].States[i].Name.Substring(Elements[number].Name.Length)) - 1));
                 tsmi.Click += new EventHandler(tsmi_Click);
                 tsmi.Name = Elements[number].States[i].Name + "_" + i.ToString();
                 if (Elements[number].States[i].Visible) tsmi.Checked = true;
@@ -807,8 +807,8 @@ namespace SOLMERIO
                         this.strWrongFileForm = "Wrong File Format";
                         this.strInvalidLine = "This Element Has No Spectral Lines In The Device Spectral Range";
                         this.strInfo = "Information";
-                        this.strShow0 = "Show {0}[{1}+]";
-                        this.strShow1 = "Show {0}";
+                        this.strShowIon = "Show {0}[{1}+]";
+                        this.strShowAtom = "Show {0}";
                         this.strActin = "Actinides";
                         this.strLant = "Lanthanides";
                         this.strPerTab = "Periodic Table";
@@ -820,8 +820,8 @@ namespace SOLMERIO
                         this.strWrongFileForm = "Неверный формат файла";
                         this.strInvalidLine = "У данного элемента нет линий в спектральном диапазоне работы прибора";
                         this.strInfo = "Информация";
-                        this.strShow0 = "Показать {0}[{1}+]";
-                        this.strShow1 = "Показать {0}";
+                        this.strShowIon = "Показать {0}[{1}+]";
+                        this.strShowAtom = "Показать {0}";
                         this.strActin = "Актиноиды";
                         this.strLant = "Лантаноиды";
                         this.strPerTab = "Периодическая таблица";
