@@ -10,7 +10,7 @@ namespace SOLMERIO
         /// <summary>
         /// Delegates for Events
         /// </summary>
-        public delegate void AnswerReceived(object sender, int sessionId, CommandIs3600 answer, byte[] extraData);
+        public delegate void AnswerReceived(object sender, int sessionId, DeviceFrame answer, byte[] extraData);
         public delegate void CommErrorHandler(object sender, CommError error);
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace SOLMERIO
         /// </summary>
         /// <param name="id">unused id</param>
         /// <param name="message">message to send</param>
-        public abstract void StartSession(int id, CommandIs3600 message);
+        public abstract void StartSession(int id, DeviceFrame message);
 
         /// <summary>
         /// Create polling session
@@ -46,7 +46,7 @@ namespace SOLMERIO
         /// <param name="id">unused id</param>
         /// <param name="period">polling interval</param>
         /// <param name="message">command to send</param>
-        public abstract void StartPolling(int id, int period, CommandIs3600 message);
+        public abstract void StartPolling(int id, int period, DeviceFrame message);
 
         /// <summary>
         /// Stop existing polling session
@@ -77,7 +77,7 @@ namespace SOLMERIO
         /// </summary>
         /// <param name="messageID">unused message id to idetify session</param>
         /// <param name="answer">answer</param>
-        protected virtual void SendAnswerToParent(int messageID, CommandIs3600 answer, byte[] extraData)
+        protected virtual void SendAnswerToParent(int messageID, DeviceFrame answer, byte[] extraData)
         {
             if (_parent != null && _parent.IsHandleCreated && OnAnswerReceived != null)
                 _parent.BeginInvoke(OnAnswerReceived, this, messageID, answer, extraData);

@@ -190,7 +190,7 @@ namespace SOLMERIO
             }
         }
 
-        public override void StartSession(int id, CommandIs3600 message)
+        public override void StartSession(int id, DeviceFrame message)
         {
             lock (_outQueue)
             {
@@ -199,7 +199,7 @@ namespace SOLMERIO
             }
         }
 
-        public override void StartPolling(int id, int period, CommandIs3600 message)
+        public override void StartPolling(int id, int period, DeviceFrame message)
         {
             lock (_pollMessages)
             {
@@ -342,7 +342,7 @@ namespace SOLMERIO
 
         private bool SendMessage(OutMessage message)
         {
-            CommandIs3600 answerMessage = null;
+            DeviceFrame answerMessage = null;
             bool answerMessageParsed;
             byte[] extraRxData = null;
             byte[] answerMessageFrameBuf = new byte[8];
@@ -378,13 +378,13 @@ namespace SOLMERIO
                             receivedCount += _port.Read(answerMessageFrameBuf, receivedCount, 8 - receivedCount);
                         }
                     }
-                    answerMessage = new CommandIs3600(answerMessageFrameBuf);
+                    answerMessage = new DeviceFrame(answerMessageFrameBuf);
                 }
                 catch (TimeoutException)
                 {
                     answerMessageParsed = false;
                 }
-                catch (CommandIs3600ParseException)
+                catch (DeviceFrameParseException)
                 {
                     answerMessageParsed = false;
                 }
@@ -431,7 +431,7 @@ namespace SOLMERIO
                             }
                             if(answerMessageParsed)
                             {
-                                ushort calculatedCRC16 = CommandIs3600.ComputeCRC16(extraRxData, extraRxData.Length - 2);
+                                ushort calculatedCRC16 = DeviceFrame.ComputeCRC16(extraRxData, extraRxData.Length - 2);
                                 ushort receivedCRC16 = Convert.ToUInt16(extraRxData[extraRxData.Length - 1] << 8 | extraRxData[extraRxData.Length - 2]);
                                 if (calculatedCRC16 != receivedCRC16)
                                 {

@@ -9,7 +9,7 @@ namespace SOLMERIO
     public class OnDeviceReceiveEventArgs : EventArgs
     {
         public CommErrors ErrorCode;
-        public CommandIs3600 RxMessage;
+        public DeviceFrame RxMessage;
         public ushort[] RxBuffer;
         public DeviceParametersList DeviceParametersList;
         public int CommandQueueCount;
@@ -106,7 +106,7 @@ namespace SOLMERIO
                 _commThreads = new ComPortComm[portNames.Length];
 
                 int threadCount = 0;
-                CommandIs3600 message = new CommandIs3600(this.frontInterfaceID, 23, 255, 0);
+                DeviceFrame message = new DeviceFrame(this.frontInterfaceID, 23, 255, 0);
                 foreach (String name in portNames)
                 {
                     try
@@ -134,7 +134,7 @@ namespace SOLMERIO
                 _Comm = new NetComm(this);
                 _Comm.OnAnswerReceived += OnPollingAnswerReceived;
                 _Comm.OnCommError += _CPComm_OnCommError;
-                ((NetComm)_Comm).FindDevices(new CommandIs3600(this.frontInterfaceID, 23, 255, 0));
+                ((NetComm)_Comm).FindDevices(new DeviceFrame(this.frontInterfaceID, 23, 255, 0));
             }
             this.procTimer.Interval = 2500;
             this.procTimer.Start();
@@ -149,7 +149,7 @@ namespace SOLMERIO
             OnDeviceReceive(this, DeviceReceiveEventArgs);
         }
 
-        private void OnPollingAnswerReceived(object sender, int sessionId, CommandIs3600 answer, byte[] extraData)
+        private void OnPollingAnswerReceived(object sender, int sessionId, DeviceFrame answer, byte[] extraData)
         {
             if (this.IsDeviceConnected)
             {
@@ -243,11 +243,11 @@ namespace SOLMERIO
             IsDeviceBusy = true;
 
             //Responce Normal
-            CommandIs3600 SendCommand = new CommandIs3600(MainBoardID, 1, (ushort)(AverageEnable ? 1 : 0), AverageCount);
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 1, (ushort)(AverageEnable ? 1 : 0), AverageCount);
             _Comm.StartSession((int)SessionIDS.SETUP, SendCommand);
 
             //Polling request POLL_READY
-            SendCommand = new CommandIs3600(MainBoardID, 3, 0, 0);
+            SendCommand = new DeviceFrame(MainBoardID, 3, 0, 0);
             _Comm.StartPolling((int)SessionIDS.POLL_READY, 100, SendCommand); 
         }
 
@@ -256,14 +256,14 @@ namespace SOLMERIO
             if (!IsDeviceConnected) { return; }
             IsDeviceBusy = true;
 
-            CommandIs3600 SendCommand = new CommandIs3600(MainBoardID, 2, 0, 0);
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 2, 0, 0);
             _Comm.StartSession((int)SessionIDS.SETUP, SendCommand);
 
-            SendCommand = new CommandIs3600(MainBoardID, 4, 0, 0);
+            SendCommand = new DeviceFrame(MainBoardID, 4, 0, 0);
             _Comm.StartPolling((int)SessionIDS.POLL_DARK_READY, 100, SendCommand);
         }
 
-        private void _CPComm_OnAnswerReceived(object sender, int sessionId, CommandIs3600 answer, byte[] extraData)
+        private void _CPComm_OnAnswerReceived(object sender, int sessionId, DeviceFrame answer, byte[] extraData)
         {
             switch ((SessionIDS)sessionId)
             {
@@ -273,7 +273,7 @@ namespace SOLMERIO
                         _Comm.StopPolling((int)SessionIDS.POLL_READY);
                         //Получили готовность данных
                         SpectrumDataPos = 0;
-                        CommandIs3600 SendCommand = new CommandIs3600(MainBoardID, 5, 0, IPBufferSize);
+                        DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 5, 0, IPBufferSize);
                         _Comm.StartSession((int)SessionIDS.SPECTRUM, SendCommand);
                     }
                     break;
@@ -283,7 +283,7 @@ namespace SOLMERIO
                         _Comm.StopPolling((int)SessionIDS.POLL_DARK_READY);
                         //Получили готовность данных
                         SpectrumDataPos = 0;
-                        CommandIs3600 SendCommand = new CommandIs3600(MainBoardID, 6, 0, IPBufferSize);
+                        DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 6, 0, IPBufferSize);
                         _Comm.StartSession((int)SessionIDS.DARK_SPECTRUM, SendCommand);
                     }
                     break;
@@ -300,13 +300,13 @@ namespace SOLMERIO
                         {
                             int Len = IPBufferSize - ByteIdx;
                             if (Len > IPBufferSize) Len = IPBufferSize;
-                            CommandIs3600 SendCommand = new CommandIs3600(MainBoardID, (byte)(sessionId == (int)SessionIDS.SPECTRUM ? 5 : 6), (ushort)ByteIdx, (ushort)(ByteIdx + Len));
+                            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, (byte)(sessionId == (int)SessionIDS.SPECTRUM ? 5 : 6), (ushort)ByteIdx, (ushort)(ByteIdx + Len));
                             _Comm.StartSession(sessionId, SendCommand);
                         }
                         else
                         {
                             DeviceReceiveEventArgs.ErrorCode = CommErrors.NoError;
-                            DeviceReceiveEventArgs.RxMessage = new CommandIs3600(MainBoardID, (byte)(sessionId == (int)SessionIDS.DARK_SPECTRUM ? 6 : 5), 0, 0);
+                            DeviceReceiveEventArgs.RxMessage = new DeviceFrame(MainBoardID, (byte)(sessionId == (int)SessionIDS.DARK_SPECTRUM ? 6 : 5), 0, 0);
                             DeviceReceiveEventArgs.RxBuffer = new ushort[ByteIdx];
                             for (int i = 0; i < ByteIdx; i++)
                             {
@@ -336,36 +336,36 @@ namespace SOLMERIO
         public void GetRealTemperature()
         {
             if (!IsDeviceConnected) { return; }
-            CommandIs3600 SendCommand = new CommandIs3600(MainBoardID, 13, 2, 0);
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 13, 2, 0);
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
         }
 
         public void GetDesiredTemperature()
         {
             if (!IsDeviceConnected) { return; }
-            CommandIs3600 SendCommand = new CommandIs3600(MainBoardID, 13, 3, 0);
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 13, 3, 0);
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
         }
 
         public void SetTemperature(float value)
         {
             if (!IsDeviceConnected) { return; }
-            CommandIs3600 SendCommand = new CommandIs3600(MainBoardID, 14, 2, (ushort)(short)(value * 100));
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 14, 2, (ushort)(short)(value * 100));
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
         }
 
         public void GetSensetivity()
         {
             if (!IsDeviceConnected) { return; }
-            CommandIs3600 SendCommand;
+            DeviceFrame SendCommand;
 
             if (Hardware_Rev < 48)
             {
-                SendCommand = new CommandIs3600(MainBoardID, 7, 0, 0);
+                SendCommand = new DeviceFrame(MainBoardID, 7, 0, 0);
             }
             else
             {
-                SendCommand = new CommandIs3600(MainBoardID, 25, 0, 0);
+                SendCommand = new DeviceFrame(MainBoardID, 25, 0, 0);
             }
 
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
@@ -374,7 +374,7 @@ namespace SOLMERIO
         public void SetSensetivity(float value)
         {
             if (!IsDeviceConnected) { return; }
-            CommandIs3600 SendCommand;
+            DeviceFrame SendCommand;
 
             if (Hardware_Rev < 48)
             {
@@ -388,13 +388,13 @@ namespace SOLMERIO
                     value = (3712 - value) / 32;
                 }
                 ulong sensedata = (ulong)Convert.ToInt32(value);
-                SendCommand = new CommandIs3600(MainBoardID, 8, 0, (ushort)sensedata);
+                SendCommand = new DeviceFrame(MainBoardID, 8, 0, (ushort)sensedata);
             }
             else
             {
                 if (value > 214000000) { value = 214000000; }
                 ulong sensedata = (ulong)Convert.ToInt32(value);
-                SendCommand = new CommandIs3600(MainBoardID, 26, (ushort)(sensedata >> 16), (ushort)sensedata);
+                SendCommand = new DeviceFrame(MainBoardID, 26, (ushort)(sensedata >> 16), (ushort)sensedata);
             }
 
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
@@ -403,28 +403,28 @@ namespace SOLMERIO
         public void ReadWordFromEEPROM(ushort Addr)
         {
             if (!IsDeviceConnected) { return; }
-            CommandIs3600 SendCommand = new CommandIs3600(MainBoardID, 17, Addr, 0);
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 17, Addr, 0);
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
         }
 
         public void WriteWordToEEPROM(ushort Addr, ushort Dat)
         {
             if (!IsDeviceConnected) { return; }
-            CommandIs3600 SendCommand = new CommandIs3600(MainBoardID, 18, Addr, Dat);
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 18, Addr, Dat);
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
         }
 
         public void GetFirmWareVersion()
         {
             if (!IsDeviceConnected) { return; }
-            CommandIs3600 SendCommand = new CommandIs3600(MainBoardID, 23, 255, 0);
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 23, 255, 0);
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
         }
 
         public void GetHardWareVersion()
         {
             if (!IsDeviceConnected) { return; }
-            CommandIs3600 SendCommand = new CommandIs3600(MainBoardID, 23, 249, 0);
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 23, 249, 0);
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
         }
 
@@ -439,7 +439,7 @@ namespace SOLMERIO
             else { return (116 - Convert.ToSingle(value)) * 32; }
         }
         
-        private void ParseIncoming(CommandIs3600 message)
+        private void ParseIncoming(DeviceFrame message)
         {
             switch (message.Command)
             {

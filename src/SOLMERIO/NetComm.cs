@@ -17,7 +17,7 @@ namespace SOLMERIO
         TcpClient TCPClient;
         ManualResetEvent connectDone;
         AutoResetEvent _hasPollMessagesEvent;
-        CommandIs3600 _devicesConnectCommand;
+        DeviceFrame _devicesConnectCommand;
         volatile int mTime;
 
         public NetComm(Form parent) : base()
@@ -49,7 +49,7 @@ namespace SOLMERIO
             _pollMessages.Clear();
         }
 
-        public bool FindDevices(CommandIs3600 pollCmd)
+        public bool FindDevices(DeviceFrame pollCmd)
         {
             if (ServerExchange != null && ServerExchange.IsAlive) return false;
 
@@ -105,7 +105,7 @@ namespace SOLMERIO
                     while (!connectDone.WaitOne(DEFAULT_COMM_TIMEOUT));
 
                     bool wasConnected = TCPClient.Connected;
-                    if (TCPClient.Connected) SendAnswerToParent(0, new CommandIs3600(rawAnswer), null);
+                    if (TCPClient.Connected) SendAnswerToParent(0, new DeviceFrame(rawAnswer), null);
 
                     while (TCPClient.Connected)
                     {
@@ -169,7 +169,7 @@ namespace SOLMERIO
                         break;
                     }
                 }
-                catch (CommandIs3600ParseException)
+                catch (DeviceFrameParseException)
                 {
                     if (TCPClient.Connected) TCPClient.GetStream().Close(); // the reply does not parse: drop its connection, search again
                     TCPClient.Close();
@@ -221,12 +221,12 @@ namespace SOLMERIO
                 {
                     if (stateObj.BytesRead >= 8)
                     {
-                        stateObj.answer = new CommandIs3600(stateObj.data);
-                        if (stateObj.answer.Command == (int)CommandIs3600.Commands.Error)
+                        stateObj.answer = new DeviceFrame(stateObj.data);
+                        if (stateObj.answer.Command == (int)DeviceFrame.Commands.Error)
                         {
                             compl_with_error = true;
                         }
-                        else if (stateObj.answer.Command == (int)CommandIs3600.Commands.DataPacket)
+                        else if (stateObj.answer.Command == (int)DeviceFrame.Commands.DataPacket)
                         {
                             if (stateObj.answer.Data == 0)
                             {
@@ -253,7 +253,7 @@ namespace SOLMERIO
                 {
                     if (stateObj.BytesRead >= stateObj.extraData.Length)
                     {
-                        ushort crc = CommandIs3600.ComputeCRC16(stateObj.extraData, stateObj.extraData.Length - 2);
+                        ushort crc = DeviceFrame.ComputeCRC16(stateObj.extraData, stateObj.extraData.Length - 2);
                         ushort crc_rec = Convert.ToUInt16((stateObj.extraData[stateObj.extraData.Length - 1] << 8) | stateObj.extraData[stateObj.extraData.Length - 2]);
                         if (crc != crc_rec)
                         {
@@ -284,7 +284,7 @@ namespace SOLMERIO
                     }
                 }
             }
-            catch (CommandIs3600ParseException)
+            catch (DeviceFrameParseException)
             {
                 compl_with_error = true;
             }
@@ -399,7 +399,7 @@ namespace SOLMERIO
             }
         }
 
-        public override void StartSession(int id, CommandIs3600 message) 
+        public override void StartSession(int id, DeviceFrame message) 
         {
             if (TCPClient == null) return;
             if (!TCPClient.Connected) return;
@@ -413,7 +413,7 @@ namespace SOLMERIO
             if (queueSize == 1) BeginSendMessageFromTop();
         }
 
-        public override void StartPolling(int id, int period, CommandIs3600 message) 
+        public override void StartPolling(int id, int period, DeviceFrame message) 
         {
             lock (_pollMessages)
             {
@@ -452,7 +452,7 @@ namespace SOLMERIO
         public int messageId;
         public ReceiptionPhases recPhase;
         public int BytesRead;
-        public CommandIs3600 answer;
+        public DeviceFrame answer;
 
         public enum ReceiptionPhases
         {

@@ -152,10 +152,10 @@ namespace SOLMERIO.Tests
         [Fact]
         public void FrameWithBadCrcThrowsParseException()
         {
-            byte[] frame = new CommandIs3600(0x20, 13, 2, 2500).GetBuffer();
-            Assert.Equal(2500, new CommandIs3600(frame).Data);
+            byte[] frame = new DeviceFrame(0x20, 13, 2, 2500).GetBuffer();
+            Assert.Equal(2500, new DeviceFrame(frame).Data);
             frame[6] ^= 1;
-            Assert.Throws<CommandIs3600ParseException>(() => new CommandIs3600(frame));
+            Assert.Throws<DeviceFrameParseException>(() => new DeviceFrame(frame));
         }
 
         [Fact]

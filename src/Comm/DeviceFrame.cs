@@ -5,7 +5,7 @@ namespace SOLMERIO
     /// <summary>
     /// Кадр протокола: [dev][cmd][addr lo][addr hi][data lo][data hi][crc lo][crc hi], CRC-16/MODBUS по первым 6 байтам.
     /// </summary>
-    public class CommandIs3600
+    public class DeviceFrame
     {
         public enum Commands
         {
@@ -18,7 +18,7 @@ namespace SOLMERIO
         public ushort Addr;
         public ushort Data;
 
-        public CommandIs3600(byte dev, byte cmd, ushort addr, ushort data)
+        public DeviceFrame(byte dev, byte cmd, ushort addr, ushort data)
         {
             Device = dev;
             Command = cmd;
@@ -26,12 +26,12 @@ namespace SOLMERIO
             Data = data;
         }
 
-        public CommandIs3600(byte[] frame)
+        public DeviceFrame(byte[] frame)
         {
             if (frame == null || frame.Length < 8)
-                throw new CommandIs3600ParseException();
+                throw new DeviceFrameParseException();
             if (ComputeCRC16(frame, 6) != (ushort)(frame[7] << 8 | frame[6]))
-                throw new CommandIs3600ParseException();
+                throw new DeviceFrameParseException();
             Device = frame[0];
             Command = frame[1];
             Addr = (ushort)(frame[3] << 8 | frame[2]);
@@ -60,7 +60,7 @@ namespace SOLMERIO
         }
     }
 
-    public class CommandIs3600ParseException : Exception
+    public class DeviceFrameParseException : Exception
     {
     }
 }
