@@ -16,21 +16,21 @@ namespace SOLMERIO
                     switch (odrea.RxMessage.Command)
                     {
                         
-                        case GSGsRequestCommands.ISM_COM_SET_MODBUS_SENSITIVITY:
+                        case DeviceCommands.ISM_COM_SET_MODBUS_SENSITIVITY:
                             break;
-                        case GSGsRequestCommands.ISM_COM_SET_HOST_SENSITIVITY:
+                        case DeviceCommands.ISM_COM_SET_HOST_SENSITIVITY:
                             break;
-                        case GSGsRequestCommands.ISM_COM_SET_AVERAGING:
+                        case DeviceCommands.ISM_COM_SET_AVERAGING:
                             break;
-                        case GSGsRequestCommands.ISM_COM_SET_STORING:
+                        case DeviceCommands.ISM_COM_SET_STORING:
                             break;
-                        case GSGsRequestCommands.ISM_COM_REQ_INIT_AREA:
+                        case DeviceCommands.ISM_COM_REQ_INIT_AREA:
                             break;
-                        case GSGsRequestCommands.ISM_COM_REQ_INIT_CHANNEL:
+                        case DeviceCommands.ISM_COM_REQ_INIT_CHANNEL:
                             break;
-                        case GSGsRequestCommands.ISM_COM_SET_CROSSBAR_SWITCH:                        
+                        case DeviceCommands.ISM_COM_SET_CROSSBAR_SWITCH:                        
                             break;
-                        case GSGsRequestCommands.ISM_COM_GET_TEMPERATURE_REAL:
+                        case DeviceCommands.ISM_COM_GET_TEMPERATURE_REAL:
                             
                             AnimationStackPop();
                             if (odrea.RxMessage.Addr == 2)
@@ -43,31 +43,31 @@ namespace SOLMERIO
                             }
                             break;
                         
-                        case GSGsRequestCommands.ISM_COM_GET_TEMPERATURE_DESIRED:
+                        case DeviceCommands.ISM_COM_GET_TEMPERATURE_DESIRED:
                             AnimationStackPop();
                                             
                              break;
 
-                        case GSGsRequestCommands.ISM_COM_GET_SENSITIVITY:
-                        case GSGsRequestCommands.ISM_COM_GET_PROPERTIES_PARAMETERS:
+                        case DeviceCommands.ISM_COM_GET_SENSITIVITY:
+                        case DeviceCommands.ISM_COM_GET_PROPERTIES_PARAMETERS:
                             AnimationStackPop();
                             tsslSensetivityValue.Text = string.Format("{0} ms", odrea.DeviceParametersList.Sensetivity/1000.0f);
                             SetSensetivityDlgInstance.SetSensetivityValue(odrea.DeviceParametersList.Sensetivity);
                              break;
                         
-                        case GSGsRequestCommands.ISM_COM_SET_SENSETIVITY:
-                        case GSGsRequestCommands.ISM_COM_SET_PROPERTIES_PARAMETERS:
+                        case DeviceCommands.ISM_COM_SET_SENSETIVITY:
+                        case DeviceCommands.ISM_COM_SET_PROPERTIES_PARAMETERS:
                             AnimationStackPop();
                             tsslSensetivityValue.Text = string.Format("{0} ms", odrea.DeviceParametersList.Sensetivity/1000.0f);
                             SetSensetivityDlgInstance.SetSensetivityValue(odrea.DeviceParametersList.Sensetivity);
                                      break;
 
-                        case GSGsRequestCommands.ISM_COM_GET_MODBUS_REG:
+                        case DeviceCommands.ISM_COM_GET_MODBUS_REG:
                             AnimationStackPop();
                             EEPROMDataMemory[odrea.DeviceParametersList.EEPROMAddr / 2] = odrea.DeviceParametersList.EEPROMData;
                                           break;
                         
-                        case GSGsRequestCommands.ISM_COM_SET_MODBUS_REG:
+                        case DeviceCommands.ISM_COM_SET_MODBUS_REG:
                             AnimationStackPop();                            
                             EEPROMDataMemory[odrea.DeviceParametersList.EEPROMAddr / 2] = odrea.DeviceParametersList.EEPROMData;
                             if (odrea.DeviceParametersList.EEPROMAddr == 0x007E)
@@ -80,7 +80,7 @@ namespace SOLMERIO
                             }
                             break;
                         
-                        case GSGsRequestCommands.ISM_COM_GET_STATUS_PARAMETER:
+                        case DeviceCommands.ISM_COM_GET_STATUS_PARAMETER:
                             AnimationStackPop();
                             
                             switch ((StatusID)odrea.DeviceParametersList.StatusAddr)
@@ -96,7 +96,7 @@ namespace SOLMERIO
                             }
                             break;
                        
-                        case GSGsRequestCommands.ISM_COM_GET_STATUS_SPECTRUM:
+                        case DeviceCommands.ISM_COM_GET_STATUS_SPECTRUM:
                             AnimationStackPop();
                             foreach (Spectrum s in ASpectProjectInstance.Spectrums)
                                 s.Selected = false;
@@ -261,7 +261,7 @@ namespace SOLMERIO
                                                       
                             break;
 
-                        case GSGsRequestCommands.ISM_COM_GET_STATUS_DARKSPECTRUM:
+                        case DeviceCommands.ISM_COM_GET_STATUS_DARKSPECTRUM:
                             AnimationStackPop();
                             var spDark = new Spectrum()
                             {                                

@@ -3,7 +3,7 @@ namespace SOLMERIO
     /// <summary>
     /// Коды команд, на которые отвечает прибор (поле Command ответа).
     /// </summary>
-    public static class GSGsRequestCommands
+    public static class DeviceCommands
     {
         public const byte ISM_COM_GET_STATUS_SPECTRUM = 5;
         public const byte ISM_COM_GET_STATUS_DARKSPECTRUM = 6;
