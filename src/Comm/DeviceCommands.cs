@@ -9,10 +9,10 @@ namespace SOLMERIO
         public const byte ISM_COM_GET_STATUS_DARKSPECTRUM = 6;
         public const byte ISM_COM_GET_SENSITIVITY = 7;
         public const byte ISM_COM_SET_SENSETIVITY = 8;
-        public const byte ISM_COM_GET_TEMPERATURE_REAL = 13;
-        public const byte ISM_COM_GET_TEMPERATURE_DESIRED = 14;
-        public const byte ISM_COM_SET_MODBUS_REG = 17;
-        public const byte ISM_COM_GET_MODBUS_REG = 18;
+        public const byte ISM_COM_GET_TEMPERATURE = 13;
+        public const byte ISM_COM_SET_TEMPERATURE = 14;
+        public const byte ISM_COM_GET_MODBUS_REG = 17;
+        public const byte ISM_COM_SET_MODBUS_REG = 18;
         public const byte ISM_COM_GET_STATUS_PARAMETER = 23;
         public const byte ISM_COM_GET_PROPERTIES_PARAMETERS = 25;
         public const byte ISM_COM_SET_PROPERTIES_PARAMETERS = 26;

@@ -30,7 +30,7 @@ namespace SOLMERIO
                             break;
                         case DeviceCommands.ISM_COM_SET_CROSSBAR_SWITCH:                        
                             break;
-                        case DeviceCommands.ISM_COM_GET_TEMPERATURE_REAL:
+                        case DeviceCommands.ISM_COM_GET_TEMPERATURE:
                             
                             AnimationStackPop();
                             if (odrea.RxMessage.Addr == 2)
@@ -43,7 +43,7 @@ namespace SOLMERIO
                             }
                             break;
                         
-                        case DeviceCommands.ISM_COM_GET_TEMPERATURE_DESIRED:
+                        case DeviceCommands.ISM_COM_SET_TEMPERATURE:
                             AnimationStackPop();
                                             
                              break;
@@ -62,12 +62,12 @@ namespace SOLMERIO
                             SetSensetivityDlgInstance.SetSensetivityValue(odrea.DeviceParametersList.Sensetivity);
                                      break;
 
-                        case DeviceCommands.ISM_COM_GET_MODBUS_REG:
+                        case DeviceCommands.ISM_COM_SET_MODBUS_REG:
                             AnimationStackPop();
                             EEPROMDataMemory[odrea.DeviceParametersList.EEPROMAddr / 2] = odrea.DeviceParametersList.EEPROMData;
                                           break;
                         
-                        case DeviceCommands.ISM_COM_SET_MODBUS_REG:
+                        case DeviceCommands.ISM_COM_GET_MODBUS_REG:
                             AnimationStackPop();                            
                             EEPROMDataMemory[odrea.DeviceParametersList.EEPROMAddr / 2] = odrea.DeviceParametersList.EEPROMData;
                             if (odrea.DeviceParametersList.EEPROMAddr == 0x007E)
