@@ -70,7 +70,7 @@ namespace SOLMERIO
             frontInterfaceID = InterfaceBoardID;
             DeviceReceiveEventArgs = new OnDeviceReceiveEventArgs();
             DeviceReceiveEventArgs.DeviceParametersList = new DeviceParametersList();
-            spectrumBuf = new byte[7296];
+            spectrumBuf = new byte[2 * Spectrum.CCDPixels];
         }
 
         public bool IsLocal
@@ -106,7 +106,7 @@ namespace SOLMERIO
                 _commThreads = new ComPortComm[portNames.Length];
 
                 int threadCount = 0;
-                DeviceFrame message = new DeviceFrame(this.frontInterfaceID, 23, 255, 0);
+                DeviceFrame message = new DeviceFrame(this.frontInterfaceID, DeviceCommands.ISM_COM_GET_STATUS_PARAMETER, (ushort)StatusID.ISM_COM_STATUS_FW_VER, 0);
                 foreach (String name in portNames)
                 {
                     try
@@ -134,7 +134,7 @@ namespace SOLMERIO
                 _Comm = new NetComm(this);
                 _Comm.OnAnswerReceived += OnPollingAnswerReceived;
                 _Comm.OnCommError += _CPComm_OnCommError;
-                ((NetComm)_Comm).FindDevices(new DeviceFrame(this.frontInterfaceID, 23, 255, 0));
+                ((NetComm)_Comm).FindDevices(new DeviceFrame(this.frontInterfaceID, DeviceCommands.ISM_COM_GET_STATUS_PARAMETER, (ushort)StatusID.ISM_COM_STATUS_FW_VER, 0));
             }
             this.procTimer.Interval = 2500;
             this.procTimer.Start();
@@ -155,7 +155,7 @@ namespace SOLMERIO
             {
                 return;
             }
-            if (answer.Command == 23 && answer.Addr == 255)
+            if (answer.Command == DeviceCommands.ISM_COM_GET_STATUS_PARAMETER && answer.Addr == (ushort)StatusID.ISM_COM_STATUS_FW_VER)
             {
                 if (answer.Data != 0)
                 {
@@ -273,7 +273,7 @@ namespace SOLMERIO
                         _Comm.StopPolling((int)SessionIDS.POLL_READY);
                         //Получили готовность данных
                         SpectrumDataPos = 0;
-                        DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 5, 0, IPBufferSize);
+                        DeviceFrame SendCommand = new DeviceFrame(MainBoardID, DeviceCommands.ISM_COM_GET_STATUS_SPECTRUM, 0, IPBufferSize);
                         _Comm.StartSession((int)SessionIDS.SPECTRUM, SendCommand);
                     }
                     break;
@@ -283,7 +283,7 @@ namespace SOLMERIO
                         _Comm.StopPolling((int)SessionIDS.POLL_DARK_READY);
                         //Получили готовность данных
                         SpectrumDataPos = 0;
-                        DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 6, 0, IPBufferSize);
+                        DeviceFrame SendCommand = new DeviceFrame(MainBoardID, DeviceCommands.ISM_COM_GET_STATUS_DARKSPECTRUM, 0, IPBufferSize);
                         _Comm.StartSession((int)SessionIDS.DARK_SPECTRUM, SendCommand);
                     }
                     break;
@@ -300,13 +300,13 @@ namespace SOLMERIO
                         {
                             int Len = IPBufferSize - ByteIdx;
                             if (Len > IPBufferSize) Len = IPBufferSize;
-                            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, (byte)(sessionId == (int)SessionIDS.SPECTRUM ? 5 : 6), (ushort)ByteIdx, (ushort)(ByteIdx + Len));
+                            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, sessionId == (int)SessionIDS.SPECTRUM ? DeviceCommands.ISM_COM_GET_STATUS_SPECTRUM : DeviceCommands.ISM_COM_GET_STATUS_DARKSPECTRUM, (ushort)ByteIdx, (ushort)(ByteIdx + Len));
                             _Comm.StartSession(sessionId, SendCommand);
                         }
                         else
                         {
                             DeviceReceiveEventArgs.ErrorCode = CommErrors.NoError;
-                            DeviceReceiveEventArgs.RxMessage = new DeviceFrame(MainBoardID, (byte)(sessionId == (int)SessionIDS.DARK_SPECTRUM ? 6 : 5), 0, 0);
+                            DeviceReceiveEventArgs.RxMessage = new DeviceFrame(MainBoardID, sessionId == (int)SessionIDS.DARK_SPECTRUM ? DeviceCommands.ISM_COM_GET_STATUS_DARKSPECTRUM : DeviceCommands.ISM_COM_GET_STATUS_SPECTRUM, 0, 0);
                             DeviceReceiveEventArgs.RxBuffer = new ushort[ByteIdx];
                             for (int i = 0; i < ByteIdx; i++)
                             {
@@ -336,21 +336,21 @@ namespace SOLMERIO
         public void GetRealTemperature()
         {
             if (!IsDeviceConnected) { return; }
-            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 13, 2, 0);
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, DeviceCommands.ISM_COM_GET_TEMPERATURE, 2, 0);
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
         }
 
         public void GetDesiredTemperature()
         {
             if (!IsDeviceConnected) { return; }
-            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 13, 3, 0);
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, DeviceCommands.ISM_COM_GET_TEMPERATURE, 3, 0);
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
         }
 
         public void SetTemperature(float value)
         {
             if (!IsDeviceConnected) { return; }
-            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 14, 2, (ushort)(short)(value * 100));
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, DeviceCommands.ISM_COM_SET_TEMPERATURE, 2, (ushort)(short)(value * 100));
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
         }
 
@@ -361,11 +361,11 @@ namespace SOLMERIO
 
             if (Hardware_Rev < 48)
             {
-                SendCommand = new DeviceFrame(MainBoardID, 7, 0, 0);
+                SendCommand = new DeviceFrame(MainBoardID, DeviceCommands.ISM_COM_GET_SENSITIVITY, 0, 0);
             }
             else
             {
-                SendCommand = new DeviceFrame(MainBoardID, 25, 0, 0);
+                SendCommand = new DeviceFrame(MainBoardID, DeviceCommands.ISM_COM_GET_PROPERTIES_PARAMETERS, 0, 0);
             }
 
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
@@ -388,13 +388,13 @@ namespace SOLMERIO
                     value = (3712 - value) / 32;
                 }
                 ulong sensedata = (ulong)Convert.ToInt32(value);
-                SendCommand = new DeviceFrame(MainBoardID, 8, 0, (ushort)sensedata);
+                SendCommand = new DeviceFrame(MainBoardID, DeviceCommands.ISM_COM_SET_SENSETIVITY, 0, (ushort)sensedata);
             }
             else
             {
                 if (value > 214000000) { value = 214000000; }
                 ulong sensedata = (ulong)Convert.ToInt32(value);
-                SendCommand = new DeviceFrame(MainBoardID, 26, (ushort)(sensedata >> 16), (ushort)sensedata);
+                SendCommand = new DeviceFrame(MainBoardID, DeviceCommands.ISM_COM_SET_PROPERTIES_PARAMETERS, (ushort)(sensedata >> 16), (ushort)sensedata);
             }
 
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
@@ -403,28 +403,28 @@ namespace SOLMERIO
         public void ReadWordFromEEPROM(ushort Addr)
         {
             if (!IsDeviceConnected) { return; }
-            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 17, Addr, 0);
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, DeviceCommands.ISM_COM_GET_MODBUS_REG, Addr, 0);
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
         }
 
         public void WriteWordToEEPROM(ushort Addr, ushort Dat)
         {
             if (!IsDeviceConnected) { return; }
-            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 18, Addr, Dat);
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, DeviceCommands.ISM_COM_SET_MODBUS_REG, Addr, Dat);
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
         }
 
         public void GetFirmWareVersion()
         {
             if (!IsDeviceConnected) { return; }
-            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 23, 255, 0);
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, DeviceCommands.ISM_COM_GET_STATUS_PARAMETER, (ushort)StatusID.ISM_COM_STATUS_FW_VER, 0);
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
         }
 
         public void GetHardWareVersion()
         {
             if (!IsDeviceConnected) { return; }
-            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, 23, 249, 0);
+            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, DeviceCommands.ISM_COM_GET_STATUS_PARAMETER, (ushort)StatusID.ISM_COM_STATUS_HW_REV, 0);
             _Comm.StartSession((int)SessionIDS.NORMAL, SendCommand);
         }
 
@@ -443,41 +443,41 @@ namespace SOLMERIO
         {
             switch (message.Command)
             {
-                case 13:
-                case 14:
+                case DeviceCommands.ISM_COM_GET_TEMPERATURE:
+                case DeviceCommands.ISM_COM_SET_TEMPERATURE:
                     DeviceReceiveEventArgs.ErrorCode = CommErrors.NoError;
                     DeviceReceiveEventArgs.RxMessage = message;
                     DeviceReceiveEventArgs.DeviceParametersList.Temperature = this.ConvertToTemperature((short)message.Data);
                     OnDeviceReceive(this, DeviceReceiveEventArgs);
                     break;
-                case 7:
-                case 8:
+                case DeviceCommands.ISM_COM_GET_SENSITIVITY:
+                case DeviceCommands.ISM_COM_SET_SENSETIVITY:
                     DeviceReceiveEventArgs.ErrorCode = CommErrors.NoError;
                     DeviceReceiveEventArgs.RxMessage = message;
                     DeviceReceiveEventArgs.DeviceParametersList.Sensetivity = ConvertToSensetivity(message.Data);
                     OnDeviceReceive(this, DeviceReceiveEventArgs);
                     break;
-                case 25:
-                case 26:
+                case DeviceCommands.ISM_COM_GET_PROPERTIES_PARAMETERS:
+                case DeviceCommands.ISM_COM_SET_PROPERTIES_PARAMETERS:
                     DeviceReceiveEventArgs.ErrorCode = CommErrors.NoError;
                     DeviceReceiveEventArgs.RxMessage = message;
                     DeviceReceiveEventArgs.DeviceParametersList.Sensetivity = ((Convert.ToUInt32(message.Addr) << 16 | Convert.ToUInt32(message.Data)));
                     OnDeviceReceive(this, DeviceReceiveEventArgs);
                     break;
-                case 17:
-                case 18:
+                case DeviceCommands.ISM_COM_GET_MODBUS_REG:
+                case DeviceCommands.ISM_COM_SET_MODBUS_REG:
                     DeviceReceiveEventArgs.ErrorCode = CommErrors.NoError;
                     DeviceReceiveEventArgs.RxMessage = message;
                     DeviceReceiveEventArgs.DeviceParametersList.EEPROMData = message.Data;
                     DeviceReceiveEventArgs.DeviceParametersList.EEPROMAddr = message.Addr;
                     OnDeviceReceive(this, DeviceReceiveEventArgs);
                     break;
-                case 23:
+                case DeviceCommands.ISM_COM_GET_STATUS_PARAMETER:
                     DeviceReceiveEventArgs.ErrorCode = CommErrors.NoError;
                     DeviceReceiveEventArgs.RxMessage = message;
                     DeviceReceiveEventArgs.DeviceParametersList.StatusData = message.Data;
                     DeviceReceiveEventArgs.DeviceParametersList.StatusAddr = message.Addr;
-                    if (message.Addr == 249) { Hardware_Rev = message.Data; }
+                    if (message.Addr == (ushort)StatusID.ISM_COM_STATUS_HW_REV) { Hardware_Rev = message.Data; }
                     OnDeviceReceive(this, DeviceReceiveEventArgs);
                     break;
                 default:
