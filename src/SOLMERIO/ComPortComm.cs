@@ -203,7 +203,7 @@ namespace SOLMERIO
         {
             lock (_pollMessages)
             {
-                if (_pollMessages.Count < 16)
+                if (_pollMessages.Count < MAX_POLL_MESSAGES)
                 {
                     _pollMessages.Add(new OutMessage(id, period, message.GetBuffer()));
                     _hasDataToSendEvent.Set();
@@ -256,7 +256,7 @@ namespace SOLMERIO
         {
             int sleepTime = SendIdleTime;
             // For random messages
-            OutMessage[] outMessages = new OutMessage[16];
+            OutMessage[] outMessages = new OutMessage[MAX_POLL_MESSAGES];
             while (true)
             {
                 #region Random Messages check
@@ -395,11 +395,11 @@ namespace SOLMERIO
                 }
                 if (answerMessageParsed)
                 {
-                    if (answerMessage.Command == 255)
+                    if (answerMessage.Command == (int)DeviceFrame.Commands.Error)
                     {
                         answerMessageParsed = false;
                     }
-                    else if(answerMessage.Command == 254)
+                    else if(answerMessage.Command == (int)DeviceFrame.Commands.DataPacket)
                     {
                         if(answerMessage.Data == 0)
                         {
@@ -444,7 +444,7 @@ namespace SOLMERIO
                 if (answerMessageParsed == false)
                 {
                     message.SendTries++;
-                    if (message.SendTries > 10)
+                    if (message.SendTries > NUM_TRIES)
                     {
                         this.SendErrorNotify(new CommError((int)CommErrors.TimeOut, Properties.Resources.RemoteDoesNotAnswer));
                         return false;

@@ -78,7 +78,7 @@ namespace SOLMERIO
         {
             const int IDLE_TIME = 25;
             int actualWaitTime = IDLE_TIME;
-            OutMessage[] pollData = new OutMessage[16];
+            OutMessage[] pollData = new OutMessage[MAX_POLL_MESSAGES];
 
             IPEndPoint ServerAddress = new IPEndPoint(IPAddress.Parse(Settings.Default.DeviceAddress), SERVER_UDP_PORT);
             UdpClient ServerSearcher = new UdpClient();
@@ -148,7 +148,7 @@ namespace SOLMERIO
                         else actualWaitTime = IDLE_TIME;
                     }
                     ServerSearcher.Close();
-                    SendErrorNotify(wasConnected ? new CommError(9, Resources.ConnectionLost) : new CommError((int)CommError.ErrorCodes.SocketError, Resources.SocketError));
+                    SendErrorNotify(wasConnected ? new CommError((int)CommErrors.ConnectionFailed, Resources.ConnectionLost) : new CommError((int)CommError.ErrorCodes.SocketError, Resources.SocketError));
                     break;
                 }
                 catch (SocketException sEx)
@@ -217,7 +217,7 @@ namespace SOLMERIO
                 }
 
                 stateObj.BytesRead += rec;
-                if (stateObj.recPhase == 0)
+                if (stateObj.recPhase == StateObject.ReceiptionPhases.COMMAND)
                 {
                     if (stateObj.BytesRead >= 8)
                     {
@@ -334,7 +334,7 @@ namespace SOLMERIO
             if (outCommand == null) return;
 
             outCommand.SendTries++;
-            if (outCommand.SendTries >= 10)
+            if (outCommand.SendTries >= NUM_TRIES)
             {
                 lock (_outQueue)
                 {
@@ -417,7 +417,7 @@ namespace SOLMERIO
         {
             lock (_pollMessages)
             {
-                if (_pollMessages.Count < 16)
+                if (_pollMessages.Count < MAX_POLL_MESSAGES)
                 {
                     _pollMessages.Add(new OutMessage(id, period, message.GetBuffer()));
                     _hasPollMessagesEvent.Set();
