@@ -260,9 +260,9 @@ namespace SOLMERIO
             while (true)
             {
                 #region Random Messages check
-                int threadsSignaled = WaitHandle.WaitAny(new WaitHandle[] { _stopSendThreadEvent, _hasDataToSendEvent }, sleepTime);
+                int signaledIndex = WaitHandle.WaitAny(new WaitHandle[] { _stopSendThreadEvent, _hasDataToSendEvent }, sleepTime);
                 // Stop command received
-                if (threadsSignaled == 0)
+                if (signaledIndex == 0)
                 {
                     return;
                 }

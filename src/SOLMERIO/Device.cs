@@ -295,20 +295,20 @@ namespace SOLMERIO
                             RxSptLen = spectrumBuf.Length - SpectrumDataPos;
                         Array.Copy(extraData, 0, this.spectrumBuf, SpectrumDataPos, RxSptLen);
                         SpectrumDataPos += RxSptLen;
-                        int ByteIdx = SpectrumDataPos / 2;
-                        if (ByteIdx < IPBufferSize)
+                        int WordIdx = SpectrumDataPos / 2;
+                        if (WordIdx < IPBufferSize)
                         {
-                            int Len = IPBufferSize - ByteIdx;
+                            int Len = IPBufferSize - WordIdx;
                             if (Len > IPBufferSize) Len = IPBufferSize;
-                            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, sessionId == (int)SessionIDS.SPECTRUM ? DeviceCommands.ISM_COM_GET_STATUS_SPECTRUM : DeviceCommands.ISM_COM_GET_STATUS_DARKSPECTRUM, (ushort)ByteIdx, (ushort)(ByteIdx + Len));
+                            DeviceFrame SendCommand = new DeviceFrame(MainBoardID, sessionId == (int)SessionIDS.SPECTRUM ? DeviceCommands.ISM_COM_GET_STATUS_SPECTRUM : DeviceCommands.ISM_COM_GET_STATUS_DARKSPECTRUM, (ushort)WordIdx, (ushort)(WordIdx + Len));
                             _Comm.StartSession(sessionId, SendCommand);
                         }
                         else
                         {
                             DeviceReceiveEventArgs.ErrorCode = CommErrors.NoError;
                             DeviceReceiveEventArgs.RxMessage = new DeviceFrame(MainBoardID, sessionId == (int)SessionIDS.DARK_SPECTRUM ? DeviceCommands.ISM_COM_GET_STATUS_DARKSPECTRUM : DeviceCommands.ISM_COM_GET_STATUS_SPECTRUM, 0, 0);
-                            DeviceReceiveEventArgs.RxBuffer = new ushort[ByteIdx];
-                            for (int i = 0; i < ByteIdx; i++)
+                            DeviceReceiveEventArgs.RxBuffer = new ushort[WordIdx];
+                            for (int i = 0; i < WordIdx; i++)
                             {
                                 if (this._spectrumDataReverse)
                                 {
@@ -316,7 +316,7 @@ namespace SOLMERIO
                                 }
                                 else
                                 {
-                                    DeviceReceiveEventArgs.RxBuffer[ByteIdx - i - 1] = Convert.ToUInt16(spectrumBuf[2 * i + 1] << 8 | spectrumBuf[2 * i]);
+                                    DeviceReceiveEventArgs.RxBuffer[WordIdx - i - 1] = Convert.ToUInt16(spectrumBuf[2 * i + 1] << 8 | spectrumBuf[2 * i]);
                                 }
                             }
                             IsDeviceBusy = false; // the acquisition and its data transfer are done
