@@ -190,7 +190,7 @@ namespace SOLMERIO
             }
         }
 
-        public override void StartSession(int id, CommandIs3600 message)
+        public override void StartSession(int id, DeviceFrame message)
         {
             lock (_outQueue)
             {
@@ -199,11 +199,11 @@ namespace SOLMERIO
             }
         }
 
-        public override void StartPolling(int id, int period, CommandIs3600 message)
+        public override void StartPolling(int id, int period, DeviceFrame message)
         {
             lock (_pollMessages)
             {
-                if (_pollMessages.Count < 16)
+                if (_pollMessages.Count < MAX_POLL_MESSAGES)
                 {
                     _pollMessages.Add(new OutMessage(id, period, message.GetBuffer()));
                     _hasDataToSendEvent.Set();
@@ -256,13 +256,13 @@ namespace SOLMERIO
         {
             int sleepTime = SendIdleTime;
             // For random messages
-            OutMessage[] outMessages = new OutMessage[16];
+            OutMessage[] outMessages = new OutMessage[MAX_POLL_MESSAGES];
             while (true)
             {
                 #region Random Messages check
-                int threadsSignaled = WaitHandle.WaitAny(new WaitHandle[] { _stopSendThreadEvent, _hasDataToSendEvent }, sleepTime);
+                int signaledIndex = WaitHandle.WaitAny(new WaitHandle[] { _stopSendThreadEvent, _hasDataToSendEvent }, sleepTime);
                 // Stop command received
-                if (threadsSignaled == 0)
+                if (signaledIndex == 0)
                 {
                     return;
                 }
@@ -342,7 +342,7 @@ namespace SOLMERIO
 
         private bool SendMessage(OutMessage message)
         {
-            CommandIs3600 answerMessage = null;
+            DeviceFrame answerMessage = null;
             bool answerMessageParsed;
             byte[] extraRxData = null;
             byte[] answerMessageFrameBuf = new byte[8];
@@ -378,13 +378,13 @@ namespace SOLMERIO
                             receivedCount += _port.Read(answerMessageFrameBuf, receivedCount, 8 - receivedCount);
                         }
                     }
-                    answerMessage = new CommandIs3600(answerMessageFrameBuf);
+                    answerMessage = new DeviceFrame(answerMessageFrameBuf);
                 }
                 catch (TimeoutException)
                 {
                     answerMessageParsed = false;
                 }
-                catch (CommandIs3600ParseException)
+                catch (DeviceFrameParseException)
                 {
                     answerMessageParsed = false;
                 }
@@ -395,11 +395,11 @@ namespace SOLMERIO
                 }
                 if (answerMessageParsed)
                 {
-                    if (answerMessage.Command == 255)
+                    if (answerMessage.Command == (int)DeviceFrame.Commands.Error)
                     {
                         answerMessageParsed = false;
                     }
-                    else if(answerMessage.Command == 254)
+                    else if(answerMessage.Command == (int)DeviceFrame.Commands.DataPacket)
                     {
                         if(answerMessage.Data == 0)
                         {
@@ -431,7 +431,7 @@ namespace SOLMERIO
                             }
                             if(answerMessageParsed)
                             {
-                                ushort calculatedCRC16 = CommandIs3600.ComputeCRC16(extraRxData, extraRxData.Length - 2);
+                                ushort calculatedCRC16 = DeviceFrame.ComputeCRC16(extraRxData, extraRxData.Length - 2);
                                 ushort receivedCRC16 = Convert.ToUInt16(extraRxData[extraRxData.Length - 1] << 8 | extraRxData[extraRxData.Length - 2]);
                                 if (calculatedCRC16 != receivedCRC16)
                                 {
@@ -444,7 +444,7 @@ namespace SOLMERIO
                 if (answerMessageParsed == false)
                 {
                     message.SendTries++;
-                    if (message.SendTries > 10)
+                    if (message.SendTries > NUM_TRIES)
                     {
                         this.SendErrorNotify(new CommError((int)CommErrors.TimeOut, Properties.Resources.RemoteDoesNotAnswer));
                         return false;

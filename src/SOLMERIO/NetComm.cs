@@ -17,7 +17,7 @@ namespace SOLMERIO
         TcpClient TCPClient;
         ManualResetEvent connectDone;
         AutoResetEvent _hasPollMessagesEvent;
-        CommandIs3600 _devicesConnectCommand;
+        DeviceFrame _devicesConnectCommand;
         volatile int mTime;
 
         public NetComm(Form parent) : base()
@@ -49,7 +49,7 @@ namespace SOLMERIO
             _pollMessages.Clear();
         }
 
-        public bool FindDevices(CommandIs3600 pollCmd)
+        public bool FindDevices(DeviceFrame pollCmd)
         {
             if (ServerExchange != null && ServerExchange.IsAlive) return false;
 
@@ -78,7 +78,7 @@ namespace SOLMERIO
         {
             const int IDLE_TIME = 25;
             int actualWaitTime = IDLE_TIME;
-            OutMessage[] pollData = new OutMessage[16];
+            OutMessage[] pollData = new OutMessage[MAX_POLL_MESSAGES];
 
             IPEndPoint ServerAddress = new IPEndPoint(IPAddress.Parse(Settings.Default.DeviceAddress), SERVER_UDP_PORT);
             UdpClient ServerSearcher = new UdpClient();
@@ -105,7 +105,7 @@ namespace SOLMERIO
                     while (!connectDone.WaitOne(DEFAULT_COMM_TIMEOUT));
 
                     bool wasConnected = TCPClient.Connected;
-                    if (TCPClient.Connected) SendAnswerToParent(0, new CommandIs3600(rawAnswer), null);
+                    if (TCPClient.Connected) SendAnswerToParent(0, new DeviceFrame(rawAnswer), null);
 
                     while (TCPClient.Connected)
                     {
@@ -148,7 +148,7 @@ namespace SOLMERIO
                         else actualWaitTime = IDLE_TIME;
                     }
                     ServerSearcher.Close();
-                    SendErrorNotify(wasConnected ? new CommError(9, Resources.ConnectionLost) : new CommError((int)CommError.ErrorCodes.SocketError, Resources.SocketError));
+                    SendErrorNotify(wasConnected ? new CommError((int)CommErrors.ConnectionFailed, Resources.ConnectionLost) : new CommError((int)CommError.ErrorCodes.SocketError, Resources.SocketError));
                     break;
                 }
                 catch (SocketException sEx)
@@ -169,7 +169,7 @@ namespace SOLMERIO
                         break;
                     }
                 }
-                catch (CommandIs3600ParseException)
+                catch (DeviceFrameParseException)
                 {
                     if (TCPClient.Connected) TCPClient.GetStream().Close(); // the reply does not parse: drop its connection, search again
                     TCPClient.Close();
@@ -217,16 +217,16 @@ namespace SOLMERIO
                 }
 
                 stateObj.BytesRead += rec;
-                if (stateObj.recPhase == 0)
+                if (stateObj.recPhase == StateObject.ReceiptionPhases.COMMAND)
                 {
                     if (stateObj.BytesRead >= 8)
                     {
-                        stateObj.answer = new CommandIs3600(stateObj.data);
-                        if (stateObj.answer.Command == (int)CommandIs3600.Commands.Error)
+                        stateObj.answer = new DeviceFrame(stateObj.data);
+                        if (stateObj.answer.Command == (int)DeviceFrame.Commands.Error)
                         {
                             compl_with_error = true;
                         }
-                        else if (stateObj.answer.Command == (int)CommandIs3600.Commands.DataPacket)
+                        else if (stateObj.answer.Command == (int)DeviceFrame.Commands.DataPacket)
                         {
                             if (stateObj.answer.Data == 0)
                             {
@@ -253,7 +253,7 @@ namespace SOLMERIO
                 {
                     if (stateObj.BytesRead >= stateObj.extraData.Length)
                     {
-                        ushort crc = CommandIs3600.ComputeCRC16(stateObj.extraData, stateObj.extraData.Length - 2);
+                        ushort crc = DeviceFrame.ComputeCRC16(stateObj.extraData, stateObj.extraData.Length - 2);
                         ushort crc_rec = Convert.ToUInt16((stateObj.extraData[stateObj.extraData.Length - 1] << 8) | stateObj.extraData[stateObj.extraData.Length - 2]);
                         if (crc != crc_rec)
                         {
@@ -284,7 +284,7 @@ namespace SOLMERIO
                     }
                 }
             }
-            catch (CommandIs3600ParseException)
+            catch (DeviceFrameParseException)
             {
                 compl_with_error = true;
             }
@@ -334,7 +334,7 @@ namespace SOLMERIO
             if (outCommand == null) return;
 
             outCommand.SendTries++;
-            if (outCommand.SendTries >= 10)
+            if (outCommand.SendTries >= NUM_TRIES)
             {
                 lock (_outQueue)
                 {
@@ -399,7 +399,7 @@ namespace SOLMERIO
             }
         }
 
-        public override void StartSession(int id, CommandIs3600 message) 
+        public override void StartSession(int id, DeviceFrame message) 
         {
             if (TCPClient == null) return;
             if (!TCPClient.Connected) return;
@@ -413,11 +413,11 @@ namespace SOLMERIO
             if (queueSize == 1) BeginSendMessageFromTop();
         }
 
-        public override void StartPolling(int id, int period, CommandIs3600 message) 
+        public override void StartPolling(int id, int period, DeviceFrame message) 
         {
             lock (_pollMessages)
             {
-                if (_pollMessages.Count < 16)
+                if (_pollMessages.Count < MAX_POLL_MESSAGES)
                 {
                     _pollMessages.Add(new OutMessage(id, period, message.GetBuffer()));
                     _hasPollMessagesEvent.Set();
@@ -452,7 +452,7 @@ namespace SOLMERIO
         public int messageId;
         public ReceiptionPhases recPhase;
         public int BytesRead;
-        public CommandIs3600 answer;
+        public DeviceFrame answer;
 
         public enum ReceiptionPhases
         {
