@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace SOLMERIO
 {
-	public class Сalculation
+	public class Calculation
 	{
 		private double[] cosTable;
 		private double[] sinTable;

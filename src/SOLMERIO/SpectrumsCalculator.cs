@@ -1487,7 +1487,7 @@ namespace SOLMERIO
                         {
                             return null;
                         }
-                        result = Сalculation.Cut(fs, x);
+                        result = Calculation.Cut(fs, x);
 
                         break;
                     }
@@ -1498,7 +1498,7 @@ namespace SOLMERIO
                         {
                             return null;
                         }
-                        result = Сalculation.Normalization(fs);
+                        result = Calculation.Normalization(fs);
 
                         break;
                     }
@@ -1514,7 +1514,7 @@ namespace SOLMERIO
                         {
                             return null;
                         }
-                        result = Сalculation.Shift(fs, x);
+                        result = Calculation.Shift(fs, x);
 
                         break;
                     }
@@ -1530,7 +1530,7 @@ namespace SOLMERIO
                         {
                             return null;
                         }
-                        result = Сalculation.SplineFilter(fs, x);
+                        result = Calculation.SplineFilter(fs, x);
 
                         break;
                     }
@@ -1549,7 +1549,7 @@ namespace SOLMERIO
                             return null;
                         }
 
-                        float av = Сalculation.Average(fs, x1, x2);
+                        float av = Calculation.Average(fs, x1, x2);
                         if (float.IsNaN(av))
                         {
                             return null;
@@ -1574,7 +1574,7 @@ namespace SOLMERIO
                             return null;
                         }
 
-                        float max = Сalculation.Max(fs, x1, x2);
+                        float max = Calculation.Max(fs, x1, x2);
                         if (float.IsNaN(max))
                         {
                             return null;
@@ -1599,7 +1599,7 @@ namespace SOLMERIO
                             return null;
                         }
 
-                        float min = Сalculation.Min(fs, x1, x2);
+                        float min = Calculation.Min(fs, x1, x2);
                         if (float.IsNaN(min))
                         {
                             return null;
@@ -1624,7 +1624,7 @@ namespace SOLMERIO
                             return null;
                         }
 
-                        float sum = Сalculation.Summa(fs, x1, x2);
+                        float sum = Calculation.Summa(fs, x1, x2);
                         if (float.IsNaN(sum))
                         {
                             return null;
@@ -1649,7 +1649,7 @@ namespace SOLMERIO
                             return null;
                         }
 
-                        float psum = Сalculation.PeakSum(fs, x1, x2);
+                        float psum = Calculation.PeakSum(fs, x1, x2);
                         if (float.IsNaN(psum))
                         {
                             return null;

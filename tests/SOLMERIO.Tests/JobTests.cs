@@ -535,8 +535,8 @@ namespace SOLMERIO.Tests
             // the interpolation between envelope points, in the last interval too
             int[] pos = { 100, 200, 300, 400 };
             float[] val = { 1, 2, 3, 4 };
-            Assert.Equal(2.5f, new Сalculation().Get_Interpol_Val(250, 4, pos, val), 4);
-            Assert.Equal(3.5f, new Сalculation().Get_Interpol_Val(350, 4, pos, val), 4);
+            Assert.Equal(2.5f, new Calculation().Get_Interpol_Val(250, 4, pos, val), 4);
+            Assert.Equal(3.5f, new Calculation().Get_Interpol_Val(350, 4, pos, val), 4);
         }
 
         [Fact]
@@ -558,7 +558,7 @@ namespace SOLMERIO.Tests
                     Call(v, "SpectrumsWindow_MouseDown", null, e);
                 }
                 Assert.Equal(new[] { 500f, 600f }, new[] { v.MF.Extrem1_L, v.MF.Extrem2_L });
-                Assert.Equal(Сalculation.FilmThickness(1, 1, 500, 600), v.MF.Film_d, 6);
+                Assert.Equal(Calculation.FilmThickness(1, 1, 500, 600), v.MF.Film_d, 6);
             }
             finally
             {
@@ -591,7 +591,7 @@ namespace SOLMERIO.Tests
             Assert.InRange((float)o.fit_numeric_initM.Value, 49, 51);
 
             // with its default settings the fit ends too
-            var op = new Сalculation.NelderMeadOptimizer(new[] { 0f, 0f }, p => (p[0] - 3) * (p[0] - 3) + (p[1] + 1) * (p[1] + 1));
+            var op = new Calculation.NelderMeadOptimizer(new[] { 0f, 0f }, p => (p[0] - 3) * (p[0] - 3) + (p[1] + 1) * (p[1] + 1));
             op.run();
             Assert.Equal(3f, op.result()[0], 2);
             Assert.Equal(-1f, op.result()[1], 2);
@@ -752,7 +752,7 @@ namespace SOLMERIO.Tests
                 Assert.Equal("3", Get<List<EquationElement>>(sc, "Equation")[0].Signature);
                 Click(sc, "btnClear_Click");
             }
-            Assert.Equal(3f, Сalculation.Average(Flat(0, k => k == 100 ? 4 : k == 101 ? 2 : 0).RealSpectrum, 190f, 190.1f));
+            Assert.Equal(3f, Calculation.Average(Flat(0, k => k == 100 ? 4 : k == 101 ? 2 : 0).RealSpectrum, 190f, 190.1f));
         }
 
         [Fact]

@@ -101,7 +101,7 @@ namespace SOLMERIO
                             virtual_spectrum.VirtualSpectrum[i] =
                                 (ushort)(65535
                                 *
-                                Сalculation.FilmTSpectrum(l, nf, 0.0d, ns, 0.0d, this.SpectrumsViewerUnit.fthick.d)
+                                Calculation.FilmTSpectrum(l, nf, 0.0d, ns, 0.0d, this.SpectrumsViewerUnit.fthick.d)
                                 );
                         }
                         else
@@ -109,7 +109,7 @@ namespace SOLMERIO
                             virtual_spectrum.VirtualSpectrum[i] =
                                 (ushort)(65535
                                 *
-                                Сalculation.FilmRSpectrum(l, nf, 0.0d, ns, 0.0d, this.SpectrumsViewerUnit.fthick.d)
+                                Calculation.FilmRSpectrum(l, nf, 0.0d, ns, 0.0d, this.SpectrumsViewerUnit.fthick.d)
                                 );
                         }
                     }
@@ -575,7 +575,7 @@ namespace SOLMERIO
                 vspec.DateCreated = DateTime.Now;
                 vspec.SpectrumName = "Maximums";
                 vspec.CreateCalibratedSpectrum(ASpectAppSettingsInstance.CalibrationLinesList);
-                vspec.RealSpectrum = Сalculation.MaxCurve(ASpectProjectInstance.Spectrums[current_spectrum_index].RealSpectrum);
+                vspec.RealSpectrum = Calculation.MaxCurve(ASpectProjectInstance.Spectrums[current_spectrum_index].RealSpectrum);
                 ASpectProjectInstance.Spectrums.Add(vspec);
 
                 vspec = new Spectrum();
@@ -587,7 +587,7 @@ namespace SOLMERIO
                 vspec.DateCreated = DateTime.Now;
                 vspec.SpectrumName = "Minimums";
                 vspec.CreateCalibratedSpectrum(ASpectAppSettingsInstance.CalibrationLinesList);
-                vspec.RealSpectrum = Сalculation.MinCurve(ASpectProjectInstance.Spectrums[current_spectrum_index].RealSpectrum);
+                vspec.RealSpectrum = Calculation.MinCurve(ASpectProjectInstance.Spectrums[current_spectrum_index].RealSpectrum);
                 ASpectProjectInstance.Spectrums.Add(vspec);
 
                 vspec = new Spectrum();
@@ -607,11 +607,11 @@ namespace SOLMERIO
                 vspec.CreateCalibratedSpectrum(ASpectAppSettingsInstance.CalibrationLinesList);
                 if (GlobVar.FilmMeasurementTransmit)
                 {
-                    vspec.RealSpectrum = Сalculation.Create_T_NS(ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 2].RealSpectrum);
+                    vspec.RealSpectrum = Calculation.Create_T_NS(ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 2].RealSpectrum);
                 }
                 else
                 {
-                    vspec.RealSpectrum = Сalculation.Create_R_NS(ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].RealSpectrum);
+                    vspec.RealSpectrum = Calculation.Create_R_NS(ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].RealSpectrum);
                 }
                 ASpectProjectInstance.Spectrums.Add(vspec);
 
@@ -632,11 +632,11 @@ namespace SOLMERIO
 
                 if (GlobVar.FilmMeasurementTransmit)
                 {
-                    vspec.RealSpectrum = Сalculation.Create_T_N(ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 2].RealSpectrum, ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].RealSpectrum);
+                    vspec.RealSpectrum = Calculation.Create_T_N(ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 2].RealSpectrum, ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].RealSpectrum);
                 }
                 else
                 {
-                    vspec.RealSpectrum = Сalculation.Create_R_N(ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 3].RealSpectrum, ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].RealSpectrum);
+                    vspec.RealSpectrum = Calculation.Create_R_N(ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 3].RealSpectrum, ASpectProjectInstance.Spectrums[ASpectProjectInstance.Spectrums.Count - 1].RealSpectrum);
                 }
                 ASpectProjectInstance.Spectrums.Add(vspec);
 
@@ -745,7 +745,7 @@ namespace SOLMERIO
             for (int i = 0; i < bb_spectrum.VirtualSpectrum.Length; i++)
             {
                 Lamba_current = (Lamba_max - Lamba_min) / 3648 * i + Lamba_min; // nm
-                BB_Additional_Lamps_Intensity[i] = Сalculation.BBintensity((float)Lamba_current, T);
+                BB_Additional_Lamps_Intensity[i] = Calculation.BBintensity((float)Lamba_current, T);
             }
 
             maxBB_Intensity = 0;
@@ -848,9 +848,9 @@ namespace SOLMERIO
 
         public void ExtractRadSpectrumHelper(int Detector, Spectrum s, int Dstep, int interp, out float[] dataY, out float[] dataX)
         {
-            Сalculation.spectrumToData(out dataY, out dataX, s);
+            Calculation.spectrumToData(out dataY, out dataX, s);
 
-            dataY = Сalculation.MinRadiation(dataY, Detector, Dstep, interp);
+            dataY = Calculation.MinRadiation(dataY, Detector, Dstep, interp);
         }
 
         void ExtractRadSpectrum(out float[] dataY, out float[] dataX)

@@ -36,7 +36,7 @@ namespace SOLMERIO
             int n = VirtualSpectrum.Length;
             float[] pw = new float[n];
             for (int p = 0; p < n; p++)
-                pw[p] = Сalculation.LineInterpolation(wl, px, p);
+                pw[p] = Calculation.LineInterpolation(wl, px, p);
             StartWaveValue = pw[0];
             EndWaveValue = pw[n - 1];
 
@@ -98,7 +98,7 @@ namespace SOLMERIO
 
         public void NormalizeSpectrum()
         {
-            float[] n = Сalculation.Normalization(RealSpectrum);
+            float[] n = Calculation.Normalization(RealSpectrum);
             if (n != null)
                 RealSpectrum = n;
         }

@@ -323,10 +323,10 @@ namespace SOLMERIO
                 Spectrum currentSpectrum = GetSelectedSpectrumInteractive();
                 if (currentSpectrum == null)
                     return;
-                Сalculation.spectrumToData(out dataY, out dataX, currentSpectrum);
+                Calculation.spectrumToData(out dataY, out dataX, currentSpectrum);
             }
 
-            Сalculation.windowData(out dataY, out dataX, dataY, dataX, val_L_from, val_L_to, val_I_min, 99999f);
+            Calculation.windowData(out dataY, out dataX, dataY, dataX, val_L_from, val_L_to, val_I_min, 99999f);
             if (dataX.Length < 2)
             {
                 if (useExtractedSpectrum)
@@ -342,8 +342,8 @@ namespace SOLMERIO
 			float[] fccoefs;
             if (isVinn)
             {
-                Сalculation.toVinnCoords(out dataY, out dataX, dataY, dataX);
-                fccoefs = Сalculation.LinearFit(dataY, dataX);
+                Calculation.toVinnCoords(out dataY, out dataX, dataY, dataX);
+                fccoefs = Calculation.LinearFit(dataY, dataX);
                 outputK = -1 / fccoefs[0];
                 outputM = fccoefs[1];
             }
@@ -357,20 +357,20 @@ namespace SOLMERIO
                 {
                     optiFunc = delegate (float[] args)
                     {
-                        float[] sampleY = Сalculation.BBintensity(dataX, args[1], args[0]);
-                        return Сalculation.AsymmetricNormedSumOfSquares(dataY, sampleY, val_asymCoeff, 1f);
+                        float[] sampleY = Calculation.BBintensity(dataX, args[1], args[0]);
+                        return Calculation.AsymmetricNormedSumOfSquares(dataY, sampleY, val_asymCoeff, 1f);
                     };
                 }
                 else
                 {
                     optiFunc = delegate (float[] args)
                     {
-                        float[] sampleY = Сalculation.BBintensity(dataX, args[1], args[0]);
-                        return Сalculation.NormedSumOfSquares(dataY, sampleY);
+                        float[] sampleY = Calculation.BBintensity(dataX, args[1], args[0]);
+                        return Calculation.NormedSumOfSquares(dataY, sampleY);
                     };
                 }
 
-                Сalculation.NelderMeadOptimizer op = new Сalculation.NelderMeadOptimizer(initParams, optiFunc);
+                Calculation.NelderMeadOptimizer op = new Calculation.NelderMeadOptimizer(initParams, optiFunc);
                 op.minF = val_minErr;
                 op.maxIterations = val_maxIter;
                 op.simplexSize = 25;

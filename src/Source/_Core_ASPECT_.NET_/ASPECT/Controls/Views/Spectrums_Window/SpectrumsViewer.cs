@@ -625,7 +625,7 @@ namespace SOLMERIO
                                 switch (GlobVar.FilmMeasurementNSource)
                                 {
                                     case 1:     // from MaterialFile
-                                        this.MF.Film_d = Сalculation.FilmThickness(this.MF.Get_N(this.MF.Extrem1_L), this.MF.Get_N(this.MF.Extrem2_L), this.MF.Extrem1_L, this.MF.Extrem2_L);
+                                        this.MF.Film_d = Calculation.FilmThickness(this.MF.Get_N(this.MF.Extrem1_L), this.MF.Get_N(this.MF.Extrem2_L), this.MF.Extrem1_L, this.MF.Extrem2_L);
                                         break;
 
                                     case 2:     // from MaterialFilm editor
@@ -633,7 +633,7 @@ namespace SOLMERIO
                                             d = this.fmnM.n;
                                         else
                                             d = 1;
-                                        this.MF.Film_d = Сalculation.FilmThickness(d, d, this.MF.Extrem1_L, this.MF.Extrem2_L);
+                                        this.MF.Film_d = Calculation.FilmThickness(d, d, this.MF.Extrem1_L, this.MF.Extrem2_L);
                                         break;
 
                                     case 3:     // from Film n
@@ -644,9 +644,9 @@ namespace SOLMERIO
                                                 i = j;
                                         }
                                         if (i >= 0)
-                                            this.MF.Film_d = Сalculation.FilmThickness(this.AP.Spectrums[i].GetSpectrumValue(this.MF.Extrem1_L) / 10, this.AP.Spectrums[i].GetSpectrumValue(this.MF.Extrem2_L) / 10, this.MF.Extrem1_L, this.MF.Extrem2_L);
+                                            this.MF.Film_d = Calculation.FilmThickness(this.AP.Spectrums[i].GetSpectrumValue(this.MF.Extrem1_L) / 10, this.AP.Spectrums[i].GetSpectrumValue(this.MF.Extrem2_L) / 10, this.MF.Extrem1_L, this.MF.Extrem2_L);
                                         else
-                                            this.MF.Film_d = Сalculation.FilmThickness(1, 1, this.MF.Extrem1_L, this.MF.Extrem2_L);
+                                            this.MF.Film_d = Calculation.FilmThickness(1, 1, this.MF.Extrem1_L, this.MF.Extrem2_L);
                                         break;
                                 }
                             }
