@@ -318,15 +318,15 @@ namespace SOLMERIO
 		public static double FilmThickness(double n1, double n2, double lm1, double lm2) // Расчет толщины пленки (по методу экстремумов)
 		{
 			double br;
-			double histline;
+			double thickness;
 			if (lm1 > lm2)
 			{
 				br = n2 / lm2 - n1 / lm1;
 			}
 			else
 				br = n1 / lm1 - n2 / lm2;
-			histline = 1 / (2 * br);
-			return histline;
+			thickness = 1 / (2 * br);
+			return thickness;
 		}
 
 		#endregion
@@ -633,12 +633,12 @@ namespace SOLMERIO
 		/// <summary>
 		/// Ищет все локальные минимумы
 		/// </summary>
-		/// <param name="max_pos">Соответствующие им позиции</param>
-		/// <param name="max_val">Соответствующие им величины</param>
-		public static void detectAllMins(out float[] max_pos, out float[] max_val, float[] spectrum)
+		/// <param name="min_pos">Соответствующие им позиции</param>
+		/// <param name="min_val">Соответствующие им величины</param>
+		public static void detectAllMins(out float[] min_pos, out float[] min_val, float[] spectrum)
 		{
-			max_pos = new float[spectrum.Length];
-			max_val = new float[spectrum.Length];
+			min_pos = new float[spectrum.Length];
+			min_val = new float[spectrum.Length];
 			int target = 0;
 			for (int i = 1; i < spectrum.Length - 1; i++)
 			{
@@ -647,68 +647,68 @@ namespace SOLMERIO
 				float under = spectrum[i + 1];
 				if (above > curr && curr < under)
 				{
-					max_val[target] = curr;
-					max_pos[target] = i;
+					min_val[target] = curr;
+					min_pos[target] = i;
 					target++;
 				}
 			}
-			Array.Resize(ref max_pos, target);
-			Array.Resize(ref max_val, target);
+			Array.Resize(ref min_pos, target);
+			Array.Resize(ref min_val, target);
 		}
 
 		/// <summary>
 		/// Ищет минимумы в скользящем окне
 		/// </summary>
-		/// <param name="max_pos">Соответствующие им позиции</param>
-		/// <param name="max_val">Соответствующие им величины</param>
+		/// <param name="min_pos">Соответствующие им позиции</param>
+		/// <param name="min_val">Соответствующие им величины</param>
 		/// <param name="DetectorStep">Ширина окна детектора минимумов</param>
-		public static void detectMinsUhov(out float[] max_pos, out float[] max_val, float[] spectrum, int DetectorStep = 300)
+		public static void detectMinsUhov(out float[] min_pos, out float[] min_val, float[] spectrum, int DetectorStep = 300)
 		{
-			max_pos = new float[spectrum.Length];
-			max_val = new float[spectrum.Length];
+			min_pos = new float[spectrum.Length];
+			min_val = new float[spectrum.Length];
 			int detectorStep = DetectorStep;
 			int target = 0;
 			bool FoundMinimum = false;
 			for (int i = 1; i < spectrum.Length - detectorStep; )
 			{
-				max_val[target] = spectrum[i];
+				min_val[target] = spectrum[i];
 				FoundMinimum = false;
 				for (int j = 0; j < detectorStep; j++)
 				{
-					if (spectrum[i + j] < max_val[target] && spectrum[i + j] < spectrum[i + j - 1])
+					if (spectrum[i + j] < min_val[target] && spectrum[i + j] < spectrum[i + j - 1])
 					{
-						max_val[target] = spectrum[i + j];
-						max_pos[target] = i + j;
+						min_val[target] = spectrum[i + j];
+						min_pos[target] = i + j;
 						FoundMinimum = true;
 					}
 				}
 				if (FoundMinimum)
 				{
-					i = (int)(max_pos[target] + 1);
+					i = (int)(min_pos[target] + 1);
 					target++;
 				}
 				else
 					i += detectorStep;
 			}
 
-			Array.Resize(ref max_pos, target);
-			Array.Resize(ref max_val, target);
+			Array.Resize(ref min_pos, target);
+			Array.Resize(ref min_val, target);
 		}
 
 		/// <summary>
 		/// Ищет минимумы по наименьшему наклону прямой от предыдущего минимума
 		/// </summary>
-		/// <param name="max_pos">Соответствующие им позиции</param>
-		/// <param name="max_val">Соответствующие им величины</param>
+		/// <param name="min_pos">Соответствующие им позиции</param>
+		/// <param name="min_val">Соответствующие им величины</param>
 		/// <param name="DetectorStep">Ширина окна детектора минимумов</param>
-		public static void detectMinsNik(out float[] max_pos, out float[] max_val, float[] spectrum, int DetectorStep = 750)
+		public static void detectMinsNik(out float[] min_pos, out float[] min_val, float[] spectrum, int DetectorStep = 750)
 		{
-			max_pos = new float[spectrum.Count()];
-			max_val = new float[spectrum.Count()];
+			min_pos = new float[spectrum.Count()];
+			min_val = new float[spectrum.Count()];
 			int detectorStep = DetectorStep;
 			int target = 0;
-			max_val[0] = spectrum[0];
-			max_pos[0] = 0;
+			min_val[0] = spectrum[0];
+			min_pos[0] = 0;
 			float i = 0;
 			while (i < spectrum.Length - detectorStep)
 			{
@@ -717,20 +717,20 @@ namespace SOLMERIO
 				{ 
 					float nextPos = i + j;
 					float nextVal = spectrum[(int)nextPos];
-					float tgAlpha = (nextVal - max_val[target]) / (nextPos - max_pos[target]); // угол наклона прямой
+					float tgAlpha = (nextVal - min_val[target]) / (nextPos - min_pos[target]); // угол наклона прямой
 					if (j == 1 || tgAlpha < tgAlphaMin)
 					{
 						tgAlphaMin = tgAlpha;
-						max_val[target + 1] = nextVal;
-						max_pos[target + 1] = nextPos;
+						min_val[target + 1] = nextVal;
+						min_pos[target + 1] = nextPos;
 					}
 				}
 				target++;
-				i = max_pos[target];
+				i = min_pos[target];
 			}
 
-			Array.Resize(ref max_pos, target + 1);
-			Array.Resize(ref max_val, target + 1);
+			Array.Resize(ref min_pos, target + 1);
+			Array.Resize(ref min_val, target + 1);
 		}
 
 		public static void toVinnCoords(out float[] dataY2, out float[] dataX2, float[] dataY1, float[] dataX1)
