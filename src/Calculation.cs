@@ -292,7 +292,7 @@ namespace SOLMERIO
 		public static double FilmTSpectrum(double l, double n, double k, double n2, double k2, double d)// спектр пропускания
 		{
 			double T, T1, T2, T3, r12, r23, g;
-			double n0 = 1.00029301643371580f;
+			double n0 = 1.000293f;
 			T1 = 2 * n0 / (n0 + n);
 			T2 = 2 * n / (n + n2);
 			r12 = (n0 - n) / (n0 + n);
@@ -306,7 +306,7 @@ namespace SOLMERIO
 		public static double FilmRSpectrum(double l, double n, double k, double n2, double k2, double d)// спектр отражения
 		{
 			double R, r12, r23, g;
-			double n0 = 1.00029301643371580f;
+			double n0 = 1.000293f;
 			r12 = (n0 - n) / (n0 + n);
 			r23 = (n - n2) / (n + n2);
 			g = 2 * Math.PI * n * d / l;
@@ -368,10 +368,10 @@ namespace SOLMERIO
 				}
 			}
 			if (k == 0) return x;
-			ind[k] = ind[k - 1] + (9000 - ind[k - 1]) / 3;
+			ind[k] = ind[k - 1] + (Spectrum.RealPoints - ind[k - 1]) / 3;
 			y[k] = y[k - 1];
 			k++;
-			ind[k] = ind[k - 2] + 2 * (9000 - ind[k - 2]) / 3;
+			ind[k] = ind[k - 2] + 2 * (Spectrum.RealPoints - ind[k - 2]) / 3;
 			y[k] = y[k - 1];
 			N = k;
 			for (int i = 0; i < ind[0]; i++)
@@ -381,15 +381,15 @@ namespace SOLMERIO
 			for (int i = 0; i < N - 2; i++)
 				for (int j = ind[i]; j < ind[i + 1]; j++)
 				{
-					l1 = (float)y[i];
-					l2 = (float)y[i + 1];
-					l3 = (float)y[i + 2];
+					l1 = y[i];
+					l2 = y[i + 1];
+					l3 = y[i + 2];
 
-					x1 = (float)ind[i];
-					x2 = (float)ind[i + 1];
-					x3 = (float)ind[i + 2];
+					x1 = ind[i];
+					x2 = ind[i + 1];
+					x3 = ind[i + 2];
 
-					x0 = (float)j;
+					x0 = j;
 					x[j] = l1 * (x0 - x2) * (x0 - x3) / ((x1 - x2) * (x1 - x3)) + l2 * (x0 - x1) * (x0 - x3) / ((x2 - x1) * (x2 - x3)) + l3 * (x0 - x1) * (x0 - x2) / ((x3 - x1) * (x3 - x2));
 					if (x[j] < 0 || x[j] > 100) x[j] = 0;
 				}
@@ -433,10 +433,10 @@ namespace SOLMERIO
 					
 			}
 			if (k == 0) return x;
-			ind[k] = ind[k - 1] + (9000 - ind[k - 1]) / 3;
+			ind[k] = ind[k - 1] + (Spectrum.RealPoints - ind[k - 1]) / 3;
 			y[k] = y[k - 1];
 			k++;
-			ind[k] = ind[k - 2] + 2 * (9000 - ind[k - 2]) / 3;
+			ind[k] = ind[k - 2] + 2 * (Spectrum.RealPoints - ind[k - 2]) / 3;
 			y[k] = y[k - 1];
 			N = k;
 			for (int i = 0; i < ind[0]; i++)
@@ -447,15 +447,15 @@ namespace SOLMERIO
 			{
 				for (int j = ind[i]; j < ind[i + 1]; j++)
 				{
-					l1 = (float)y[i];
-					l2 = (float)y[i + 1];
-					l3 = (float)y[i + 2];
+					l1 = y[i];
+					l2 = y[i + 1];
+					l3 = y[i + 2];
 
-					x1 = (float)ind[i];
-					x2 = (float)ind[i + 1];
-					x3 = (float)ind[i + 2];
+					x1 = ind[i];
+					x2 = ind[i + 1];
+					x3 = ind[i + 2];
 
-					x0 = (float)j;
+					x0 = j;
 					x[j] = l1 * (x0 - x2) * (x0 - x3) / ((x1 - x2) * (x1 - x3)) + l2 * (x0 - x1) * (x0 - x3) / ((x2 - x1) * (x2 - x3)) + l3 * (x0 - x1) * (x0 - x2) / ((x3 - x1) * (x3 - x2));
 					if (x[j] < 0 || x[j] > 100) x[j] = 0;
 				}
@@ -575,7 +575,7 @@ namespace SOLMERIO
 				float x1 = pos[cnt];
 				float x2 = pos[cnt + 1];
 				float x3 = pos[cnt + 2];
-				float x0 = (float)i;
+				float x0 = i;
 				reslt = l1 * (x0 - x2) * (x0 - x3) / ((x1 - x2) * (x1 - x3)) + l2 * (x0 - x1) * (x0 - x3) / ((x2 - x1) * (x2 - x3)) + l3 * (x0 - x1) * (x0 - x2) / ((x3 - x1) * (x3 - x2));
 			}
 			else
@@ -852,9 +852,9 @@ namespace SOLMERIO
 
 		public static float LineInterpolation(float[] dataY, float[] dataX, float X)
 		{
-			if (dataX.Count() != dataY.Count()) return (float)000000000; //Ошибка аргументов
-			if (dataX.Count() < 2) return (float)0; // недостаточно точек
-			if (dataX.Count() == 0) return (float)0; // пустой исходный массив
+			if (dataX.Count() != dataY.Count()) return 0; //Ошибка аргументов
+			if (dataX.Count() < 2) return 0; // недостаточно точек
+			if (dataX.Count() == 0) return 0; // пустой исходный массив
 
 			for (int i = 0; i < dataX.Count() - 1; i++)
 			{
@@ -1123,7 +1123,7 @@ namespace SOLMERIO
 				x0.p = new Vector(dim, 0);
 				for (int i = 0; i < vertices - 1; ++i)
 					x0.p = x0.p + simplex[i].p;
-				x0.p = x0.p / (float)(vertices - 1);
+				x0.p = x0.p / (vertices - 1);
 
 				xr.p = x0.p + (x0.p - simplex.Last().p) * reflectCoefficient;
 				xr.val = f(xr.p.elements);
@@ -1247,9 +1247,9 @@ namespace SOLMERIO
 			double twopi;
 			double sign;
 			if (forward)
-				sign = (double)B;
+				sign = B;
 			else
-				sign = (double)-B;
+				sign = -B;
 
 			L = 1;
 			while (n > L)       /* for log2(n) times */
@@ -1257,8 +1257,8 @@ namespace SOLMERIO
 				//m=2^(i-1)  , i starts at 1
 				m = 2 * L;
 				twopi = sign * Math.PI / L;
-				z = (double)1.0;
-				u2 = (double)0.0;
+				z = 1.0;
+				u2 = 0.0;
 				c = Math.Cos(twopi);
 				s = Math.Sin(twopi);
 				for (i = 0; i < m; i += 2)
@@ -1311,9 +1311,9 @@ namespace SOLMERIO
 			// transform  -----  Danielson Lanczos theorem
 			double sign;
 			if (forward)
-				sign = (double)B;
+				sign = B;
 			else
-				sign = (double)-B;
+				sign = -B;
 
 			L = 1;
 			int index = 0;
@@ -1393,7 +1393,7 @@ namespace SOLMERIO
 			}
 
 			// Calculate trig values used in the transform
-			theta = B * sign * (2.0 * Math.PI / (double)n);
+			theta = B * sign * (2.0 * Math.PI / n);
 
 			double wtemp = Math.Cos(theta);
 			double wpi = Math.Sin(theta);
@@ -1511,7 +1511,7 @@ namespace SOLMERIO
 				//m=2^(i-1)  , i starts at 1
 				m = 2 * L;
 				theta = Math.PI / L;
-				wr = (double)1.0;
+				wr = 1.0;
 				wi = 0.0;
 				wpi = Math.Sin(theta);
 				wtemp = Math.Sin(theta / 2);
