@@ -497,27 +497,27 @@ namespace SOLMERIO
             }
 
             long ID = DateTime.Now.Ticks;
-            List<EquationElement> EquationFtunction = new List<EquationElement>();
+            List<EquationElement> EquationFunction = new List<EquationElement>();
             EquationElement ee = new EquationElement("Cut", EquationElementType.Function, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement("(", EquationElementType.FunctionOpeningBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentSpectrum, ID + 1);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(",", EquationElementType.Comma, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentNumeric, ID + 2);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(")", EquationElementType.FunctionClosingBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
 
-            InsertFunction(EquationFtunction);
+            InsertFunction(EquationFunction);
         }
 
         private void btnNorma_Click(object sender, EventArgs e)
@@ -528,21 +528,21 @@ namespace SOLMERIO
             }
 
             long ID = DateTime.Now.Ticks;
-            List<EquationElement> EquationFtunction = new List<EquationElement>();
+            List<EquationElement> EquationFunction = new List<EquationElement>();
             EquationElement ee = new EquationElement("Norm", EquationElementType.Function, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement("(", EquationElementType.FunctionOpeningBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentSpectrum, ID + 1);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(")", EquationElementType.FunctionClosingBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
 
-            InsertFunction(EquationFtunction);
+            InsertFunction(EquationFunction);
         }
 
         private void btnShift_Click(object sender, EventArgs e)
@@ -553,27 +553,27 @@ namespace SOLMERIO
             }
 
             long ID = DateTime.Now.Ticks;
-            List<EquationElement> EquationFtunction = new List<EquationElement>();
+            List<EquationElement> EquationFunction = new List<EquationElement>();
             EquationElement ee = new EquationElement("Shift", EquationElementType.Function, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement("(", EquationElementType.FunctionOpeningBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentSpectrum, ID + 1);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(",", EquationElementType.Comma, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentNumeric, ID + 2);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(")", EquationElementType.FunctionClosingBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
 
-            InsertFunction(EquationFtunction);
+            InsertFunction(EquationFunction);
         }
 
         private void btnSplineFilter_Click(object sender, EventArgs e)
@@ -584,27 +584,27 @@ namespace SOLMERIO
             }
 
             long ID = DateTime.Now.Ticks;
-            List<EquationElement> EquationFtunction = new List<EquationElement>();
+            List<EquationElement> EquationFunction = new List<EquationElement>();
             EquationElement ee = new EquationElement("Spline", EquationElementType.Function, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement("(", EquationElementType.FunctionOpeningBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentSpectrum, ID + 1);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(",", EquationElementType.Comma, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentNumeric, ID + 2);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(")", EquationElementType.FunctionClosingBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
 
-            InsertFunction(EquationFtunction);
+            InsertFunction(EquationFunction);
         }
 
         private void btnAverage_Click(object sender, EventArgs e)
@@ -615,33 +615,33 @@ namespace SOLMERIO
             }
 
             long ID = DateTime.Now.Ticks;
-            List<EquationElement> EquationFtunction = new List<EquationElement>();
+            List<EquationElement> EquationFunction = new List<EquationElement>();
             EquationElement ee = new EquationElement("Aver", EquationElementType.Function, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement("(", EquationElementType.FunctionOpeningBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentSpectrum, ID + 1);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(",", EquationElementType.Comma, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentNumeric, ID + 2);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(",", EquationElementType.Comma, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentNumeric, ID + 3);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(")", EquationElementType.FunctionClosingBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
 
-            InsertFunction(EquationFtunction);
+            InsertFunction(EquationFunction);
         }
 
         private void btnMax_Click(object sender, EventArgs e)
@@ -652,33 +652,33 @@ namespace SOLMERIO
             }
 
             long ID = DateTime.Now.Ticks;
-            List<EquationElement> EquationFtunction = new List<EquationElement>();
+            List<EquationElement> EquationFunction = new List<EquationElement>();
             EquationElement ee = new EquationElement("Max", EquationElementType.Function, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement("(", EquationElementType.FunctionOpeningBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentSpectrum, ID + 1);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(",", EquationElementType.Comma, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentNumeric, ID + 2);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(",", EquationElementType.Comma, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentNumeric, ID + 3);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(")", EquationElementType.FunctionClosingBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
 
-            InsertFunction(EquationFtunction);
+            InsertFunction(EquationFunction);
         }
 
         private void btnMin_Click(object sender, EventArgs e)
@@ -689,33 +689,33 @@ namespace SOLMERIO
             }
 
             long ID = DateTime.Now.Ticks;
-            List<EquationElement> EquationFtunction = new List<EquationElement>();
+            List<EquationElement> EquationFunction = new List<EquationElement>();
             EquationElement ee = new EquationElement("Min", EquationElementType.Function, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement("(", EquationElementType.FunctionOpeningBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentSpectrum, ID + 1);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(",", EquationElementType.Comma, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentNumeric, ID + 2);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(",", EquationElementType.Comma, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentNumeric, ID + 3);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(")", EquationElementType.FunctionClosingBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
 
-            InsertFunction(EquationFtunction);
+            InsertFunction(EquationFunction);
         }
 
         private void btnSum_Click(object sender, EventArgs e)
@@ -726,33 +726,33 @@ namespace SOLMERIO
             }
 
             long ID = DateTime.Now.Ticks;
-            List<EquationElement> EquationFtunction = new List<EquationElement>();
+            List<EquationElement> EquationFunction = new List<EquationElement>();
             EquationElement ee = new EquationElement("Sum", EquationElementType.Function, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement("(", EquationElementType.FunctionOpeningBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentSpectrum, ID + 1);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(",", EquationElementType.Comma, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentNumeric, ID + 2);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(",", EquationElementType.Comma, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentNumeric, ID + 3);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(")", EquationElementType.FunctionClosingBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
 
-            InsertFunction(EquationFtunction);
+            InsertFunction(EquationFunction);
         }
 
         private void btnPSum_Click(object sender, EventArgs e)
@@ -763,33 +763,33 @@ namespace SOLMERIO
             }
 
             long ID = DateTime.Now.Ticks;
-            List<EquationElement> EquationFtunction = new List<EquationElement>();
+            List<EquationElement> EquationFunction = new List<EquationElement>();
             EquationElement ee = new EquationElement("PSum", EquationElementType.Function, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement("(", EquationElementType.FunctionOpeningBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentSpectrum, ID + 1);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(",", EquationElementType.Comma, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentNumeric, ID + 2);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(",", EquationElementType.Comma, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(string.Empty, EquationElementType.ArgumentNumeric, ID + 3);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
             ee = new EquationElement(")", EquationElementType.FunctionClosingBracket, ID);
             ee.OnChanged += new EquationElementEventHandler(EquationElement_OnChanged);
-            EquationFtunction.Add(ee);
+            EquationFunction.Add(ee);
 
-            InsertFunction(EquationFtunction);
+            InsertFunction(EquationFunction);
         }
 
         private void InsertFunction(List<EquationElement> lee)
@@ -1410,8 +1410,8 @@ namespace SOLMERIO
             }
 
             int operatorIdx = -1;
-            EquationElement oparand1 = null;
-            EquationElement oparand2 = null;
+            EquationElement operand1 = null;
+            EquationElement operand2 = null;
             bool IsOperator = false;
 
             while (PostfixNotation.Count > 1)
@@ -1427,10 +1427,10 @@ namespace SOLMERIO
                         }
                         IsOperator = true;
                         operatorIdx = i;
-                        oparand1 = PostfixNotation[i - 2];
-                        oparand2 = PostfixNotation[i - 1];
+                        operand1 = PostfixNotation[i - 2];
+                        operand2 = PostfixNotation[i - 1];
 
-                        ComputeExpression(PostfixNotation[i].Signature, oparand1, oparand2);
+                        ComputeExpression(PostfixNotation[i].Signature, operand1, operand2);
                         break;
                     }
                 }
@@ -1696,7 +1696,7 @@ namespace SOLMERIO
         {
             CultureInfo cIn = new CultureInfo("en-US");
 
-            float[] tempResult = new float[9000];
+            float[] tempResult = new float[Spectrum.RealPoints];
 
             if (operand1.Type == EquationElementType.Numeric && operand2.Type == EquationElementType.Numeric)
             {
