@@ -48,15 +48,15 @@ namespace SOLMERIO
 		{
 			InitializeComponent();
 			
-			string patch = Application.StartupPath;
+			string path = Application.StartupPath;
 			
 			//try open a film list file  
      		
-     		patch = Path.Combine(patch, "Films");
+     		path = Path.Combine(path, "Films");
 			try 
 			{  
 		  		
-				string[] fileNames = Directory.GetFiles(patch, "*.tfm"); 
+				string[] fileNames = Directory.GetFiles(path, "*.tfm"); 
 		  		
 		  		TFM = new TFMaterial[fileNames.Length];
 
@@ -349,13 +349,13 @@ namespace SOLMERIO
 		 	if(TFM_Selected)
 		 	{
 		 		
-		  		double smax = 0;
+		  		double nmax = 0;
 		  		double kmax = 0;
 		  		for(int i=0;i<TFM[TFM_Selected_Number].Points;i++)
 		  		{
-		  			if(TFM[TFM_Selected_Number].n[i]>smax)
+		  			if(TFM[TFM_Selected_Number].n[i]>nmax)
 		  			{
-		  				smax = TFM[TFM_Selected_Number].n[i];
+		  				nmax = TFM[TFM_Selected_Number].n[i];
 		  			}
 		  			if(TFM[TFM_Selected_Number].k[i]>kmax)
 		  			{
@@ -364,9 +364,9 @@ namespace SOLMERIO
 		  		}
 		
 		  		double max;
-		  		if(smax>kmax)
+		  		if(nmax>kmax)
 		  		{
-		  			max = smax;
+		  			max = nmax;
 		  		}
 		  		else 
 		  		{
@@ -400,13 +400,13 @@ namespace SOLMERIO
 		  		format.Alignment = StringAlignment.Center;
 		  		format.LineAlignment = StringAlignment.Near;
 		  		
-		  		double dx = TFM[TFM_Selected_Number].L[0];
-		  		double dy = (TFM[TFM_Selected_Number].L[TFM[TFM_Selected_Number].Points-1]-dx)/10;
+		  		double lambdaMin = TFM[TFM_Selected_Number].L[0];
+		  		double lambdaStep = (TFM[TFM_Selected_Number].L[TFM[TFM_Selected_Number].Points-1]-lambdaMin)/10;
 
 		  		for(int i=0;i<10;i++)
 		  		{
 		  			e.Graphics.DrawLine(axesPen, rectWindow.X+(i*rectWindow.Width)/10, rectWindow.Y, rectWindow.X+(i*rectWindow.Width)/10, rectWindow.Y+rectWindow.Height+2);	
-		  			axisString = string.Format("{0,1:f1}",dx+i*dy);
+		  			axisString = string.Format("{0,1:f1}",lambdaMin+i*lambdaStep);
 		  			
 		  			rectf.X = rectWindow.X+(i*rectWindow.Width)/10;
 	            	rectf.Y = rectWindow.Y+rectWindow.Height+4;
@@ -422,18 +422,18 @@ namespace SOLMERIO
 
 		  		// print n
 		  		System.Drawing.Point[] points = new System.Drawing.Point[TFM[TFM_Selected_Number].Points];
-		  		float W = (float)(rectWindow.Width/(10*dy));
+		  		float W = (float)(rectWindow.Width/(10*lambdaStep));
 		
 		  		for(int i=0;i<TFM[TFM_Selected_Number].Points;i++)
 		  		{
-		  			points[i].X = (int)(rectWindow.Left+(TFM[TFM_Selected_Number].L[i]-dx)*W);
+		  			points[i].X = (int)(rectWindow.Left+(TFM[TFM_Selected_Number].L[i]-lambdaMin)*W);
 		  			points[i].Y = (int)(rectWindow.Bottom-rectWindow.Height*TFM[TFM_Selected_Number].n[i]/maxy);
 		  		}
      			e.Graphics.DrawCurve(nPen, points);
      			
 		  		for(int i=0;i<TFM[TFM_Selected_Number].Points;i++)
 		  		{
-		  			points[i].X = (int)(rectWindow.Left+(TFM[TFM_Selected_Number].L[i]-dx)*W);
+		  			points[i].X = (int)(rectWindow.Left+(TFM[TFM_Selected_Number].L[i]-lambdaMin)*W);
 		  			points[i].Y = (int)(rectWindow.Bottom-rectWindow.Height*TFM[TFM_Selected_Number].k[i]/maxy);
 		  		}
      			e.Graphics.DrawCurve(kPen, points); 
