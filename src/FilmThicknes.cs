@@ -14,7 +14,7 @@ namespace SOLMERIO
 		System.Globalization.CultureInfo ci_en; // Get default english culture.
 
         private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.Label nval;
+        private System.Windows.Forms.Label dval;
         private System.Windows.Forms.TextBox D_Value;
         private System.Windows.Forms.Label Noise;
         private System.Windows.Forms.TextBox Noise_Level;
@@ -139,7 +139,7 @@ namespace SOLMERIO
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
-            this.nval = new System.Windows.Forms.Label();
+            this.dval = new System.Windows.Forms.Label();
             this.D_Value = new System.Windows.Forms.TextBox();
             this.Noise = new System.Windows.Forms.Label();
             this.Noise_Level = new System.Windows.Forms.TextBox();
@@ -148,16 +148,16 @@ namespace SOLMERIO
             this.Ok = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
-            // nval
+            // dval
             // 
-            this.nval.AutoSize = true;
-            this.nval.ForeColor = System.Drawing.SystemColors.ControlLightLight;
-            this.nval.Location = new System.Drawing.Point(161, 21);
-            this.nval.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.nval.Name = "nval";
-            this.nval.Size = new System.Drawing.Size(43, 17);
-            this.nval.TabIndex = 6;
-            this.nval.Text = "d, nm";
+            this.dval.AutoSize = true;
+            this.dval.ForeColor = System.Drawing.SystemColors.ControlLightLight;
+            this.dval.Location = new System.Drawing.Point(161, 21);
+            this.dval.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.dval.Name = "dval";
+            this.dval.Size = new System.Drawing.Size(43, 17);
+            this.dval.TabIndex = 6;
+            this.dval.Text = "d, nm";
             // 
             // D_Value
             // 
@@ -230,7 +230,7 @@ namespace SOLMERIO
             this.Controls.Add(this.Ok);
             this.Controls.Add(this.Enable_Noise);
             this.Controls.Add(this.Noise);
-            this.Controls.Add(this.nval);
+            this.Controls.Add(this.dval);
             this.Controls.Add(this.Noise_Level);
             this.Controls.Add(this.D_Value);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
