@@ -156,10 +156,10 @@ namespace SOLMERIO
             for (int j = 0; j < 3; j++)
             {
                 Spectrum spc = new Spectrum();
-                spc.VirtualSpectrum = new UInt16[3648];
+                spc.VirtualSpectrum = new UInt16[Spectrum.CCDPixels];
                 for (int i = 0; i < spc.VirtualSpectrum.Length; i++)
                 {
-                    spc.VirtualSpectrum[i] = (ushort)((60000 / (j + 1)) * Math.Exp(-(Math.Pow((((j + 1) * 3648 / 4) - (i + 1)) / 100.0, 2))));
+                    spc.VirtualSpectrum[i] = (ushort)((60000 / (j + 1)) * Math.Exp(-(Math.Pow((((j + 1) * Spectrum.CCDPixels / 4) - (i + 1)) / 100.0, 2))));
                 }
                 //init graphics parameters
                 switch (j)
@@ -223,9 +223,9 @@ namespace SOLMERIO
                 ASpectAppSettingsInstance.Config.RecentProjects = new List<string>();
             }
 
-            foreach (string str in ASpectAppSettingsInstance.Config.RecentProjects)
+            foreach (string projectPath in ASpectAppSettingsInstance.Config.RecentProjects)
             {
-                ToolStripMenuItem tsmi = new ToolStripMenuItem(str);
+                ToolStripMenuItem tsmi = new ToolStripMenuItem(projectPath);
                 tsmi.Click += tsmiRecentProjectsClick;
                 tsmiRecentProjects.DropDownItems.Add(tsmi);
                 tsmiRecentProjects.Enabled = true;
@@ -296,7 +296,7 @@ namespace SOLMERIO
                     CalibrationLine cl = new CalibrationLine();
                     cl.PxNum = EEPROMDataMemory[33 + i * 2];
                     cl.WaveLength = Convert.ToSingle(EEPROMDataMemory[33 + i * 2 + 1]) / 10.0F;
-                    if (cl.PxNum <= 3647)
+                    if (cl.PxNum < Spectrum.CCDPixels)
                         ASpectAppSettingsInstance.CalibrationLinesList.Add(cl);
                 }
             }
@@ -310,24 +310,24 @@ namespace SOLMERIO
             ASpectAppSettingsInstance.CalibrationLinesList.Clear();
             CalibrationLine cl = new CalibrationLine(0, 180);
             ASpectAppSettingsInstance.CalibrationLinesList.Add(cl);
-            cl = new CalibrationLine(3647, 1079.9F);
+            cl = new CalibrationLine(Spectrum.CCDPixels - 1, 1079.9F);
             ASpectAppSettingsInstance.CalibrationLinesList.Add(cl);
         }
         #endregion EEPROM
 
-        private void ModifyRecentProjectList(string str)
+        private void ModifyRecentProjectList(string projectPath)
         {
             int index = -1;
             for (int i = 0; i < ASpectAppSettingsInstance.Config.RecentProjects.Count; i++)
             {
-                if (str == ASpectAppSettingsInstance.Config.RecentProjects[i])
+                if (projectPath == ASpectAppSettingsInstance.Config.RecentProjects[i])
                     index = i;
             }
             if (index != -1)
                 ASpectAppSettingsInstance.Config.RecentProjects.RemoveAt(index);
 
             ASpectAppSettingsInstance.Config.RecentProjects.Reverse();
-            ASpectAppSettingsInstance.Config.RecentProjects.Add(str);
+            ASpectAppSettingsInstance.Config.RecentProjects.Add(projectPath);
             ASpectAppSettingsInstance.Config.RecentProjects.Reverse();
             if (ASpectAppSettingsInstance.Config.RecentProjects.Count > 10)
                 ASpectAppSettingsInstance.Config.RecentProjects.RemoveAt(10);
@@ -517,7 +517,7 @@ namespace SOLMERIO
             {
                 Parser ps = new Parser();
                 spc.RealSpectrum = ps.ConverLampTXTtoASpectProject(ofdOpenFileDialog.FileName);
-                spc.VirtualSpectrum = new UInt16[3648];
+                spc.VirtualSpectrum = new UInt16[Spectrum.CCDPixels];
                 for (int i = 0; i < spc.VirtualSpectrum.Length; i++)
                 {
                     spc.VirtualSpectrum[i] = (ushort)spc.RealSpectrum[i];
@@ -528,7 +528,7 @@ namespace SOLMERIO
                 spc.Type = SpectrumType.Standart;
                 spc.DateCreated = DateTime.Now;
                 spc.Sensitivity = 1;
-                spc.CCDTemperature = (float)20;
+                spc.CCDTemperature = 20;
                 spc.SpectrumName = "NoName";
                 ASpectProjectInstance.Spectrums.Add(spc);
                 for (int i = 0; i < ASpectProjectInstance.Spectrums.Count - 1; i++)
@@ -658,54 +658,54 @@ namespace SOLMERIO
                 {
                     if (ASpectProjectInstance.Spectrums[i].Selected)
                     {
-                        Spectrum spc1 = new Spectrum();
-                        spc1.Copy(ASpectProjectInstance.Spectrums[i]);
-                        Spectrum spc2 = new Spectrum();
-                        spc2.Copy(ASpectProjectInstance.Spectrums[i]);
+                        Spectrum selectedCopy = new Spectrum();
+                        selectedCopy.Copy(ASpectProjectInstance.Spectrums[i]);
+                        Spectrum statSpectrum = new Spectrum();
+                        statSpectrum.Copy(ASpectProjectInstance.Spectrums[i]);
                         ASpectProjectInstance.Spectrums.Remove(ASpectProjectInstance.Spectrums[i]);
-                        spc2.Type = SpectrumType.StatAverFull;
-                        spc2.pen = new Pen(Color.LightGray);
-                        spc2.SpectrumVisibility = false;
-                        spc2.SpectrumName = "StatAverageFull";
-                        ASpectProjectInstance.Spectrums.Add(spc2);
+                        statSpectrum.Type = SpectrumType.StatAverFull;
+                        statSpectrum.pen = new Pen(Color.LightGray);
+                        statSpectrum.SpectrumVisibility = false;
+                        statSpectrum.SpectrumName = "StatAverageFull";
+                        ASpectProjectInstance.Spectrums.Add(statSpectrum);
 
-                        spc2 = new Spectrum();
-                        spc2.Copy(spc1);
-                        spc2.Type = SpectrumType.StatAver;
-                        spc2.pen = new Pen(Color.LightGray);
-                        spc2.SpectrumName = "StatAverage";
-                        spc2.SpectrumVisibility = true;
-                        ASpectProjectInstance.Spectrums.Add(spc2);
+                        statSpectrum = new Spectrum();
+                        statSpectrum.Copy(selectedCopy);
+                        statSpectrum.Type = SpectrumType.StatAver;
+                        statSpectrum.pen = new Pen(Color.LightGray);
+                        statSpectrum.SpectrumName = "StatAverage";
+                        statSpectrum.SpectrumVisibility = true;
+                        ASpectProjectInstance.Spectrums.Add(statSpectrum);
 
-                        spc2 = new Spectrum();
-                        spc2.Copy(spc1);
-                        spc2.Type = SpectrumType.StatMax;
-                        spc2.pen = new Pen(Color.LightBlue);
-                        spc2.SpectrumName = "StatMax";
-                        spc2.SpectrumVisibility = true;
-                        ASpectProjectInstance.Spectrums.Add(spc2);
-                        spc2 = new Spectrum();
-                        spc2.Copy(spc1);
-                        spc2.Type = SpectrumType.StatMin;
-                        spc2.pen = new Pen(Color.LightBlue);
-                        spc2.SpectrumVisibility = true;
-                        spc2.SpectrumName = "StatMin";
-                        ASpectProjectInstance.Spectrums.Add(spc2);
-                        spc2 = new Spectrum();
-                        spc2.Copy(spc1);
-                        spc2.Type = SpectrumType.StatSDevMax;
-                        spc2.pen = new Pen(Color.LightGreen);
-                        spc2.SpectrumVisibility = true;
-                        spc2.SpectrumName = "StatSDevMax";
-                        ASpectProjectInstance.Spectrums.Add(spc2);
-                        spc2 = new Spectrum();
-                        spc2.Copy(spc1);
-                        spc2.Type = SpectrumType.StatSDevMin;
-                        spc2.pen = new Pen(Color.LightGreen);
-                        spc2.SpectrumName = "StatSDevMin";
-                        spc2.SpectrumVisibility = false;
-                        ASpectProjectInstance.Spectrums.Add(spc2);
-                        this.ASpectProjectInstance.Spectrums.Add(spc1);
+                        statSpectrum = new Spectrum();
+                        statSpectrum.Copy(selectedCopy);
+                        statSpectrum.Type = SpectrumType.StatMax;
+                        statSpectrum.pen = new Pen(Color.LightBlue);
+                        statSpectrum.SpectrumName = "StatMax";
+                        statSpectrum.SpectrumVisibility = true;
+                        ASpectProjectInstance.Spectrums.Add(statSpectrum);
+                        statSpectrum = new Spectrum();
+                        statSpectrum.Copy(selectedCopy);
+                        statSpectrum.Type = SpectrumType.StatMin;
+                        statSpectrum.pen = new Pen(Color.LightBlue);
+                        statSpectrum.SpectrumVisibility = true;
+                        statSpectrum.SpectrumName = "StatMin";
+                        ASpectProjectInstance.Spectrums.Add(statSpectrum);
+                        statSpectrum = new Spectrum();
+                        statSpectrum.Copy(selectedCopy);
+                        statSpectrum.Type = SpectrumType.StatSDevMax;
+                        statSpectrum.pen = new Pen(Color.LightGreen);
+                        statSpectrum.SpectrumVisibility = true;
+                        statSpectrum.SpectrumName = "StatSDevMax";
+                        ASpectProjectInstance.Spectrums.Add(statSpectrum);
+                        statSpectrum = new Spectrum();
+                        statSpectrum.Copy(selectedCopy);
+                        statSpectrum.Type = SpectrumType.StatSDevMin;
+                        statSpectrum.pen = new Pen(Color.LightGreen);
+                        statSpectrum.SpectrumName = "StatSDevMin";
+                        statSpectrum.SpectrumVisibility = false;
+                        ASpectProjectInstance.Spectrums.Add(statSpectrum);
+                        this.ASpectProjectInstance.Spectrums.Add(selectedCopy);
                         this.ASpectAppSettingsInstance.Config.Statistic = true;
                         StatNum = 0;
                     }
@@ -773,7 +773,7 @@ namespace SOLMERIO
 
         private void cOMPortToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Sports = SerialPort.GetPortNames();
+            PortNames = SerialPort.GetPortNames();
             toolStripComBox.Enabled = true;
             toolStripComBox.Items.Clear();
             toolStripComBox.SelectedItem = -1;
@@ -787,11 +787,11 @@ namespace SOLMERIO
             {
                 toolStripComBox.Text = "Выберите порт"; //Выберите порт
             }
-            for (int i = 0; i < Sports.Length; i++)
+            for (int i = 0; i < PortNames.Length; i++)
             {
-                if (Sports[i] != GlobVar.ConnectPort)
+                if (PortNames[i] != GlobVar.ConnectPort)
                 {
-                    toolStripComBox.Items.Add(Sports[i]);
+                    toolStripComBox.Items.Add(PortNames[i]);
                 }
             }
         }

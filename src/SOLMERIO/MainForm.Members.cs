@@ -109,7 +109,7 @@ namespace SOLMERIO
         public string strCalibrationDelete;
         public string strExportFilter;
         public string strAbout;
-        private string[] Sports;
+        private string[] PortNames;
 
         //Measurements//
 
@@ -410,7 +410,7 @@ namespace SOLMERIO
 
         private void MainForm_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 32)
+            if (e.KeyCode == Keys.Space)
             {
                 tsmiGetSingleSpectrum_Click(this, new EventArgs());
             }
@@ -424,12 +424,12 @@ namespace SOLMERIO
                 AnimationStackPush();
             }
 
-            TimeSpan LastSubstractTime = new TimeSpan(DateTime.Now.Ticks);
+            TimeSpan now = new TimeSpan(DateTime.Now.Ticks);
             if (ASpectAppSettingsInstance.Config.DarkSpectrum.IsSubtructed)
             {
                 if (ASpectAppSettingsInstance.Config.DarkSpectrum.Mode == DarkSpectrumMode.GetPeriodically)
                 {
-                    if (LastSubstractTime.Subtract(new TimeSpan(LastTick)).TotalMinutes >= ASpectAppSettingsInstance.Config.DarkSpectrum.AcquarePeriod)
+                    if (now.Subtract(new TimeSpan(LastTick)).TotalMinutes >= ASpectAppSettingsInstance.Config.DarkSpectrum.AcquarePeriod)
                     {
                         LastTick = DateTime.Now.Ticks;
                         DeviceManager.GetDarkSpectrum(ASpectAppSettingsInstance.Config.Averaging.IsEnabled, ASpectAppSettingsInstance.Config.Averaging.AverageCount);
@@ -440,29 +440,29 @@ namespace SOLMERIO
         }
 
         //Function For Device
-        private void DeviceManagerOnDeviceConnect(object sender, OnDeviceConnectEventArgs odrea)
+        private void DeviceManagerOnDeviceConnect(object sender, OnDeviceConnectEventArgs odcea)
         {
-            SetConnectionStatusHandler sa = new SetConnectionStatusHandler(SetConnectionStatus);
-            switch (odrea.ErrorCode)
+            SetConnectionStatusHandler setStatus = new SetConnectionStatusHandler(SetConnectionStatus);
+            switch (odcea.ErrorCode)
             {
                 case CommErrors.ConnectionFailed:
                     AnimationStackPop();
-                    this.Invoke(sa, ConnectionStatus.NoConnection);
+                    this.Invoke(setStatus, ConnectionStatus.NoConnection);
                     tsslPortValue.Text = "-";
                     MessageBox.Show(strCheckConnect, strError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     CreateCalibrationFactors();
                     break;
                 case CommErrors.NoCommPorts:
                     AnimationStackPop();
-                    this.Invoke(sa, ConnectionStatus.NoConnection);
+                    this.Invoke(setStatus, ConnectionStatus.NoConnection);
                     tsslPortValue.Text = "-";
                     MessageBox.Show(strNoCommPorts, strError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     CreateCalibrationFactors();
                     break;
                 case CommErrors.NoError:
                     AnimationStackPop();
-                    this.Invoke(sa, ConnectionStatus.Established);
-                    tsslPortValue.Text = odrea.PortName;
+                    this.Invoke(setStatus, ConnectionStatus.Established);
+                    tsslPortValue.Text = odcea.PortName;
                     DeviceManager.GetHardWareVersion();
                     AnimationStackPush();
                     DeviceManager.GetRealTemperature();

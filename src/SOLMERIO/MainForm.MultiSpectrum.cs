@@ -22,37 +22,37 @@ namespace SOLMERIO
                 {
                     SaveTimerNumber = 0;
                     GetSingleSpectrum();
-                    string text;
-                    string sign = "_";
-                    string text1;
-                    DateTime d = DateTime.Now;
-                    text = MultiSaveLocation;
-                    text = text + sign;
-                    text1 = d.Year.ToString();
-                    text = text + text1;
-                    text = text + sign;
-                    text1 = d.Month.ToString();
-                    if (text1.Length < 2) text1 = "0" + text1;
-                    text = text + text1;
-                    text = text + sign;
-                    text1 = d.Day.ToString();
-                    if (text1.Length < 2) text1 = "0" + text1;
-                    text = text + text1;
-                    text = text + sign;
-                    text1 = d.Hour.ToString();
-                    if (text1.Length < 2) text1 = "0" + text1;
-                    text = text + text1;
-                    text = text + sign;
-                    text1 = d.Minute.ToString();
-                    if (text1.Length < 2) text1 = "0" + text1;
-                    text = text + text1;
-                    text = text + sign;
-                    text1 = d.Second.ToString();
-                    if (text1.Length < 2) text1 = "0" + text1;
-                    text = text + text1;
-                    text = text + ".aspect";
-                    FileParser.SaveProjectAs(text, ASpectProjectInstance);
-                    ModifyRecentProjectList(text);
+                    string fileName;
+                    string separator = "_";
+                    string datePart;
+                    DateTime now = DateTime.Now;
+                    fileName = MultiSaveLocation;
+                    fileName = fileName + separator;
+                    datePart = now.Year.ToString();
+                    fileName = fileName + datePart;
+                    fileName = fileName + separator;
+                    datePart = now.Month.ToString();
+                    if (datePart.Length < 2) datePart = "0" + datePart;
+                    fileName = fileName + datePart;
+                    fileName = fileName + separator;
+                    datePart = now.Day.ToString();
+                    if (datePart.Length < 2) datePart = "0" + datePart;
+                    fileName = fileName + datePart;
+                    fileName = fileName + separator;
+                    datePart = now.Hour.ToString();
+                    if (datePart.Length < 2) datePart = "0" + datePart;
+                    fileName = fileName + datePart;
+                    fileName = fileName + separator;
+                    datePart = now.Minute.ToString();
+                    if (datePart.Length < 2) datePart = "0" + datePart;
+                    fileName = fileName + datePart;
+                    fileName = fileName + separator;
+                    datePart = now.Second.ToString();
+                    if (datePart.Length < 2) datePart = "0" + datePart;
+                    fileName = fileName + datePart;
+                    fileName = fileName + ".aspect";
+                    FileParser.SaveProjectAs(fileName, ASpectProjectInstance);
+                    ModifyRecentProjectList(fileName);
                     IsProjectSaved = true;
                 }
             }
@@ -75,20 +75,20 @@ namespace SOLMERIO
             stopToolStripMenuItem2.Enabled = true;
             MultiWithAverage = true;
             SpectrumsViewerUnit.MultiWithAverage = true;
-            int ind = 0;
+            int onlyReadCount = 0;
 
             foreach (Spectrum sp in ASpectProjectInstance.Spectrums)
             {
                 if (sp.Type == SpectrumType.OnlyRead)
-                    ind++;
+                    onlyReadCount++;
             }
-            if (ind < 4)
+            if (onlyReadCount < 4)
             {
-                for (int j = ind; j < 5; j++)
+                for (int j = onlyReadCount; j < 5; j++)
                 {
                     Spectrum sp = new Spectrum();
-                    sp.VirtualSpectrum = new ushort[3648];
-                    for (int i = 0; i < 3648; i++)
+                    sp.VirtualSpectrum = new ushort[Spectrum.CCDPixels];
+                    for (int i = 0; i < Spectrum.CCDPixels; i++)
                     {
                         sp.VirtualSpectrum[i] = 0;
                     }
@@ -122,38 +122,38 @@ namespace SOLMERIO
             stopToolStripMenuItem2.Enabled = false;
             MultiWithAverage = false;
             SpectrumsViewerUnit.MultiWithAverage = false;
-            int ind0 = -1, ind1 = 0, ind2 = 0;
+            int targetIndex = -1, sumIndex = 0, onlyReadCount = 0;
             for (int j = 0; j < ASpectProjectInstance.Spectrums.Count; j++)
             {
                 if (ASpectProjectInstance.Spectrums[j].Type == SpectrumType.OnlyRead)
                 {
-                    ind1 = j; j = ASpectProjectInstance.Spectrums.Count;
+                    sumIndex = j; j = ASpectProjectInstance.Spectrums.Count;
                 }
             }
 
-            for (int j = ind1; j < ASpectProjectInstance.Spectrums.Count; j++)
+            for (int j = sumIndex; j < ASpectProjectInstance.Spectrums.Count; j++)
             {
                 if (ASpectProjectInstance.Spectrums[j].Type == SpectrumType.OnlyRead)
-                    ind2++;
+                    onlyReadCount++;
             }
             // the average goes to the spectrum that the capture replaces (see DeviceManagerOnDeviceReceive)
-            for (int j = ASpectProjectInstance.Spectrums.Count - 1; j >= 0 && ind0 == -1; j--)
+            for (int j = ASpectProjectInstance.Spectrums.Count - 1; j >= 0 && targetIndex == -1; j--)
             {
                 if (ASpectProjectInstance.Spectrums[j].Type != SpectrumType.Dark && ASpectProjectInstance.Spectrums[j].Type != SpectrumType.OnlyRead)
-                    ind0 = j;
+                    targetIndex = j;
             }
 
-            for (int j = ind1 + 1; j < ASpectProjectInstance.Spectrums.Count; j++)
+            for (int j = sumIndex + 1; j < ASpectProjectInstance.Spectrums.Count; j++)
             {
                 if (ASpectProjectInstance.Spectrums[j].Type == SpectrumType.OnlyRead)
-                    for (int i = 0; i < ASpectProjectInstance.Spectrums[ind1].RealSpectrum.Length; i++)
+                    for (int i = 0; i < ASpectProjectInstance.Spectrums[sumIndex].RealSpectrum.Length; i++)
                     {
-                        ASpectProjectInstance.Spectrums[ind1].RealSpectrum[i] += ASpectProjectInstance.Spectrums[j].RealSpectrum[i];
+                        ASpectProjectInstance.Spectrums[sumIndex].RealSpectrum[i] += ASpectProjectInstance.Spectrums[j].RealSpectrum[i];
                     }
             }
-            for (int i = 0; ind0 != -1 && i < ASpectProjectInstance.Spectrums[ind1].RealSpectrum.Length; i++)
+            for (int i = 0; targetIndex != -1 && i < ASpectProjectInstance.Spectrums[sumIndex].RealSpectrum.Length; i++)
             {
-                ASpectProjectInstance.Spectrums[ind0].RealSpectrum[i] = ASpectProjectInstance.Spectrums[ind1].RealSpectrum[i] / ind2;
+                ASpectProjectInstance.Spectrums[targetIndex].RealSpectrum[i] = ASpectProjectInstance.Spectrums[sumIndex].RealSpectrum[i] / onlyReadCount;
             }
 
             SpectrumsViewerUnit.GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumCapture);
@@ -170,8 +170,8 @@ namespace SOLMERIO
             {
                 ThresholdTMPReady = true;
                 Spectrum thresholdSpectrumTMP = new Spectrum();
-                thresholdSpectrumTMP.VirtualSpectrum = new ushort[3648];
-                for (int i = 0; i < 3648; i++)
+                thresholdSpectrumTMP.VirtualSpectrum = new ushort[Spectrum.CCDPixels];
+                for (int i = 0; i < Spectrum.CCDPixels; i++)
                 {
                     thresholdSpectrumTMP.VirtualSpectrum[i] = 0;
                 }

@@ -152,16 +152,16 @@ namespace SOLMERIO
                                      break;
 
                                 case SpectrumCaptureMode.ReplaceLastSpectrum:
-                                    int increment = -1;
+                                    int replaceIndex = -1;
                                     for (int i = ASpectProjectInstance.Spectrums.Count-1; i >= 0; i--)
                                     {
                                         if (ASpectProjectInstance.Spectrums[i].Type != SpectrumType.Dark && ASpectProjectInstance.Spectrums[i].Type != SpectrumType.OnlyRead)
                                         {
-                                            increment = i;
+                                            replaceIndex = i;
                                             break;
                                         }
                                     }
-                                    if (increment == -1)
+                                    if (replaceIndex == -1)
                                     {
                                         sp.pen.Color = SpectrumsViewerUnit.SpectrumColor
                                     [ASpectProjectInstance.Spectrums.Count % SpectrumsViewerUnit.SpectrumColor.Length];
@@ -170,19 +170,19 @@ namespace SOLMERIO
                                     else
                                     {
                                         sp.pen.Dispose();
-                                        sp.pen = ASpectProjectInstance.Spectrums[increment].pen;
-                                        sp.SpectrumName = ASpectProjectInstance.Spectrums[increment].SpectrumName;
-                                        ASpectProjectInstance.Spectrums[increment] = sp;
+                                        sp.pen = ASpectProjectInstance.Spectrums[replaceIndex].pen;
+                                        sp.SpectrumName = ASpectProjectInstance.Spectrums[replaceIndex].SpectrumName;
+                                        ASpectProjectInstance.Spectrums[replaceIndex] = sp;
 
                                         if (MultiWithAverage)
                                         {
                                             float maxs = 0;
-                                            maxs = ASpectProjectInstance.Spectrums[increment].GetSpectrumMaxValue();
+                                            maxs = ASpectProjectInstance.Spectrums[replaceIndex].GetSpectrumMaxValue();
                                             for (int i = ASpectProjectInstance.Spectrums.Count - 1; i >= 0; i--)
                                             {
                                                 if (ASpectProjectInstance.Spectrums[i].Type == SpectrumType.OnlyRead && ASpectProjectInstance.Spectrums[i].GetSpectrumMaxValue() < maxs)
                                                 {
-                                                    ASpectProjectInstance.Spectrums[i].CopyLimited(ASpectProjectInstance.Spectrums[increment]);
+                                                    ASpectProjectInstance.Spectrums[i].CopyLimited(ASpectProjectInstance.Spectrums[replaceIndex]);
                                                     i = 0;
                                                 }
                                             }
@@ -190,7 +190,7 @@ namespace SOLMERIO
 
                                         if (SpectNormalization && !MultiWithThreshold)
                                         {
-                                            ASpectProjectInstance.Spectrums[increment].NormalizeSpectrum();
+                                            ASpectProjectInstance.Spectrums[replaceIndex].NormalizeSpectrum();
                                         }
                                     }
                                     break;
@@ -486,9 +486,9 @@ namespace SOLMERIO
 
         private void tsmiRecentProjectsClick(object sender, EventArgs e)
         {
-            var ques = sender as ToolStripMenuItem;
+            var menuItem = sender as ToolStripMenuItem;
                         
-            var fi = new FileInfo(ques.Text);
+            var fi = new FileInfo(menuItem.Text);
             if (fi.Exists)
             {
                 if (!IsProjectSaved)
@@ -507,7 +507,7 @@ namespace SOLMERIO
                     }
                 }
                 ASpectProject p;
-                if (!FileParser.LoadProject(ques.Text, out p))
+                if (!FileParser.LoadProject(menuItem.Text, out p))
                 {
                     MessageBox.Show(strInvalidPrgFile, strError, MessageBoxButtons.OK,
                                     MessageBoxIcon.Error);
@@ -516,7 +516,7 @@ namespace SOLMERIO
                 //update the current project                            
                 ASpectProjectInstance = p;     
 
-                ModifyRecentProjectList(ques.Text);
+                ModifyRecentProjectList(menuItem.Text);
                 
                 //assign current project to UI components
                 SpectrumsViewerUnit.AP = ASpectProjectInstance;
