@@ -516,7 +516,7 @@ namespace SOLMERIO
             if (ofdOpenFileDialog.ShowDialog() == DialogResult.OK)
             {
                 Parser ps = new Parser();
-                spc.RealSpectrum = ps.ConverLampTXTtoASpectProject(ofdOpenFileDialog.FileName);
+                spc.RealSpectrum = ps.ConvertLampTXTtoRealSpectrum(ofdOpenFileDialog.FileName);
                 spc.VirtualSpectrum = new UInt16[Spectrum.CCDPixels];
                 for (int i = 0; i < spc.VirtualSpectrum.Length; i++)
                 {

@@ -102,7 +102,7 @@ namespace SOLMERIO.Tests
             Assert.Equal(3648, px.Length);
             Assert.Equal("10\t100", px[10]);
             Assert.Equal("0\t0", px[0]);
-            float[] r = p.ConverLampTXTtoASpectProject(Tmp("wl.txt"));
+            float[] r = p.ConvertLampTXTtoRealSpectrum(Tmp("wl.txt"));
             for (int k = 0; k < 8999; k++)
                 Assert.Equal(k / 100f, r[k], 2);
         }
@@ -112,13 +112,13 @@ namespace SOLMERIO.Tests
         {
             var p = new Parser();
             File.WriteAllText(Tmp("sp.txt"), "500 10\n600 20\n");
-            float[] r = p.ConverLampTXTtoASpectProject(Tmp("sp.txt"));
+            float[] r = p.ConvertLampTXTtoRealSpectrum(Tmp("sp.txt"));
             Assert.Equal(15f, r[3700], 3);
             Assert.Equal(0f, r[3199]);
             File.WriteAllText(Tmp("low.txt"), "100\t5\n600\t5\n");
-            Assert.All(p.ConverLampTXTtoASpectProject(Tmp("low.txt")), v => Assert.Equal(0f, v));
+            Assert.All(p.ConvertLampTXTtoRealSpectrum(Tmp("low.txt")), v => Assert.Equal(0f, v));
             File.WriteAllText(Tmp("head.txt"), "nm value\n500 10\n600 20\n");
-            Assert.All(p.ConverLampTXTtoASpectProject(Tmp("head.txt")), v => Assert.Equal(0f, v));
+            Assert.All(p.ConvertLampTXTtoRealSpectrum(Tmp("head.txt")), v => Assert.Equal(0f, v));
         }
 
         // UpdateSpectrum as the capture of a raw frame calls it: a flat 3000 counts with a 7000 count spike

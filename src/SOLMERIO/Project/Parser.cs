@@ -428,8 +428,7 @@ namespace SOLMERIO
 
             #region ProjectType
             xw.WriteStartElement("ProjectType");
-                int idInt = (int)settings.Config.SpectrumCaptureMode;
-            xw.WriteAttributeString("id", idInt.ToString(ci_en.NumberFormat));
+            xw.WriteAttributeString("id", ((int)settings.Config.SpectrumCaptureMode).ToString(ci_en.NumberFormat));
             xw.WriteEndElement();
             #endregion
 
@@ -454,8 +453,7 @@ namespace SOLMERIO
                 xw.WriteEndElement();
                 #region Dark Spectrum Mode
                 xw.WriteStartElement("DarkSpectrumMode");
-                    int idInt02 = (int)settings.Config.DarkSpectrum.Mode;
-                xw.WriteAttributeString("Param01", idInt02.ToString(ci_en.NumberFormat));
+                xw.WriteAttributeString("Param01", ((int)settings.Config.DarkSpectrum.Mode).ToString(ci_en.NumberFormat));
                 xw.WriteAttributeString("Param02", settings.Config.DarkSpectrum.AcquarePeriod.ToString(ci_en.NumberFormat));
                 xw.WriteEndElement();
                 #endregion
@@ -615,8 +613,7 @@ namespace SOLMERIO
             #endregion
             #region Language
             xw.WriteStartElement("Language");
-                int languageId = (int)settings.Config.Lang;
-            xw.WriteAttributeString("Value", languageId.ToString(ci_en.NumberFormat));
+            xw.WriteAttributeString("Value", ((int)settings.Config.Lang).ToString(ci_en.NumberFormat));
             xw.WriteEndElement();
             #endregion
 
@@ -1101,24 +1098,24 @@ namespace SOLMERIO
             }
         }
 
-        public float[] ConverLampTXTtoASpectProject(string path)
+        public float[] ConvertLampTXTtoRealSpectrum(string path)
         {
-            float[] SpectralResults = new float[9000];
+            float[] SpectralResults = new float[Spectrum.RealPoints];
 
             string s = string.Empty;
             StreamReader sr = new StreamReader(path);
             try
             {
                 s = sr.ReadLine();
-                bool notNull01 = s.Contains(' ');
-                bool notNull02 = s.Contains('\t');
+                bool spaceSeparated = s.Contains(' ');
+                bool tabSeparated = s.Contains('\t');
             
-                for (int j = 0; j < 9000; j++)
+                for (int j = 0; j < Spectrum.RealPoints; j++)
                 {
                     SpectralResults[j] = 0;
                 }
 
-                if (!notNull01 && !notNull02)
+                if (!spaceSeparated && !tabSeparated)
                 {
                     sr.Close();
                     return SpectralResults;
@@ -1129,13 +1126,13 @@ namespace SOLMERIO
                 float x2 = 0;
                 float y2 = 0;
 
-                if (notNull01)
+                if (spaceSeparated)
                 {
                     x1 = float.Parse(s.Split(' ')[0]);
                     y1 = float.Parse(s.Split(' ')[1]);
                 }
 
-                if (notNull02)
+                if (tabSeparated)
                 {
                     x1 = float.Parse(s.Split('\t')[0]);
                     y1 = float.Parse(s.Split('\t')[1]);
@@ -1147,13 +1144,13 @@ namespace SOLMERIO
                     {
                         s = sr.ReadLine();
 
-                        if (notNull01)
+                        if (spaceSeparated)
                         {
                             x2 = float.Parse(s.Split(' ')[0]);
                             y2 = float.Parse(s.Split(' ')[1]);
                         }
 
-                        if (notNull02)
+                        if (tabSeparated)
                         {
                             x2 = float.Parse(s.Split('\t')[0]);
                             y2 = float.Parse(s.Split('\t')[1]);
@@ -1162,12 +1159,12 @@ namespace SOLMERIO
                         int j = (int)((x1 - 180.0) * 10.0);
                         int i = (int)((x2 - 180.0) * 10.0);
 
-                        if (i > 9000)
+                        if (i > Spectrum.RealPoints)
                             break;
 
-                        float al = (y2 - y1) / (x2 - x1);
+                        float slope = (y2 - y1) / (x2 - x1);
                         for (int k = j; k < i; k++)
-                            SpectralResults[k] = y1 + al * ((float)k / 10.0f + 180.0f - x1);
+                            SpectralResults[k] = y1 + slope * (k / 10.0f + 180.0f - x1);
 
                         x1 = x2;
                         y1 = y2;
@@ -1180,7 +1177,7 @@ namespace SOLMERIO
             catch (Exception)
             {
                 sr.Close();
-                return new float[9000];
+                return new float[Spectrum.RealPoints];
             }
         }
     }
