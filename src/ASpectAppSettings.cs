@@ -266,7 +266,7 @@ namespace SOLMERIO
                     //Spline filter
                     if (Config.Filtering.IsSplineFilterEnabled)
                     {
-                        s.RealSpectrum=Сalculation.SplineFilter(s.RealSpectrum, (float)Config.Filtering.SplineFilterWeight);
+                        s.RealSpectrum=Сalculation.SplineFilter(s.RealSpectrum, Config.Filtering.SplineFilterWeight);
                     }
                     //Spectral Sensetivity Correction
                     if (Config.SpectralCorrection.IsEnabled && Config.SpectralCorrection.SpectralCorrectionFactors != null)
@@ -289,7 +289,7 @@ namespace SOLMERIO
                     //cut spectrum
                     if (Config.Filtering.IsCutOffFilterEnabled)
                     {
-                        s.RealSpectrum=Сalculation.Cut(s.RealSpectrum, (float)Config.Filtering.CutLevel);
+                        s.RealSpectrum=Сalculation.Cut(s.RealSpectrum, Config.Filtering.CutLevel);
                     }
 
                     break;

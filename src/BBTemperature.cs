@@ -38,8 +38,8 @@ namespace SOLMERIO
 		{
 			try
 			{
-				BBT = (double)System.Convert.ToDouble(tbTempr.Text);
-				BBTScale = (double)System.Convert.ToDouble(tbScale.Text);
+				BBT = System.Convert.ToDouble(tbTempr.Text);
+				BBTScale = System.Convert.ToDouble(tbScale.Text);
 
 				this.DialogResult = System.Windows.Forms.DialogResult.OK;
 			}
