@@ -1,803 +1,661 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Windows.Forms;
+using System.Drawing;
+using System.IO.Ports;
 
 namespace SOLMERIO
 {
     public partial class SpectrumsViewer : UserControl
     {
+
         #region Events
 
-        /// <summary>
-        /// Событие на передвижении мыши
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void SpectrumsWindow_MouseMove(object sender, MouseEventArgs e)
+        public event OnSpectrumViewerEventHandler SpectrumViewerEvent;
+
+        #endregion
+
+        #region Obj Declaration
+
+        public ASpectProject _AP;  // поле берет из класса ASpectProject
+        public Config Config;
+
+        public ElementsTable ET;
+        public ColorMeter CM;
+        public SpectrumsCalculator SC;
+
+        public Materials TF;
+        public Materials TS;
+        public Materials MF;
+        public Materials MS;
+
+        public SetSpectrumNameDialog ssnd;
+
+        public MaterialN fmnT;
+        public MaterialN smnT;
+        public MaterialN fmnM;
+        public MaterialN smnM;
+
+        public FilmThicknes fthick;
+
+
+        #endregion
+
+        #region Fields Declaration
+
+        float Film_N_T = 1.0f;
+        float Substrate_N_T = 1.0f;
+        float Film_N_M = 1.0f;
+        float Substrate_N_M = 1.0f;
+
+        float totalDeltaMax = 0.0f;
+        float totalDeltaMin = 100.0f;
+        float totalDeltaAver = 100.0f;
+
+        float[] Deltas = { 1, 2, 5 };
+
+        private ZoomWindow ZW;
+        private SpectrumViewerEventArgs ugdea;
+        private SpectrumsManagerConfig SpectrumsManagerConfig;
+        public SpectrumsWindowConfig SpectrumsWindowConfig;
+
+        private CalibrationPanelConfig CalibrationPanelConfig;
+        private SpectralLinesConfig SpectralsLineConfig;
+
+        private int xMouseLastPosition;
+        private int yMouseLastPosition;
+
+        private Boolean MouseDownFlag;
+        private StringFormat sfVCenterHCenter;
+        private StringFormat sfVCenterHLeft;
+        private StringFormat sfVCenterHRight;
+
+        // для вывода белого шума
+
+        private  Single[] Sigma;
+        private  Single[] Sigma1;
+        private  Single[] Sigma2;
+        private Single sigma1_old = 0;
+        private Single sigma2_old = 0;
+        private Int32 SigmaPos = 0;
+
+        // для кумулятивного расчета спектра пропускания
+
+        private Single[] CurTrMeasAver;
+        private Single[] CurTrMeasMin;
+        private Single[] CurTrMeasMax;
+        private int      CurTrMeasNum  = 0;
+        private Boolean  CurTrMeasRdy  = false;
+
+        private Boolean IsCtrlPressed;
+        private Boolean IsShiftPressed;
+        private Boolean IsDrawSpectrumInfo;
+
+        private Bitmap pngCalibrationLineBackGround;
+        private Bitmap pngCalibrationLineBackGroundFlipedX;
+        private Bitmap pngCalibrationPanelRightBorder;
+        private Bitmap pngCalibrationPanelLeftBorder;
+        private Bitmap pngSpectralLinesPanelBackGround;
+        private Bitmap pngSpectralLinesLeftBorder;
+        private Bitmap pngSpectralLinesRightBorder;
+        private Bitmap[] pngBusy;
+        private Bitmap pngMiniColorMeterBG;
+        private Bitmap pngMeasurementBackGroundShort;
+        private Bitmap pngMeasurementBackGroundLong;
+        private Bitmap pngMeasurementBackGroundPoint;
+        private Bitmap pngSpectrumInfoBackGround;
+
+        private Int32 BusyIdx;
+
+        private Boolean IsBusy;
+        private UILang ui_lng;
+        private Boolean ShowMiniColorMeter;
+        private Boolean ShowElementAnalisys;
+
+        private MouseCursorFunction MouseCursorFunction;
+        private MeasurementsConfig MeasurementsConfig;
+        private ContextMenuStrip SpectrumContextMenu;
+        public Color[] SpectrumColor;
+
+        private System.IO.Ports.SerialPort COMPort2;
+
+        #endregion
+
+        #region Designer Controls
+
+        private System.ComponentModel.IContainer components;
+        public PictureBox SpectralLines;
+        public ContextMenuStrip cmsCalibrationPanel;
+        public ToolStripMenuItem addCalibrationLineToolStripMenuItem;
+        public ToolStripMenuItem tsmiAcceptCalibration;
+        public CalibrationPanel Calibration;
+        private SpectrumsWindow SpectrumsWindow;
+        private ImageList imageList1;
+        private System.Windows.Forms.Timer SystemTimer;
+
+        #endregion
+
+        #region Fields
+
+        public Boolean ThresholdUpdateEnable;
+        public Single ThresholdLevel;
+        public Boolean SpecNormalize;
+        public Boolean MultiWithAverage;
+
+        public ASpectProject AP
         {
-            switch (MouseCursorFunction)
+            get
             {
-                #region Case MouseCursorFunction.Hand
-                case MouseCursorFunction.Hand:
-                    {
-                        #region Блок кода
-                        // рука перетаскиваем и показываем
-                        if (MouseDownFlag)
-                        {
-
-                            int xMouseDeltaPosition = xMouseLastPosition - e.X;
-                            int yMouseDeltaPosition = e.Y - yMouseLastPosition;
-                            xMouseLastPosition = e.X;
-                            yMouseLastPosition = e.Y;
-                            float xDeltaX0X1 = ConvertDeltaPixelToDeltaX(xMouseDeltaPosition); // перетаскивание графика по X
-                            float yDeltaY0Y1 = ConvertDeltaPixelToDeltaY(yMouseDeltaPosition); // перетаскивание графика по Y
-
-                            if ((SpectrumsWindowConfig.YMin + yDeltaY0Y1 >= 0) && (SpectrumsWindowConfig.YMax + yDeltaY0Y1 <= 100))
-                            {
-                                SpectrumsWindowConfig.YMin = SpectrumsWindowConfig.YMin + yDeltaY0Y1;
-                                SpectrumsWindowConfig.YMax = SpectrumsWindowConfig.YMax + yDeltaY0Y1;
-                            }
-                            else if ((SpectrumsWindowConfig.YMin + yDeltaY0Y1) < 0)
-                            {
-                                SpectrumsWindowConfig.YMin = 0;
-                            }
-                            else
-                            {
-                                SpectrumsWindowConfig.YMax = 100;
-                            }
-
-                            if ((SpectrumsWindowConfig.XMin + xDeltaX0X1 >= SpectrumsWindowConfig.XMinROI) && (SpectrumsWindowConfig.XMax + xDeltaX0X1 <= SpectrumsWindowConfig.XMaxROI))
-                            {
-                                SpectrumsWindowConfig.XMin = SpectrumsWindowConfig.XMin + xDeltaX0X1;
-                                SpectrumsWindowConfig.XMax = SpectrumsWindowConfig.XMax + xDeltaX0X1;
-                            }
-                            else if ((SpectrumsWindowConfig.XMin + xDeltaX0X1) < SpectrumsWindowConfig.XMinROI)
-                            {
-                                SpectrumsWindowConfig.XMin = SpectrumsWindowConfig.XMinROI;
-                            }
-                            else
-                            {
-                                SpectrumsWindowConfig.XMax = SpectrumsWindowConfig.XMaxROI;
-                            }
-                            GenerateSpectrumsViewerEvent(SpectrumEventType.OnMouseMoveEvent);
-                        }
-                        else
-                        {
-                            // курсор внутри графислки
-                            if (((e.X > SpectrumsWindowConfig.X0) && (e.X < SpectrumsWindowConfig.X1)) &&
-                                 ((e.Y > SpectrumsWindowConfig.Y0) && (e.Y < SpectrumsWindowConfig.Y1)))
-                            {
-                                // запоминаем координаты курсора
-                                xMouseLastPosition = e.X;
-                                yMouseLastPosition = e.Y;
-
-
-                                // подсвечиваем спектр, если курсор рядом со спектром
-                                HighlightSpectrum(e.X, e.Y);
-                                GenerateSpectrumsViewerEvent(SpectrumEventType.OnRefresh);
-                                return;
-                            }
-                            else
-                            {
-                                foreach (Spectrum tmpS in AP.Spectrums)
-                                {
-                                    tmpS.IsHighlighted = false;
-                                }
-                                GenerateSpectrumsViewerEvent(SpectrumEventType.OnRefresh);
-                                return;
-                            }
-                        }
-                        break;
-                        #endregion
-                    }
-                #endregion
-                #region Case MouseCursorFunction.Zoom
-                case MouseCursorFunction.Zoom:
-                    {
-                        #region Блок кода
-                        if (MouseDownFlag) // проверка, что нажат Left на мыши 
-                        {
-                            ZW.BottomRightPoint = new PointF(e.X, e.Y);
-                            // если мышь выходит за границу, то превращаем ее крайнюю точку
-                            if (e.X < SpectrumsWindowConfig.X0)
-                                ZW.BottomRightPoint.X = SpectrumsWindowConfig.X0;
-                            if (e.X > SpectrumsWindowConfig.X1)
-                                ZW.BottomRightPoint.X = SpectrumsWindowConfig.X1;
-                            if (e.Y < SpectrumsWindowConfig.Y0)
-                                ZW.BottomRightPoint.Y = SpectrumsWindowConfig.Y0;
-                            if (e.Y > SpectrumsWindowConfig.Y1)
-                                ZW.BottomRightPoint.Y = SpectrumsWindowConfig.Y1;
-                            GenerateSpectrumsViewerEvent(SpectrumEventType.OnZoomWindowMove);
-                        }
-                        break;
-                        #endregion
-                    }
-                #endregion
-                #region Case MouseCursorFunction.IndependentMeasurement
-                case MouseCursorFunction.IndependentMeasurement:
-                case MouseCursorFunction.DependentMeasurement:
-                    {
-                        #region Блок кода
-                        // узнаем длину волны и интенсивность
-                        MeasurementsConfig.L1 = ConvertPixelToWaveLength(e.X);
-                        MeasurementsConfig.I1 = ConvertPixelToY(e.Y);
-                        MeasurementsConfig.PixelX1 = e.X;
-                        MeasurementsConfig.PixelY1 = e.Y;
-
-                        // узнаем координаты Y , если мы работаем в режиме зависимых измерений
-                        if (MouseCursorFunction == MouseCursorFunction.DependentMeasurement)
-                        {
-                            if (AP.Spectrums != null)
-                            {
-                                foreach (var tmpS in AP.Spectrums)
-                                {
-                                    if (tmpS.SpectrumVisibility && tmpS.Selected)
-                                    {
-                                        MeasurementsConfig.I1 = tmpS.GetSpectrumValue(MeasurementsConfig.L1);
-                                        MeasurementsConfig.PixelY1 = ConvertYToPixel(MeasurementsConfig.I1);
-                                    }
-                                }
-                            }
-                        }
-
-                        // полка выпал за пределы окна
-                        if ((MeasurementsConfig.PixelX1 < SpectrumsWindowConfig.X0)
-                            || (MeasurementsConfig.PixelX1 > (SpectrumsWindowConfig.X0 + SpectrumsWindowConfig.Width))
-                            || (MeasurementsConfig.PixelY1 < SpectrumsWindowConfig.Y0)
-                            || (MeasurementsConfig.PixelY1 > (SpectrumsWindowConfig.Y0 + SpectrumsWindowConfig.Height)))
-                            MeasurementsConfig.IsHidden = true;
-                        else
-                            MeasurementsConfig.IsHidden = false;
-
-                        float fLenghtMeasurentBackground;
-                        if (MeasurementsConfig.IsStartingPointFixed)
-                            fLenghtMeasurentBackground = pngMeasurementBackGroundLong.Width;
-                        else
-                            fLenghtMeasurentBackground = pngMeasurementBackGroundShort.Width;
-
-                        // проверяем флаги смены отображения полки измерений
-                        if (MeasurementsConfig.PixelX1 > (SpectrumsWindowConfig.X0 + SpectrumsWindowConfig.Width - fLenghtMeasurentBackground))
-                            MeasurementsConfig.IsReversHorizontal = true;
-                        else
-                            MeasurementsConfig.IsReversHorizontal = false;
-                        if (MeasurementsConfig.PixelY1 < (SpectrumsWindowConfig.Y0 + pngMeasurementBackGroundLong.Height))
-                            MeasurementsConfig.IsReversVertical = true;
-                        else
-                            MeasurementsConfig.IsReversVertical = false;
-
-                        GenerateSpectrumsViewerEvent(SpectrumEventType.OnRefresh);
-                        break;
-                        #endregion
-                    }
-                #endregion
-                #region Case MouseCursorFunction.ManualPeakDetection
-                case MouseCursorFunction.ManualPeakDetection:
-                    {
-                        #region Блок кода
-                        // узнаем длину волны и интенсивность
-                        MeasurementsConfig.L1 = ConvertPixelToWaveLength(e.X);
-                        MeasurementsConfig.I1 = ConvertPixelToY(e.Y);
-                        MeasurementsConfig.PixelX1 = e.X;
-                        MeasurementsConfig.PixelY1 = e.Y;
-
-                        // детектируем пик, если  мышь на линии спектра, и если это возможно
-                        if (AP.Spectrums != null)
-                            foreach (var tmpS in AP.Spectrums)
-                            {
-                                if (tmpS.SpectrumVisibility && tmpS.Selected)
-                                {
-                                    if (tmpS.GetSpectrumValue(MeasurementsConfig.L1) > MeasurementsConfig.I1)
-                                    {
-                                        float fRealLeftPeakLenght = 0;
-                                        float fRealRightPeakLenght = 0;
-                                        float fPeakCenterLenght = 0;
-                                        float fPeakCenterValue = 0;
-                                        float fPeakMax = 0;
-                                        float fPeakMaxValue = 0;
-                                        float fPeakRatio = 0;
-                                        if (tmpS.GetPeakLevels(MeasurementsConfig.L1, MeasurementsConfig.I1, out fRealLeftPeakLenght,
-                                            out fRealRightPeakLenght, out fPeakCenterLenght, out fPeakCenterValue,
-                                             out fPeakMax, out fPeakMaxValue, out fPeakRatio))
-                                            MeasurementsConfig.IsPeakDetected = true;
-                                        else
-                                            MeasurementsConfig.IsPeakDetected = false;
-                                        MeasurementsConfig.dL = fRealRightPeakLenght - fRealLeftPeakLenght;
-
-                                        MeasurementsConfig.PeakLeftPixel.X = ConvertWaveLengthToPixel(fRealLeftPeakLenght);
-                                        MeasurementsConfig.PeakRightPixel.X = ConvertWaveLengthToPixel(fRealRightPeakLenght);
-                                        MeasurementsConfig.PeakCenterPixel.X = ConvertWaveLengthToPixel(fPeakCenterLenght);
-                                        MeasurementsConfig.PeakCenterPixel.Y = ConvertYToPixel(fPeakCenterValue);
-                                        MeasurementsConfig.PeakCenter.X = fPeakCenterLenght;
-                                        MeasurementsConfig.PeakCenter.Y = fPeakCenterValue;
-
-                                        MeasurementsConfig.PeakMaxPixel.X = ConvertWaveLengthToPixel(fPeakMax);
-                                        MeasurementsConfig.PeakMax.X = fPeakMax;
-                                        MeasurementsConfig.PeakMax.Y = fPeakMaxValue;
-                                        MeasurementsConfig.Ratio = fPeakRatio;
-                                    }
-                                    else
-                                        MeasurementsConfig.IsPeakDetected = false;
-                                    MeasurementsConfig.PixelY1 = ConvertYToPixel(MeasurementsConfig.I1);
-                                }
-                            }
-
-                        // полка выпал за пределы окна
-                        if (MeasurementsConfig.IsPeakDetected)
-                        {
-                            if ((MeasurementsConfig.PeakCenterPixel.X < SpectrumsWindowConfig.X0) ||
-                                (MeasurementsConfig.PeakCenterPixel.X > (SpectrumsWindowConfig.X0 + SpectrumsWindowConfig.Width)) ||
-                                (MeasurementsConfig.PeakCenterPixel.Y < SpectrumsWindowConfig.Y0) ||
-                                (MeasurementsConfig.PeakCenterPixel.Y > ((SpectrumsWindowConfig.Y0 + SpectrumsWindowConfig.Height))))
-                                MeasurementsConfig.IsHidden = true;
-                            else
-                                MeasurementsConfig.IsHidden = false;
-
-                            // проверяем флаги смены отображения полки измерений
-                            if (MeasurementsConfig.PeakRightPixel.X > (SpectrumsWindowConfig.X0 + SpectrumsWindowConfig.Width - 60))
-                                MeasurementsConfig.IsReversHorizontal = true;
-                            else
-                                MeasurementsConfig.IsReversHorizontal = false;
-                            if (MeasurementsConfig.PeakCenterPixel.Y < (SpectrumsWindowConfig.Y0 + 40))
-                                MeasurementsConfig.IsReversVertical = true;
-                            else
-                                MeasurementsConfig.IsReversVertical = false;
-
-                            // лайфхак урезаем результаты , если они вышли за пределы области
-                            if (MeasurementsConfig.PeakRightPixel.X>(SpectrumsWindowConfig.X0 + SpectrumsWindowConfig.Width))
-                                MeasurementsConfig.IsPeakDetected = false;
-
-                            if (MeasurementsConfig.PeakLeftPixel.X < (SpectrumsWindowConfig.X0))
-                                MeasurementsConfig.IsPeakDetected = false;
-                        }
-                        GenerateSpectrumsViewerEvent(SpectrumEventType.OnRefresh);
-                        break;
-                        #endregion
-                    }
-                #endregion
+                return _AP;
+            }
+            set
+            {
+                _AP = value;
+                SC.AP = this.AP;
             }
         }
 
-        /// <summary>
-        /// Событие отпускание мыши на спектром
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        void SpectrumsWindow_MouseUp(object sender, MouseEventArgs e)
+        #endregion  Fields
+
+        string strError = "Error";
+        string strWarning = "Warning";
+        string strQuestion = "Question";
+        string strDelSpec = "Delete Spectrum?";
+        string strCalibRewrite = "Current calibration will be rewritten! Continue?";
+        string strAssignResol = "Assign values are out of device resolution!";
+        string strMinInterval = "Minimum interval between nearest calibration line must be grater than 8 pix!";
+        string strIncorrCalib = "Incorrect calibration lines positions!";
+        string strCalibLinAssign = "Calibration Line must have assigned wave length in [180,0; 1079,9] nm";
+        string strCalibLinQuan = "Calibration Lines quantity must be grater than 1!";
+
+        string strUS = " us";
+        string strDate = "Date:";
+        string strTempr = "Temperature:";
+        string strSens = "Sensitivity:";
+        string strName = "Name:";
+        string strType = "Type:";
+        string strAmplitHigh = "Warning! Signal Level Is Too High. Results Could Be Incorrect.";
+        string strAmplitLow = "Warning! Signal Level Is Too Low. Results Could Be Incorrect.";
+        string strColorMeasRes = "The Results Of Color Measurements";
+        string strZone2 = "Zone №2 ";
+        string strZone1 = "Zone №1 ";
+        string strNM = " nm";
+        string strLCentr = "λ[centr] = ";
+        string strLPeak = "λ[peak] = ";
+        string strLDom = "λ[dom] = ";
+        string str1079 = "1079.9 nm";
+        string strShowHidden = "Show Hidden Spectrum";
+        string strChangeName = "Change Name";
+        string strDelete = "Delete";
+        string strStyle = "Style";
+        string strWid = "Width";
+        string strColor = "Color";
+        string strHide = "Hide";
+
+        string strCalib = "Calib.";
+        string strRequ = "Required, nm";
+        string strCur = "Current, nm";
+        string strPix = "Pixel CCD";
+        string strAnalys = "Elements Analisys";
+        string strFilmHelp1 = "Film Thickness Increase/Decrease for 0.1 nm -   Alt + ↑/↓";
+        string strFilmHelp2 = "Film Thickness Increase/Decrease for   1 nm -         ↑/↓";
+        string strFilmHelp3 = "Film Thickness Increase/Decrease for  10 nm -  Ctrl + ↑/↓";
+        string strFilmHelp4 = "Film Thickness Increase/Decrease for 100 nm - Shift + ↑/↓";
+        string strFilmHelp5 = "Generate New Theoretical Spectrum for Calculated Thickness - Ctrl + N";
+        string strFilmTheoreticalSpectrum = "Theoretical Spectrum";
+        string strFilmMaterial        = "Film Material";
+        string strSubstrateMaterial   = "Substrate Material";
+        string strFilmN               = "Film refractive index n =";
+        string strSubstrateN          = "Substrate refractive index n = ";
+        string strFilmThickness       = "Film Thickness d = ";
+        string strFilmMeasurement      = "Measurement";
+        string strTransmCur = "Current";
+        string strTransmTotal = "Total";
+
+
+
+        public SpectrumsViewer()
+        {
+            this.InitializeComponent();
+
+            this.MouseCursorFunction = MouseCursorFunction.Hand;
+
+            this.MeasurementsConfig = new MeasurementsConfig();
+            this.SpectrumsManagerConfig = new SpectrumsManagerConfig();
+            this.SpectrumsWindowConfig = new SpectrumsWindowConfig();
+            this.CalibrationPanelConfig = new CalibrationPanelConfig();
+            this.SpectralsLineConfig = new SpectralLinesConfig();
+
+            this.ET = new ElementsTable();
+            this.CM = new ColorMeter();
+            this.SC = new SpectrumsCalculator(this.AP);
+            this.TF = new Materials();
+            this.TS = new Materials();
+            this.MF = new Materials();
+            this.MS = new Materials();
+            this.TF.TFM_Type = false;
+            this.TS.TFM_Type = true;
+            this.MF.TFM_Type = false;
+            this.MS.TFM_Type = true;
+
+            this.fmnT = new MaterialN(Film_N_T);
+            this.smnT = new MaterialN(Substrate_N_T);
+            this.fmnM = new MaterialN(Film_N_M);
+            this.smnM = new MaterialN(Substrate_N_M);
+
+            this.fthick = new FilmThicknes();
+            this.ssnd = new SetSpectrumNameDialog();
+
+            this.ZW = new ZoomWindow();
+
+            this.SpectrumViewerEvent += new OnSpectrumViewerEventHandler(this.ET.OnSpectrumsViewerUnitUpdateGraphicData);
+
+            this.ET.OnCacheFilled += new OnCacheFilledEventHandler(this.ElementsTable_OnCacheFilled);
+
+            this.SC.OnSpectrumsCalculatorEvent += new OnSpectrumsCalculatorEventHandler(this.SC_OnSpectrumsCalculatorEvent);
+
+            this.CM.OnColorMeterEvent += new OnColorMeterEventHandle(this.CM_OnColorMeterEvent);
+
+            this.SpectrumsWindow.MouseWheel += new MouseEventHandler(this.SpectrumsWindow_MouseWheel);
+
+            this.Sigma = new Single[200];
+            this.Sigma1 = new Single[200];
+            this.Sigma2 = new Single[200];
+            this.SigmaPos = 0;
+            this.CurTrMeasAver = new Single[200];
+            this.CurTrMeasMin = new Single[200];
+            this.CurTrMeasMax = new Single[200];
+            this.CurTrMeasNum = 0;
+            this.CurTrMeasRdy = false;
+
+            this.InitConfigs();
+
+            this.IsCtrlPressed       = false;
+            this.IsShiftPressed      = false;
+            this.IsDrawSpectrumInfo  = true;
+            this.IsBusy              = false;
+            this.BusyIdx             = 0;
+
+            this.sfVCenterHCenter                       = new StringFormat();
+            this.sfVCenterHCenter.Alignment             = StringAlignment.Center;
+            this.sfVCenterHCenter.LineAlignment         = StringAlignment.Center;
+            this.sfVCenterHLeft                         = new StringFormat();
+            this.sfVCenterHLeft.Alignment               = StringAlignment.Near;
+            this.sfVCenterHLeft.LineAlignment           = StringAlignment.Center;
+            this.sfVCenterHRight                        = new StringFormat();
+            this.sfVCenterHRight.Alignment              = StringAlignment.Far;
+            this.sfVCenterHRight.LineAlignment          = StringAlignment.Center;
+
+            this.MouseDownFlag       = false;
+            this.xMouseLastPosition  = 0;
+            this.yMouseLastPosition  = 0;
+            this.ShowMiniColorMeter  = false;
+            this.ShowElementAnalisys = false;
+
+
+
+            string s = string.Empty;
+
+            this.pngBusy = new Bitmap[8];
+
+            //
+            // Load PNG images
+            //
+
+            System.Reflection.Assembly asm = System.Reflection.Assembly.GetExecutingAssembly();
+            System.IO.Stream resourceStream = asm.GetManifestResourceStream("SOLMERIO.Resources.CalibrationLineBackGround.png");
+            this.pngCalibrationLineBackGround = new Bitmap(resourceStream);
+
+            asm = System.Reflection.Assembly.GetExecutingAssembly();
+            resourceStream = asm.GetManifestResourceStream("SOLMERIO.Resources.CalibrationLineBackGroundFlipedX.png");
+            this.pngCalibrationLineBackGroundFlipedX = new Bitmap(resourceStream);
+
+            asm = System.Reflection.Assembly.GetExecutingAssembly();
+            resourceStream = asm.GetManifestResourceStream("SOLMERIO.Resources.CalibrationPanelLeftBorder.png");
+            this.pngCalibrationPanelLeftBorder = new Bitmap(resourceStream);
+
+            asm = System.Reflection.Assembly.GetExecutingAssembly();
+            resourceStream = asm.GetManifestResourceStream("SOLMERIO.Resources.CalibrationPanelRightBorder.png");
+            this.pngCalibrationPanelRightBorder = new Bitmap(resourceStream);
+
+            asm = System.Reflection.Assembly.GetExecutingAssembly();
+            resourceStream = asm.GetManifestResourceStream("SOLMERIO.Resources.SpectralLinesPanelBackGround.png");
+            this.pngSpectralLinesPanelBackGround = new Bitmap(resourceStream);
+
+            asm = System.Reflection.Assembly.GetExecutingAssembly();
+            resourceStream = asm.GetManifestResourceStream("SOLMERIO.Resources.SpectralLinesPanelLeftBorder.png");
+            this.pngSpectralLinesLeftBorder = new Bitmap(resourceStream);
+
+            asm = System.Reflection.Assembly.GetExecutingAssembly();
+            resourceStream = asm.GetManifestResourceStream("SOLMERIO.Resources.SpectralLinesPanelRightBorder.png");
+            this.pngSpectralLinesRightBorder = new Bitmap(resourceStream);
+
+            asm = System.Reflection.Assembly.GetExecutingAssembly();
+            for (int i = 0; i < 8; i++)
+                {
+                s = "Busy" + i.ToString() + ".png";
+                resourceStream = asm.GetManifestResourceStream("SOLMERIO.Resources." + s);
+                this.pngBusy[i] = new Bitmap(resourceStream);
+                }
+
+            asm = System.Reflection.Assembly.GetExecutingAssembly();
+            resourceStream = asm.GetManifestResourceStream("SOLMERIO.Resources.MiniColorMeterBG.png");
+            this.pngMiniColorMeterBG = new Bitmap(resourceStream);
+
+            asm = System.Reflection.Assembly.GetExecutingAssembly();
+            resourceStream = asm.GetManifestResourceStream("SOLMERIO.Resources.MeasurementBackGroundShort.png");
+            this.pngMeasurementBackGroundShort = new Bitmap(resourceStream);
+
+            asm = System.Reflection.Assembly.GetExecutingAssembly();
+            resourceStream = asm.GetManifestResourceStream("SOLMERIO.Resources.MeasurementBackGroundLong.png");
+            this.pngMeasurementBackGroundLong = new Bitmap(resourceStream);
+
+            asm = System.Reflection.Assembly.GetExecutingAssembly();
+            resourceStream = asm.GetManifestResourceStream("SOLMERIO.Resources.MeasurementBackGroundPoint.png");
+            this.pngMeasurementBackGroundPoint = new Bitmap(resourceStream);
+
+            asm = System.Reflection.Assembly.GetExecutingAssembly();
+            resourceStream = asm.GetManifestResourceStream("SOLMERIO.Resources.SpectrumInfo.png");
+            this.pngSpectrumInfoBackGround = new Bitmap(resourceStream);
+
+            this.SpectrumContextMenu = new ContextMenuStrip();
+
+            this.SpectrumColor = new Color[] { Color.Black, Color.Red, Color.Green, Color.Blue, Color.Magenta, Color.Orange, Color.Purple, Color.Firebrick };
+
+            for (int i = 0; i < this.SpectrumColor.Length; i++)
+                {
+                this.SpectrumColor[i] = Color.FromArgb(64, this.SpectrumColor[i]);
+                }
+        }
+
+        private void SpectrumsViewer_Load(Object sender, EventArgs e)
+        {
+            this.GenerateSpectrumsViewerEvent(SpectrumEventType.OnLoadEvent);
+        }
+
+        private void SpectrumsViewer_Resize(Object sender, EventArgs e)
+        {
+            this.GenerateSpectrumsViewerEvent(SpectrumEventType.OnResizeEvent);
+        }
+
+        //------------ Draw -------------
+        private void Calibration_Paint(Object sender, PaintEventArgs e)
+        {
+            Graphics g = e.Graphics;
+            g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+            ////Calibration panal clear
+            SolidBrush sb = new SolidBrush(Color.FromArgb(214, 221, 229));
+            g.FillRectangle(sb, 0, 0, this.SpectrumsWindowConfig.X0,this.SpectrumsWindowConfig.Height);
+            sb.Dispose();
+            //right side be opasity
+            sb = new SolidBrush(Color.FromArgb(96, 106, 120));
+            g.FillRectangle(sb, this.SpectrumsWindowConfig.X1, 0, 200, this.SpectrumsWindowConfig.Height);
+            sb.Dispose();
+            //Calibration panal name
+            using (Font CalibFont = new Font(this.SpectrumsWindowConfig.FontFamily, 10, FontStyle.Bold))
+                g.DrawString(this.strCalib, CalibFont, Brushes.Black, new RectangleF(0f, 0f, this.SpectrumsWindowConfig.X0, Calibration.Height), this.sfVCenterHCenter);
+
+            //Borders
+            g.DrawImage(this.pngCalibrationPanelRightBorder, this.SpectrumsWindowConfig.X1, 0, pngCalibrationPanelRightBorder.Width, pngCalibrationPanelRightBorder.Height);
+            g.DrawImage(this.pngCalibrationPanelLeftBorder, this.SpectrumsWindowConfig.X0 - pngCalibrationPanelLeftBorder.Width, 0, pngCalibrationPanelLeftBorder.Width, pngCalibrationPanelLeftBorder.Height);
+        }
+        private void SpectralLines_Paint(Object sender, PaintEventArgs e)
+        {
+
+
+            if (ET.ElementsCache.Count == 0)
+                return;
+            Graphics g = e.Graphics;
+            g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+            g.Clear(Color.FromArgb(96, 106, 120));
+            //Draw panel bacground
+            SolidBrush sb = new SolidBrush(Color.FromArgb(214, 221, 229));
+            g.FillRectangle(sb, 0, 0, this.SpectrumsWindowConfig.X0 - pngCalibrationPanelLeftBorder.Width, SpectralLines.Height);
+            float iStart = 5f;
+            float iEnd = 15f;
+            int temp_sl;
+            string sSubscript = "";
+            SolidBrush text_lines = new SolidBrush(Color.FromArgb(30, 97, 198));
+            Pen color_line;
+            TextureBrush tbSpectralLines = new TextureBrush(this.pngSpectralLinesPanelBackGround);
+            for (int i = 0; i < ET.ElementsCache.Count; i++)
+            {
+                tbSpectralLines.TranslateTransform(this.SpectrumsWindowConfig.X0, iStart);
+
+                g.FillRectangle(tbSpectralLines, this.SpectrumsWindowConfig.X0, iStart, this.SpectrumsWindowConfig.Width, 11f);
+                tbSpectralLines.ResetTransform();
+                g.DrawImage(this.pngSpectralLinesLeftBorder, this.SpectrumsWindowConfig.X0 - this.pngSpectralLinesLeftBorder.Width, iStart, this.pngSpectralLinesLeftBorder.Width, this.pngSpectralLinesLeftBorder.Height);
+                g.DrawImage(this.pngSpectralLinesRightBorder, this.SpectrumsWindowConfig.X1, iStart, this.pngSpectralLinesRightBorder.Width, this.pngSpectralLinesRightBorder.Height);
+                color_line = new Pen(ET.ElementsCache[i].clr);
+                for (int j = 0; j < ET.ElementsCache[i].SpectralLines.Length; j++)
+                {
+                    g.SetClip(new RectangleF(this.SpectrumsWindowConfig.X0, iStart, this.SpectrumsWindowConfig.Width, 10f));
+                    g.DrawLine(color_line, ET.ElementsCache[i].SpectralLines[j].X, iStart, ET.ElementsCache[i].SpectralLines[j].X, iEnd);
+                    g.ResetClip();
+                }
+                color_line.Dispose();
+                string symbol = ET.ElementsCache[i].Name.TrimEnd("0123456789".ToCharArray());
+                temp_sl = int.Parse(ET.ElementsCache[i].Name.Substring(symbol.Length));
+                if (temp_sl > 1)
+                    sSubscript = "[" + (temp_sl - 1).ToString() + "+]";
+                using (Font NameFont = new Font(this.SpectrumsWindowConfig.FontFamily, this.SpectrumsWindowConfig.FontSize - 4, FontStyle.Bold))
+                    g.DrawString(symbol + sSubscript, NameFont, text_lines, new RectangleF(0f, iStart, this.SpectrumsWindowConfig.X0, 10f), this.sfVCenterHCenter);
+                iStart += 11.0f+4.0f;
+                iEnd += 11.0f+4.0f;
+                sSubscript = "";
+            }
+            sb.Dispose();
+            text_lines.Dispose();
+            tbSpectralLines.Dispose();
+
+        }
+        public void SpectrumsWindow_Print(Object sender, System.Drawing.Printing.PrintPageEventArgs e)
+        {
+            Graphics g = e.Graphics;
+            this.PrintSpectrums(g, e);
+            this.PrintGrid(g, e);
+            this.PrintMiniColorMeter(g, e);
+        }
+        public void SpectrumsWindow_Paint(Object sender, PaintEventArgs e)
+        {
+            Graphics g = e.Graphics;
+            this.Clear(g);
+            this.DrawElementAnalisysZones(g);
+            this.DrawTransmittanceMeasurement(g);
+            this.DrawSpectrums(g);
+            this.DrawSpectralLines(g);
+            this.DrawGrid(g);
+            this.DrawZoomWindow(g);
+            this.DrawCalibrationLine(g);
+            this.DrawBusyElement(g);
+            this.DrawMiniColorMeter(g);
+            this.DrawMeasurement(g);
+            this.DrawElementAnalisys(g);
+            this.DrawSpectrumInfo(g);
+            this.DrawFilmAnalisys(g);
+        }
+
+        private void SpectrumsWindow_Click(Object sender, EventArgs e)
+        {
+            this.SpectrumsWindow.Focus();
+        }
+        private void SpectrumsWindow_MouseDown(Object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right)
-            {
-                ShowSpectrumContextMenu(e.X, e.Y);
                 return;
-            }
 
-            switch(MouseCursorFunction)
+            if (e.X < this.SpectrumsWindowConfig.X0 || e.X > this.SpectrumsWindowConfig.X1 || e.Y < this.SpectrumsWindowConfig.Y0 || e.Y > this.SpectrumsWindowConfig.Y1)
+                return;
+
+            this.MouseDownFlag = true;
+
+            switch (this.MouseCursorFunction)
             {
-                case MouseCursorFunction.Zoom:
-                    if (MouseDownFlag)
+
+                case MouseCursorFunction.Hand:
+                    this.xMouseLastPosition = e.X;
+                    this.yMouseLastPosition = e.Y;
+
+                    Spectrum HighlightedSpectrum = null;
+                    Spectrum OldHighlightedSpectrum = null;
+
+                    foreach (Spectrum UnitSpectrum in this.AP.Spectrums)
                     {
-                        MouseDownFlag = false;
+                        if (UnitSpectrum.IsHighlighted)
+                            HighlightedSpectrum = UnitSpectrum;
 
-                        // поставить правый нижний угол в поверхность графика
-                        ZW.BottomRightPoint = new PointF(e.X, e.Y); 
-
-                        #region Блок кода 1
-                        // если мышь выходит за границу, то превращаем ее крайнюю точку
-                        if (e.X < SpectrumsWindowConfig.X0)
-                            ZW.BottomRightPoint.X = SpectrumsWindowConfig.X0;
-                        if (e.X > SpectrumsWindowConfig.X1)
-                            ZW.BottomRightPoint.X = SpectrumsWindowConfig.X1;
-                        if (e.Y < SpectrumsWindowConfig.Y0)
-                            ZW.BottomRightPoint.Y = SpectrumsWindowConfig.Y0;
-                        if (e.Y > SpectrumsWindowConfig.Y1)
-                            ZW.BottomRightPoint.Y = SpectrumsWindowConfig.Y1;
-                        #endregion Блок кода 1 
-                        
-                        #region Блок кода 2
-                        float fX0 = 0, fX1 = 0, fY0 = 0, fY1 = 0;
-
-                        // локальные переменные координат отображаемого графика
-                        fX0 = ConvertPixelToWaveLength(ZW.GetX0());
-                        fX1 = ConvertPixelToWaveLength(ZW.GetX1());
-                        fY0 = ConvertPixelToY(ZW.GetY1());
-                        fY1 = ConvertPixelToY(ZW.GetY0());
-                        #endregion Блок кода 2
-
-                        #region Блок 3
-                        // проверка на размер изображения
-                        if ((fX1 - fX0 > 2) && (fY1 - fY0 > 0.02))
-                        {
-                            SpectrumsWindowConfig.XMin = fX0;
-                            SpectrumsWindowConfig.XMax = fX1;
-                            SpectrumsWindowConfig.YMin = fY0;
-                            SpectrumsWindowConfig.YMax = fY1;
-                            GenerateSpectrumsViewerEvent(SpectrumEventType.OnZoomWindowHide);
-                        }
-                        else
-                            GenerateSpectrumsViewerEvent(SpectrumEventType.OnZoomWindowHide);
-                        #endregion Блок 3
+                        if (UnitSpectrum.Selected)
+                            OldHighlightedSpectrum = UnitSpectrum;
                     }
+
+                    if (HighlightedSpectrum != null)
+                    {
+                        if (OldHighlightedSpectrum != null)
+                            OldHighlightedSpectrum.Selected = false;
+
+                        HighlightedSpectrum.Selected = true;
+                    }
+
+                    if (this.ShowElementAnalisys)
+                        if (e.X > this.SpectrumsWindowConfig.X0 + 8 && e.X < this.SpectrumsWindowConfig.X0 + 200 && e.Y > this.SpectrumsWindowConfig.Y0 + 40 && e.Y < this.SpectrumsWindowConfig.Y0 + 100)
+                            this.SigmaPos = 0;
+
+                    this.GenerateSpectrumsViewerEvent(SpectrumEventType.OnRefresh);
+                    break;
+
+                case MouseCursorFunction.Zoom:
+                    ZW.TopLeftPoint = new PointF(e.X, e.Y);
                     break;
 
                 case MouseCursorFunction.DependentMeasurement:
-                    MeasurementsConfig.IsStartingPointFixed = false;
-                    break;
-                case MouseCursorFunction.IndependentMeasurement:
-                    MeasurementsConfig.IsStartingPointFixed = false;
-                    break;
-                case MouseCursorFunction.ManualPeakDetection:
-                    MeasurementsConfig.IsStartingPointFixed = false;
-                    break;
-
-                case MouseCursorFunction.Hand:
-
-                    break;
-            }
-            MouseDownFlag = false;
-        }
-
-        /// <summary>
-        /// Событие обработки поворота колесика мыши на спектром
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void SpectrumsWindow_MouseWheel(object sender, MouseEventArgs e)  // обработать событие поворота колесика мыши
-        {
-            float deltaX =
-                (SpectrumsWindowConfig.XMax - SpectrumsWindowConfig.XMin) / 20; //на сколько шагаем по мере прокрутки колесика
-            float deltaY =
-                (SpectrumsWindowConfig.YMax - SpectrumsWindowConfig.YMin) / 20; // dY - доля шага по оси Y
-
-            if (e.Delta > 0)
-            {
-                if ((SpectrumsWindowConfig.DeltaX > 0.1) && (IsCtrlPressed == false))
-                {
-                    SpectrumsWindowConfig.XMax = SpectrumsWindowConfig.XMax - deltaX;
-                    SpectrumsWindowConfig.XMin = SpectrumsWindowConfig.XMin + deltaX;
-                }
-
-                if ((SpectrumsWindowConfig.DeltaY > 0.001) && (IsShiftPressed == false))
-                {
-                    SpectrumsWindowConfig.YMax = SpectrumsWindowConfig.YMax - deltaY;
-                    SpectrumsWindowConfig.YMin = SpectrumsWindowConfig.YMin + deltaY;
-                }
-            }
-            else
-            {
-                if (IsCtrlPressed == false)
-                {
-                    if ((SpectrumsWindowConfig.XMax + deltaX) <= SpectrumsWindowConfig.XMaxROI)
-                        SpectrumsWindowConfig.XMax = SpectrumsWindowConfig.XMax + deltaX;
-                    else
-                        SpectrumsWindowConfig.XMax = SpectrumsWindowConfig.XMaxROI;
-
-                    if ((SpectrumsWindowConfig.XMin - deltaX) >= SpectrumsWindowConfig.XMinROI)
-                        SpectrumsWindowConfig.XMin = SpectrumsWindowConfig.XMin - deltaX;
-                    else
-                        SpectrumsWindowConfig.XMin = SpectrumsWindowConfig.XMinROI;
-                }
-
-                if (IsShiftPressed == false)
-                {
-                    if ((SpectrumsWindowConfig.YMax + deltaY) <= 100)
-                        SpectrumsWindowConfig.YMax = SpectrumsWindowConfig.YMax + deltaY;
-                    else
-                        SpectrumsWindowConfig.YMax = 100;
-
-                    if ((SpectrumsWindowConfig.YMin - deltaY) >= 0)
-                        SpectrumsWindowConfig.YMin = SpectrumsWindowConfig.YMin - deltaY;
-                    else
-                        SpectrumsWindowConfig.YMin = 0;
-                }
-            }
-            GenerateSpectrumsViewerEvent(SpectrumEventType.OnMouseWheelEvent);
-        }
-
-        /// <summary>
-        /// Нажатие на кнопку на спектром
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void SpectrumsWindow_KeyDown(object sender, KeyEventArgs e)
-        {
-            IsShiftPressed = e.Shift;
-            IsCtrlPressed = e.Control;
-
-            if (e.KeyCode == Keys.Escape)
-                GenerateSpectrumsViewerEvent(SpectrumEventType.OnZoomWindowHide);
-
-
-        }
-
-        /// <summary>
-        /// Отпускание кнопки  на спектром
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void SpectrumsWindow_KeyUp(object sender, KeyEventArgs e)
-        {
-            IsCtrlPressed = e.Control;
-            IsShiftPressed = e.Shift;
-        }
-
-        /// <summary>
-        /// обработка событий в меню спектрограммы
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void SpectrumContextMenuItem_Click(object sender, EventArgs e)
-        {
-            ToolStripMenuItem sSelectedItem = sender as ToolStripMenuItem;
-            switch (sSelectedItem.Name)
-            {
-                case "tsmiHide":
                     {
-                        Spectrum curSpectrum = sSelectedItem.Tag as Spectrum;
-                        curSpectrum.SpectrumVisibility = false;
-                        curSpectrum.IsHighlighted = false;
-                        GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumPropertiesChanged);
-                        break;
-                    }
-                case "tsmiColor":
-                    {
-                        Spectrum curSpectrum = sSelectedItem.Tag as Spectrum;
-                        curSpectrum.pen.Color = Color.FromArgb(64, sSelectedItem.BackColor);
-                        GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumPropertiesChanged);
-                        break;
-                    }
-                case "tsmiWidth":
-                    {
-                        Spectrum curSpectrum = sSelectedItem.Tag as Spectrum;
-                        curSpectrum.pen.Width = int.Parse(sSelectedItem.Text);
-                        GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumPropertiesChanged);
-                        break;
-                    }
-                case "tsmiStyle":
-                    {
-                        Spectrum curSpectrum = sSelectedItem.Tag as Spectrum;
-                        curSpectrum.pen.DashStyle = (DashStyle)Enum.Parse(typeof(DashStyle), sSelectedItem.Text);
-                        GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumPropertiesChanged);
-                        break;
-                    }
-                case "tsmiShowHidden":
-                    {
-                        Spectrum curSpectrum = sSelectedItem.Tag as Spectrum;
-                        curSpectrum.SpectrumVisibility = true;
-                        GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumPropertiesChanged);
-                        break;
-                    }
-                case "tsmiDelete":
-                    {
-                        Spectrum curSpectrum = sSelectedItem.Tag as Spectrum;
+                        this.xMouseLastPosition = e.X;
+                        this.yMouseLastPosition = e.Y;
 
-                        if (MessageBox.Show(strDelSpec, strQuestion, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-                            AP.Spectrums.Remove(curSpectrum);
+                        this.MeasurementsConfig.IsStartingPointFixed = true;
 
-                        GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumPropertiesChanged);
-                        break;
-                    }
-                case "tsmiName":
-                    {
-                        Spectrum curSpectrum = sSelectedItem.Tag as Spectrum;
-                        ssnd.Value = curSpectrum.SpectrumName;
-                        if (ssnd.ShowDialog() == DialogResult.OK)
-                            curSpectrum.SpectrumName = ssnd.Value;
+                        this.MeasurementsConfig.L0 = this.ConvertPixelToWaveLength(e.X);
+                        this.MeasurementsConfig.I0 = this.ConvertPixelToY(e.Y);
 
-                        GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumPropertiesChanged);
-                        break;
-                    }
-            }
-        }
+                        this.MeasurementsConfig.PixelX0 = e.X;
+                        this.MeasurementsConfig.PixelY0 = e.Y;
 
-        #endregion Event
-
-        #region Methods
-        /// <summary>
-        /// объявление события передачи данных
-        /// </summary>
-        public void GenerateSpectrumsViewerEvent(SpectrumEventType um)
-        {
-            switch (um)
-            {
-                #region Загрузка, основные  обновления графика, не во всех случаях - мышь
-                // далеко не все события
-                case SpectrumEventType.OnLoadEvent:
-                case SpectrumEventType.OnResizeEvent:
-                case SpectrumEventType.OnSpectralLineCachedFilledEvent:
-                case SpectrumEventType.OnCalibrationPanelEvent:
-                case SpectrumEventType.OnSpectrumManagerEvent:
-                case SpectrumEventType.OnSpectrumCalculatorEvent:
-                case SpectrumEventType.OnCalibrationAccept:
-                    if ((SpectrumsWindowConfig.XMin > 0) && (SpectrumsWindowConfig.XMax > 0))
-                    {
-                        #region Блок кода
-                        // сначало рисуем
-                        ResizeContent();
-
-                        UpdateConfigs();
-
-                        SpectrumsWindowConfig.IndexMin = ConvertWaveLengthToIndex(SpectrumsWindowConfig.XMin);
-                        SpectrumsWindowConfig.IndexMax = ConvertWaveLengthToIndex(SpectrumsWindowConfig.XMax);
-
-                        CalculateOffset(out SpectrumsWindowConfig.OffSetXLeft, out SpectrumsWindowConfig.OffSetXRight);
-
-                        ugdea = new SpectrumViewerEventArgs(um, SpectrumsManagerConfig, SpectrumsWindowConfig, CalibrationPanelConfig, SpectralsLineConfig);
-
-                        CalculateDelta();
-                        CalculateReferencePoint();
-
-                        if (AP != null)
+                        if (this.AP.Spectrums != null)
                         {
-                            // создаем все децимализированные графики
-                            foreach (Spectrum itmpS in AP.Spectrums)
+                            foreach (Spectrum UnitSpectrum in this.AP.Spectrums)
                             {
-                                itmpS.CreateDecimatedSpectrum(
-                                    ugdea.SpectrumsWindowConfig.IndexMin,
-                                    ugdea.SpectrumsWindowConfig.IndexMax,
-                                    ugdea.SpectrumsWindowConfig.YMin,
-                                    ugdea.SpectrumsWindowConfig.YMax,
-                                    ugdea.SpectrumsWindowConfig.X0,
-                                    ugdea.SpectrumsWindowConfig.Y0,
-                                    ugdea.SpectrumsWindowConfig.Width,
-                                    ugdea.SpectrumsWindowConfig.Height,
-                                    ugdea.SpectrumsWindowConfig.OffSetXLeft,
-                                    ugdea.SpectrumsWindowConfig.OffSetXRight);
+                                if (UnitSpectrum.SpectrumVisibility && UnitSpectrum.Selected)
+                                {
+                                    this.MeasurementsConfig.I0 = UnitSpectrum.GetSpectrumValue(this.MeasurementsConfig.L0);
+                                    this.MeasurementsConfig.PixelY0 = this.ConvertYToPixel(this.MeasurementsConfig.I0);
+                                }
                             }
                         }
 
-                        MoveCalibrationSliders();
-                        SpectrumsWindow.Invalidate();
-                        // посылаем события, в при преземии кэша, так как кэшь не готов
-                        if (um != SpectrumEventType.OnSpectralLineCachedFilledEvent)
-                            SpectrumViewerEvent(ugdea);
-                        #endregion
+                        this.GenerateSpectrumsViewerEvent(SpectrumEventType.OnMouseMoveEvent);
+                        break;
                     }
-                    break;
-                #endregion
 
-                #region Обновление после мыши
-                // обновление после мыши
-                case SpectrumEventType.OnMouseMoveEvent:
-                case SpectrumEventType.OnMouseWheelEvent:
-                case SpectrumEventType.OnZoomWindowHide:
-                case SpectrumEventType.OnActualSizeEvent:
-                case SpectrumEventType.OnOpenProjectEvent:
-                case SpectrumEventType.OnSpectrumCapture:
-                case SpectrumEventType.OnSettingsChanged:
-
-                    SpectrumsWindowConfig.IndexMin = ConvertWaveLengthToIndex(SpectrumsWindowConfig.XMin);
-                    SpectrumsWindowConfig.IndexMax = ConvertWaveLengthToIndex(SpectrumsWindowConfig.XMax);
-
-                    CalculateOffset(out SpectrumsWindowConfig.OffSetXLeft, out SpectrumsWindowConfig.OffSetXRight);
-
-                    ugdea = new SpectrumViewerEventArgs(um, SpectrumsManagerConfig, SpectrumsWindowConfig, CalibrationPanelConfig, SpectralsLineConfig);
-
-                    CalculateDelta();
-                    CalculateReferencePoint();
-
-                    if (AP != null)
+                case MouseCursorFunction.IndependentMeasurement:
                     {
-                        // создаем все децимализированные графики
-                        foreach (Spectrum itmpS in AP.Spectrums)
+                        this.xMouseLastPosition = e.X;
+                        this.yMouseLastPosition = e.Y;
+
+                        this.MeasurementsConfig.IsStartingPointFixed = true;
+
+                        this.MeasurementsConfig.L0 = this.ConvertPixelToWaveLength(e.X);
+                        this.MeasurementsConfig.I0 = this.ConvertPixelToY(e.Y);
+
+                        this.MeasurementsConfig.PixelX0 = e.X;
+                        this.MeasurementsConfig.PixelY0 = e.Y;
+
+                        this.GenerateSpectrumsViewerEvent(SpectrumEventType.OnMouseMoveEvent);
+                        break;
+                    }
+
+                case MouseCursorFunction.ManualPeakDetection:
+                    {
+                        if (MeasurementsConfig.IsPeakDetected && this.CalibrationPanelConfig.Visibility)
                         {
-                            itmpS.CreateDecimatedSpectrum(
-                                ugdea.SpectrumsWindowConfig.IndexMin,
-                                ugdea.SpectrumsWindowConfig.IndexMax,
-                                ugdea.SpectrumsWindowConfig.YMin,
-                                ugdea.SpectrumsWindowConfig.YMax,
-                                ugdea.SpectrumsWindowConfig.X0,
-                                ugdea.SpectrumsWindowConfig.Y0,
-                                ugdea.SpectrumsWindowConfig.Width,
-                                ugdea.SpectrumsWindowConfig.Height,
-                                ugdea.SpectrumsWindowConfig.OffSetXLeft,
-                                ugdea.SpectrumsWindowConfig.OffSetXRight);
+                            this.AddCalibrationLine(this.MeasurementsConfig.PeakCenter.X);
                         }
+
+                        if (this.MeasurementsConfig.IsPeakDetected && GlobVar.FilmMeasurementShow)
+                        {
+                            if (!this.MF.Extrem1_Sel)
+                            {
+                                this.MF.Extrem1_L = this.MeasurementsConfig.PeakMax.X;
+                                this.MF.Extrem1_A = this.MeasurementsConfig.PeakMax.Y;
+                                this.MF.Extrem1_Sel = true;
+                                this.MF.Last_Selected = 1;
+                            }
+                            else
+                            {
+                                if (!this.MF.Extrem2_Sel)
+                                {
+                                    this.MF.Extrem2_L = this.MeasurementsConfig.PeakMax.X;
+                                    this.MF.Extrem2_A = this.MeasurementsConfig.PeakMax.Y;
+                                    this.MF.Extrem2_Sel = true;
+                                    this.MF.Last_Selected = 2;
+                                }
+                                else
+                                    {
+                                    switch (this.MF.Last_Selected)
+                                    {
+                                        case 1:
+                                            {
+                                                this.MF.Extrem2_L = this.MeasurementsConfig.PeakMax.X;
+                                                this.MF.Extrem2_A = this.MeasurementsConfig.PeakMax.Y;
+                                                this.MF.Last_Selected = 2;
+                                                break;
+                                            }
+                                        case 2:
+                                            {
+                                                this.MF.Extrem1_L = this.MeasurementsConfig.PeakMax.X;
+                                                this.MF.Extrem1_A = this.MeasurementsConfig.PeakMax.Y;
+                                                this.MF.Last_Selected = 1;
+                                                break;
+                                            }
+                                    }
+                                }
+                            }
+                            if (this.MF.Extrem1_Sel && this.MF.Extrem2_Sel)
+                            {
+                                double d = 0;
+
+                                switch (GlobVar.FilmMeasurementNSource)
+                                {
+                                    case 1:     // from MaterialFile
+                                        this.MF.Film_d = Сalculation.FilmThickness(this.MF.Get_N(this.MF.Extrem1_L), this.MF.Get_N(this.MF.Extrem2_L), this.MF.Extrem1_L, this.MF.Extrem2_L);
+                                        break;
+
+                                    case 2:     // from MaterialFilm editor
+                                        if (this.fmnM.selected)
+                                            d = this.fmnM.n;
+                                        else
+                                            d = 1;
+                                        this.MF.Film_d = Сalculation.FilmThickness(d, d, this.MF.Extrem1_L, this.MF.Extrem2_L);
+                                        break;
+
+                                    case 3:     // from Film n
+                                        int i = -1;
+                                        for (int j = 0; j < this.AP.Spectrums.Count; j++)
+                                        {
+                                            if (this.AP.Spectrums[j].SpectrumName == "Film n")
+                                                i = j;
+                                        }
+                                        if (i >= 0)
+                                            this.MF.Film_d = Сalculation.FilmThickness(this.AP.Spectrums[i].GetSpectrumValue(this.MF.Extrem1_L) / 10, this.AP.Spectrums[i].GetSpectrumValue(this.MF.Extrem2_L) / 10, this.MF.Extrem1_L, this.MF.Extrem2_L);
+                                        else
+                                            this.MF.Film_d = Сalculation.FilmThickness(1, 1, this.MF.Extrem1_L, this.MF.Extrem2_L);
+                                        break;
+                                }
+                            }
+                        }
+                        break;
                     }
-                    MoveCalibrationSliders();
-                    SpectrumsWindow.Invalidate();
-                    Calibration.Update();
-                    if (um != SpectrumEventType.OnOpenProjectEvent)
-                        SpectrumViewerEvent(ugdea);
-                    break;
-                #endregion
-                #region Обновление спектра
-                case SpectrumEventType.OnRefresh:
-                case SpectrumEventType.OnZoomWindowMove:
-                case SpectrumEventType.OnCalibrationLineAssignValue:
-                case SpectrumEventType.OnCalibrationLineMove:
-                case SpectrumEventType.OnCalibrationLineReMove:
-                case SpectrumEventType.OnSpectrumPropertiesChanged:
-                    SpectrumsWindow.Invalidate();
-                    Calibration.Update();
-                    if (um == SpectrumEventType.OnSpectrumPropertiesChanged)
-                    {
-                        ugdea = new SpectrumViewerEventArgs(um, SpectrumsManagerConfig, SpectrumsWindowConfig, CalibrationPanelConfig, SpectralsLineConfig);
-                        SpectrumViewerEvent(ugdea);
-                    }
-                    break;
-                    #endregion
             }
         }
 
-        /// <summary>
-        /// Метод, отслеживающий события при заполнения массива спектральных линий
-        /// </summary>
-        private void ElementsTable_OnCacheFilled()
-        {
-            // обновили кэш - и передаем в данный класс данные в спектральных линиях
-            SpectralsLineConfig.Count = ET.ElementsCache.Count;
-            GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectralLineCachedFilledEvent);
-            SpectralLines.Invalidate();
-        }
 
-        /// <summary>
-        /// Метод , обрабатывающий отслеживающий события расчетов.
-        /// </summary>
-        ///<param name="e">Класс события расчетов</param>
-        private void SC_OnSpectrumsCalculatorEvent(object sender, SpectrumsCalculatorEventArgs e)
-        {
-            switch (e.EventType)
-            {
-                #region Создание нового спектра
-                case SpectrumsCalculatorEventType.CreateNewSpectrum:
-                    Spectrum newSpectrum = new Spectrum();
-
-                    newSpectrum.RealSpectrum = (float[])sender;
-                    newSpectrum.pen = new Pen(SpectrumColor[AP.Spectrums.Count% SpectrumColor.Length]);
-                    newSpectrum.pen.Width = 1;
-                    newSpectrum.pen.DashStyle = DashStyle.Solid;
-                    newSpectrum.SpectrumVisibility = true;
-
-                    newSpectrum.Type = SpectrumType.Math;
-                    newSpectrum.DateCreated = DateTime.Now;
-                    newSpectrum.SpectrumName = "Spectrum " + AP.Spectrums.Count.ToString();
-                    newSpectrum.Sensitivity = -1;
-                    newSpectrum.CCDTemperature = -1;
-
-                    AP.Spectrums.Add(newSpectrum);
-                    GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumCalculatorEvent);
-                    SC.UpdateButtons();
-                    break;
-
-                #endregion
-                #region Обновление существующего спектра
-                case SpectrumsCalculatorEventType.UpdateExistingSpectrum:
-                    Spectrum updateSpectrum = AP.Spectrums[e.Index];
-                    updateSpectrum.VirtualSpectrum = null;
-                    updateSpectrum.RealSpectrum = (float[])sender;
-
-                    updateSpectrum.Type = SpectrumType.Math;
-                    updateSpectrum.Sensitivity = -1;
-                    updateSpectrum.CCDTemperature = -1;
-
-                    GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumCalculatorEvent);
-                    SC.UpdateButtons();
-                    break;
-
-                #endregion
-                #region Выделить пик
-                case SpectrumsCalculatorEventType.HighLightSpectrum:
-                    if (e.Index == 0)
-                        IsDrawSpectrumInfo = false;
-                    else
-                        IsDrawSpectrumInfo = true;
-                    GenerateSpectrumsViewerEvent(SpectrumEventType.OnRefresh);
-                    break;
-                    #endregion
-            }
-        }
-
-        /// <summary>
-        /// Метод, обрабатывает события Цветометрического Анализатора
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="ocmea"></param>
-        private void CM_OnColorMeterEvent(object sender, OnColorMeterEventArgs ocmea)
-        {
-            if (!Config.ColorMeterUnitConfig.IsMinimalisticView)
-                return;
-
-            switch (ocmea.ColorMeterEventType)
-            {
-                case ColorMeterEventType.MeausurementsCompleted:
-                    GenerateSpectrumsViewerEvent(SpectrumEventType.OnRefresh);
-                    break;
-            }
-        }
-
-        /// <summary>
-        /// Метод вызывается для входных данных, хранит параметры программы, 
-        /// </summary>
-        public void MainForm_OnSettingsChanged(object sender, OnSettingsChangedEventArgs e)
-        {
-            Config = e.cfg;
-
-            if (Config.SpectrumsViewerUnitConfig.IsROIEnabled)
-            {
-                SpectrumsWindowConfig.XMinROI = Config.SpectrumsViewerUnitConfig.XMinROI;
-                SpectrumsWindowConfig.XMaxROI = Config.SpectrumsViewerUnitConfig.XMaxROI;
-                SpectrumsWindowConfig.XMin = SpectrumsWindowConfig.XMinROI;
-                SpectrumsWindowConfig.XMax = SpectrumsWindowConfig.XMaxROI;
-            }
-            else
-            {
-                SpectrumsWindowConfig.XMinROI = 180;
-                SpectrumsWindowConfig.XMaxROI = 1080;
-                SpectrumsWindowConfig.XMin = 180;
-                SpectrumsWindowConfig.XMax = 1080;
-                SpectrumsWindowConfig.YMin = 0;
-                SpectrumsWindowConfig.YMax = 100;
-            }
-
-            if (Config.ColorMeterUnitConfig.ZoneMarkUpFile != string.Empty)
-                CM.SetZoneMarkUpFile(Config.ColorMeterUnitConfig.ZoneMarkUpFile);
-
-            if (Config.ElementsAnalysisConfig.IsElAnEnabled)
-                ShowElementAnalisys = true;
-            else
-                ShowElementAnalisys = false;
-
-            SpectrumsWindowConfig.L1Start = Config.ElementsAnalysisConfig.L1Start;
-            SpectrumsWindowConfig.L1Stop = Config.ElementsAnalysisConfig.L1Stop;
-            SpectrumsWindowConfig.L2Start = Config.ElementsAnalysisConfig.L2Start;
-            SpectrumsWindowConfig.L2Stop = Config.ElementsAnalysisConfig.L2Stop;
-
-            GenerateSpectrumsViewerEvent(SpectrumEventType.OnSettingsChanged);
-        }
-
-        public void ResizeContent()
-        {
-            if ((CalibrationPanelConfig.Visibility) && (SpectralsLineConfig.Count != 0))
-            {
-                int SpectralLinesHeight = SpectralsLineConfig.Count * (SpectralsLineConfig.LineHeight + SpectralsLineConfig.Margin) + SpectralsLineConfig.Margin;
-                int SpectralCalibratorHeight = CalibrationPanelConfig.Height + 2 * CalibrationPanelConfig.Margin;
-
-                SpectrumsWindow.Location = new Point(0, 0);
-                SpectrumsWindow.Size = new Size(Width, Height - SpectralCalibratorHeight - SpectralLinesHeight);
-
-                Calibration.Location = new Point(0, SpectrumsWindow.Bottom);
-                Calibration.Size = new Size(Width, SpectralCalibratorHeight);
-
-                SpectralLines.Location = new Point(0, Calibration.Bottom);
-                SpectralLines.Size = new Size(Width, SpectralLinesHeight);
-
-                Calibration.Visible = true;
-                SpectralLines.Visible = true;
-            }
-            else if ((!CalibrationPanelConfig.Visibility) && (SpectralsLineConfig.Count != 0))
-            {
-                int SpectralLinesHeight = SpectralsLineConfig.Count * (SpectralsLineConfig.LineHeight + SpectralsLineConfig.Margin) + SpectralsLineConfig.Margin;
-
-                SpectrumsWindow.Location = new Point(0, 0);
-                SpectrumsWindow.Size = new Size(Width, Height - SpectralLinesHeight);
-                SpectralLines.Location = new Point(0, SpectrumsWindow.Bottom);
-                SpectralLines.Size = new Size(Width, SpectralLinesHeight);
-
-                Calibration.Visible = false;
-                SpectralLines.Visible = true;
-            }
-            else if ((CalibrationPanelConfig.Visibility) && (SpectralsLineConfig.Count == 0))
-            {
-                int SpectralCalibratorHeight = CalibrationPanelConfig.Height + 2 * CalibrationPanelConfig.Margin;
-
-                SpectrumsWindow.Location = new Point(0, 0);
-                SpectrumsWindow.Size = new Size(Width, Height - SpectralCalibratorHeight);
-                Calibration.Location = new Point(0, SpectrumsWindow.Bottom);
-                Calibration.Size = new Size(Width, SpectralCalibratorHeight);
-
-                Calibration.Visible = true;
-                SpectralLines.Visible = false;
-            }
-            else
-            {
-                SpectrumsWindow.Location = new Point(0, 0);
-                SpectrumsWindow.Size = new Size(Width, Height);
-
-                Calibration.Visible = false;
-                SpectralLines.Visible = false;
-            }
-        }
-        #endregion Methods
     }
 }
