@@ -69,7 +69,7 @@ namespace SOLMERIO
                     strLCentr = "λ[centr] = ";
                     strLPeak = "λ[peak] = ";
                     strLDom = "λ[dom] = ";
-                    str1079 = "1079.9 nm";
+                    strMaxWaveLength = "1079.9 nm";
                     strShowHidden = "Show Hidden Spectrum";
                     strChangeName = "Change Name";
                     strDelete = "Delete";
@@ -125,7 +125,7 @@ namespace SOLMERIO
                     strLCentr = "λ[центр] = ";
                     strLPeak = "λ[пик] = ";
                     strLDom = "λ[дом] = ";
-                    str1079 = "1079.9 нм";
+                    strMaxWaveLength = "1079.9 нм";
                     strShowHidden = "Показать скрытый спектр";
                     strChangeName = "Изменить имя";
                     strDelete = "Удалить";

@@ -182,7 +182,7 @@ namespace SOLMERIO
         string strLCentr = "λ[centr] = ";
         string strLPeak = "λ[peak] = ";
         string strLDom = "λ[dom] = ";
-        string str1079 = "1079.9 nm";
+        string strMaxWaveLength = "1079.9 nm";
         string strShowHidden = "Show Hidden Spectrum";
         string strChangeName = "Change Name";
         string strDelete = "Delete";
