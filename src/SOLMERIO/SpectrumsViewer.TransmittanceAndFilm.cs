@@ -26,20 +26,20 @@ namespace SOLMERIO
                 CurTrMeasRdy = false;
             }
 
-            Pen pWhite = new Pen(Color.LightGreen);
-            Pen rPen = new Pen(Color.Green);
-            Pen yPen = new Pen(Color.Yellow);
-            Pen oPen = new Pen(Color.DarkOrange);
+            Pen lightGreenPen = new Pen(Color.LightGreen);
+            Pen greenPen = new Pen(Color.Green);
+            Pen yellowPen = new Pen(Color.Yellow);
+            Pen orangePen = new Pen(Color.DarkOrange);
             float TransmValue = SpectrumsWindowConfig.TransmValue;
             float TransmLimit = SpectrumsWindowConfig.TransmLimit;
             float TransmWaveL = SpectrumsWindowConfig.TransmWaveL;
             float TransmWaveR = SpectrumsWindowConfig.TransmWaveR;
-            float deltaDSpectr, spectrValue;
+            float deviation, spectrValue;
             float deltamin = 100.0f;
             float deltamax = 0.0f;
             float deltaav = 0.0f;
             int deltatickcount = 0;
-            bool RezExist = false;
+            bool resultExists = false;
 
             foreach (Spectrum spectrum in AP.Spectrums)
             {
@@ -56,21 +56,21 @@ namespace SOLMERIO
                     spectrValue = spectrum.GetSpectrumValue(waveLength);
                     if (spectrValue > TransmValue)
                     {
-                        deltaDSpectr = spectrValue - TransmValue;
+                        deviation = spectrValue - TransmValue;
                     }
                     else
                     {
-                        deltaDSpectr = TransmValue - spectrValue;
+                        deviation = TransmValue - spectrValue;
                     }
-                    if (deltaDSpectr > deltamax)
+                    if (deviation > deltamax)
                     {
-                        deltamax = deltaDSpectr;
+                        deltamax = deviation;
                     }
-                    if (deltaDSpectr < deltamin)
+                    if (deviation < deltamin)
                     {
-                        deltamin = deltaDSpectr;
+                        deltamin = deviation;
                     }
-                    deltaav += deltaDSpectr;
+                    deltaav += deviation;
                     deltatickcount++;
                 }
                 deltaav /= deltatickcount;
@@ -153,27 +153,27 @@ namespace SOLMERIO
                 {
                     totalDeltaAver = deltaav;
                 }
-                RezExist = true;
+                resultExists = true;
             }
-            if (!RezExist)
+            if (!resultExists)
             {
                 deltamax = 100.0f;
                 deltaav = 100.0f;
             }
 
-            RectangleF RTotal = new RectangleF();
+            RectangleF RLabel = new RectangleF();
             RectangleF RCurrent = new RectangleF();
 
-            RTotal.X = SpectrumsWindowConfig.X0;
-            RTotal.Y = SpectrumsWindowConfig.Y0;
-            RTotal.Width = SpectrumsWindowConfig.Width;
-            RTotal.Height = SpectrumsWindowConfig.Height;
+            RLabel.X = SpectrumsWindowConfig.X0;
+            RLabel.Y = SpectrumsWindowConfig.Y0;
+            RLabel.Width = SpectrumsWindowConfig.Width;
+            RLabel.Height = SpectrumsWindowConfig.Height;
 
             g.SetClip(new RectangleF(SpectrumsWindowConfig.X0, SpectrumsWindowConfig.Y0, SpectrumsWindowConfig.Width, SpectrumsWindowConfig.Height));
-            g.DrawLine(pWhite, SpectrumsWindowConfig.X0, ConvertYToPixel(TransmValue - (TransmLimit)), SpectrumsWindowConfig.X1, ConvertYToPixel(TransmValue - (TransmLimit)));
-            g.DrawLine(pWhite, SpectrumsWindowConfig.X0, ConvertYToPixel(TransmValue + (TransmLimit)), SpectrumsWindowConfig.X1, ConvertYToPixel(TransmValue + (TransmLimit)));
-            g.DrawLine(yPen, SpectrumsWindowConfig.X0, ConvertYToPixel(TransmValue - (2.0f * TransmLimit)), SpectrumsWindowConfig.X1, ConvertYToPixel(TransmValue - (2.0f * TransmLimit)));
-            g.DrawLine(yPen, SpectrumsWindowConfig.X0, ConvertYToPixel(TransmValue + (2.0f * TransmLimit)), SpectrumsWindowConfig.X1, ConvertYToPixel(TransmValue + (2.0f * TransmLimit)));
+            g.DrawLine(lightGreenPen, SpectrumsWindowConfig.X0, ConvertYToPixel(TransmValue - (TransmLimit)), SpectrumsWindowConfig.X1, ConvertYToPixel(TransmValue - (TransmLimit)));
+            g.DrawLine(lightGreenPen, SpectrumsWindowConfig.X0, ConvertYToPixel(TransmValue + (TransmLimit)), SpectrumsWindowConfig.X1, ConvertYToPixel(TransmValue + (TransmLimit)));
+            g.DrawLine(yellowPen, SpectrumsWindowConfig.X0, ConvertYToPixel(TransmValue - (2.0f * TransmLimit)), SpectrumsWindowConfig.X1, ConvertYToPixel(TransmValue - (2.0f * TransmLimit)));
+            g.DrawLine(yellowPen, SpectrumsWindowConfig.X0, ConvertYToPixel(TransmValue + (2.0f * TransmLimit)), SpectrumsWindowConfig.X1, ConvertYToPixel(TransmValue + (2.0f * TransmLimit)));
             PointF p1 = new PointF();
             PointF p2 = new PointF();
             p1.X = ConvertWaveLengthToPixel(TransmWaveL);
@@ -186,165 +186,165 @@ namespace SOLMERIO
             RCurrent.Height = ConvertYToPixel(TransmValue - (TransmLimit)) - ConvertYToPixel(TransmValue + (TransmLimit)) - 4;
             p1.Y = p1.Y - 1;
             p2.Y = p2.Y - 1;
-            g.DrawLine(rPen, p1, p2);
+            g.DrawLine(greenPen, p1, p2);
             p1.Y = p1.Y + 2;
             p2.Y = p2.Y + 2;
-            g.DrawLine(rPen, p1, p2);
+            g.DrawLine(greenPen, p1, p2);
             p1.Y = ConvertYToPixel(TransmValue + (TransmLimit));
             p2.Y = ConvertYToPixel(TransmValue + (TransmLimit));
             p1.Y = p1.Y - 1;
             p2.Y = p2.Y - 1;
-            g.DrawLine(rPen, p1, p2);
+            g.DrawLine(greenPen, p1, p2);
             p1.Y = p1.Y + 2;
             p2.Y = p2.Y + 2;
-            g.DrawLine(rPen, p1, p2);
+            g.DrawLine(greenPen, p1, p2);
             p1.Y = ConvertYToPixel(TransmValue - (2.0f * TransmLimit));
             p2.Y = ConvertYToPixel(TransmValue - (2.0f * TransmLimit));
-            g.DrawLine(oPen, p1, p2);
+            g.DrawLine(orangePen, p1, p2);
             p1.Y = ConvertYToPixel(TransmValue + (2.0f * TransmLimit));
             p2.Y = ConvertYToPixel(TransmValue + (2.0f * TransmLimit));
-            g.DrawLine(oPen, p1, p2);
+            g.DrawLine(orangePen, p1, p2);
 
             p1.X = ConvertWaveLengthToPixel(TransmWaveL);
             p1.Y = ConvertYToPixel(TransmValue - (TransmLimit));
             p2.X = ConvertWaveLengthToPixel(TransmWaveL);
             p2.Y = ConvertYToPixel(TransmValue + (TransmLimit));
-            g.DrawLine(rPen, p1, p2);
+            g.DrawLine(greenPen, p1, p2);
 
             p1.X = ConvertWaveLengthToPixel(TransmWaveR);
             p2.X = ConvertWaveLengthToPixel(TransmWaveR);
-            g.DrawLine(rPen, p1, p2);
+            g.DrawLine(greenPen, p1, p2);
 
             StringFormat stringFormat = new StringFormat();
             stringFormat.Alignment = StringAlignment.Near;
             stringFormat.LineAlignment = StringAlignment.Center;
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
-            Font rializedFont1 = new Font("Tahoma", 18, FontStyle.Regular);
-            Font rializedFont2 = new Font("Tahoma", 18, FontStyle.Bold);
+            Font captionFont = new Font("Tahoma", 18, FontStyle.Regular);
+            Font valueFont = new Font("Tahoma", 18, FontStyle.Bold);
             string strMin = "Min = ";
             string strMax = "Max = ";
-            string strdB = "; ";
-            RTotal.Width = g.MeasureString(strTransmCur, rializedFont1).Width;
-            RTotal.Height = g.MeasureString(strTransmCur, rializedFont1).Height;
-            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL);
-            RTotal.Y = ConvertYToPixel(TransmValue + (TransmLimit)) - (2.0f * RTotal.Height);
-            g.DrawString(strTransmCur, rializedFont1, Brushes.Black, RTotal, stringFormat);
-            RTotal.Width = g.MeasureString(string.Format("{0,4:f1}", deltaav) + strdB, rializedFont2).Width;
-            RTotal.Height = g.MeasureString(string.Format("{0,4:f1}", deltaav) + strdB, rializedFont2).Height;
-            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL);
-            RTotal.Y = ConvertYToPixel(TransmValue + (TransmLimit)) - RTotal.Height;
+            string strSeparator = "; ";
+            RLabel.Width = g.MeasureString(strTransmCur, captionFont).Width;
+            RLabel.Height = g.MeasureString(strTransmCur, captionFont).Height;
+            RLabel.X = ConvertWaveLengthToPixel(TransmWaveL);
+            RLabel.Y = ConvertYToPixel(TransmValue + (TransmLimit)) - (2.0f * RLabel.Height);
+            g.DrawString(strTransmCur, captionFont, Brushes.Black, RLabel, stringFormat);
+            RLabel.Width = g.MeasureString(string.Format("{0,4:f1}", deltaav) + strSeparator, valueFont).Width;
+            RLabel.Height = g.MeasureString(string.Format("{0,4:f1}", deltaav) + strSeparator, valueFont).Height;
+            RLabel.X = ConvertWaveLengthToPixel(TransmWaveL);
+            RLabel.Y = ConvertYToPixel(TransmValue + (TransmLimit)) - RLabel.Height;
             if (deltaav < TransmLimit)
             {
-                g.DrawString(string.Format("{0,4:f1}", deltaav) + strdB, rializedFont2, Brushes.YellowGreen, RTotal, stringFormat);
+                g.DrawString(string.Format("{0,4:f1}", deltaav) + strSeparator, valueFont, Brushes.YellowGreen, RLabel, stringFormat);
                 g.FillRectangle(Brushes.Green, RCurrent);
             }
             else if (deltaav < (2.0f * TransmLimit))
             {
-                g.DrawString(string.Format("{0,4:f1}", deltaav) + strdB, rializedFont2, Brushes.Orange, RTotal, stringFormat);
+                g.DrawString(string.Format("{0,4:f1}", deltaav) + strSeparator, valueFont, Brushes.Orange, RLabel, stringFormat);
                 g.FillRectangle(Brushes.Orange, RCurrent);
             }
             else
             {
-                g.DrawString(string.Format("{0,4:f1}", deltaav) + strdB, rializedFont2, Brushes.Red, RTotal, stringFormat);
+                g.DrawString(string.Format("{0,4:f1}", deltaav) + strSeparator, valueFont, Brushes.Red, RLabel, stringFormat);
                 g.FillRectangle(Brushes.Red, RCurrent);
             }
-            float averWidth = RTotal.Width;
-            RTotal.Width = g.MeasureString(strMin + string.Format("{0,4:f1}", deltamin) + strdB, rializedFont2).Width;
-            RTotal.Height = g.MeasureString(strMin + string.Format("{0,4:f1}", deltamin) + strdB, rializedFont2).Height;
-            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL) + averWidth;
-            RTotal.Y = ConvertYToPixel(TransmValue + (TransmLimit)) - RTotal.Height;
+            float averWidth = RLabel.Width;
+            RLabel.Width = g.MeasureString(strMin + string.Format("{0,4:f1}", deltamin) + strSeparator, valueFont).Width;
+            RLabel.Height = g.MeasureString(strMin + string.Format("{0,4:f1}", deltamin) + strSeparator, valueFont).Height;
+            RLabel.X = ConvertWaveLengthToPixel(TransmWaveL) + averWidth;
+            RLabel.Y = ConvertYToPixel(TransmValue + (TransmLimit)) - RLabel.Height;
             if (deltamin < TransmLimit)
             {
-                g.DrawString(strMin + string.Format("{0,4:f1}", deltamin) + strdB, rializedFont2, Brushes.YellowGreen, RTotal, stringFormat);
+                g.DrawString(strMin + string.Format("{0,4:f1}", deltamin) + strSeparator, valueFont, Brushes.YellowGreen, RLabel, stringFormat);
             }
             else if (deltamin < (2.0f * TransmLimit))
             {
-                g.DrawString(strMin + string.Format("{0,4:f1}", deltamin) + strdB, rializedFont2, Brushes.Orange, RTotal, stringFormat);
+                g.DrawString(strMin + string.Format("{0,4:f1}", deltamin) + strSeparator, valueFont, Brushes.Orange, RLabel, stringFormat);
             }
             else
             {
-                g.DrawString(strMin + string.Format("{0,4:f1}", deltamin) + strdB, rializedFont2, Brushes.Red, RTotal, stringFormat);
+                g.DrawString(strMin + string.Format("{0,4:f1}", deltamin) + strSeparator, valueFont, Brushes.Red, RLabel, stringFormat);
             }
-            float minWidth = RTotal.Width;
-            RTotal.Width = g.MeasureString(strMax + string.Format("{0,4:f1}", deltamax), rializedFont2).Width;
-            RTotal.Height = g.MeasureString(strMax + string.Format("{0,4:f1}", deltamax), rializedFont2).Height;
-            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL) + averWidth + minWidth;
-            RTotal.Y = ConvertYToPixel(TransmValue + (TransmLimit)) - RTotal.Height;
+            float minWidth = RLabel.Width;
+            RLabel.Width = g.MeasureString(strMax + string.Format("{0,4:f1}", deltamax), valueFont).Width;
+            RLabel.Height = g.MeasureString(strMax + string.Format("{0,4:f1}", deltamax), valueFont).Height;
+            RLabel.X = ConvertWaveLengthToPixel(TransmWaveL) + averWidth + minWidth;
+            RLabel.Y = ConvertYToPixel(TransmValue + (TransmLimit)) - RLabel.Height;
             if (deltamax < TransmLimit)
             {
-                g.DrawString(strMax + string.Format("{0,4:f1}", deltamax), rializedFont2, Brushes.YellowGreen, RTotal, stringFormat);
+                g.DrawString(strMax + string.Format("{0,4:f1}", deltamax), valueFont, Brushes.YellowGreen, RLabel, stringFormat);
             }
             else if (deltamax < (2.0f * TransmLimit))
             {
-                g.DrawString(strMax + string.Format("{0,4:f1}", deltamax), rializedFont2, Brushes.Orange, RTotal, stringFormat);
+                g.DrawString(strMax + string.Format("{0,4:f1}", deltamax), valueFont, Brushes.Orange, RLabel, stringFormat);
             }
             else
             {
-                g.DrawString(strMax + string.Format("{0,4:f1}", deltamax), rializedFont2, Brushes.Red, RTotal, stringFormat);
+                g.DrawString(strMax + string.Format("{0,4:f1}", deltamax), valueFont, Brushes.Red, RLabel, stringFormat);
             }
-            RTotal.Width = g.MeasureString(strTransmTotal, rializedFont1).Width;
-            RTotal.Height = g.MeasureString(strTransmTotal, rializedFont1).Height;
-            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL);
-            RTotal.Y = ConvertYToPixel(TransmValue - (TransmLimit));
-            g.DrawString(strTransmTotal, rializedFont1, Brushes.Black, RTotal, stringFormat);
-            RTotal.Width = g.MeasureString(string.Format("{0,4:f1}", totalDeltaAver) + strdB, rializedFont2).Width;
-            RTotal.Height = g.MeasureString(string.Format("{0,4:f1}", totalDeltaAver) + strdB, rializedFont2).Height;
-            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL);
-            RTotal.Y = ConvertYToPixel(TransmValue - (TransmLimit)) + RTotal.Height;
+            RLabel.Width = g.MeasureString(strTransmTotal, captionFont).Width;
+            RLabel.Height = g.MeasureString(strTransmTotal, captionFont).Height;
+            RLabel.X = ConvertWaveLengthToPixel(TransmWaveL);
+            RLabel.Y = ConvertYToPixel(TransmValue - (TransmLimit));
+            g.DrawString(strTransmTotal, captionFont, Brushes.Black, RLabel, stringFormat);
+            RLabel.Width = g.MeasureString(string.Format("{0,4:f1}", totalDeltaAver) + strSeparator, valueFont).Width;
+            RLabel.Height = g.MeasureString(string.Format("{0,4:f1}", totalDeltaAver) + strSeparator, valueFont).Height;
+            RLabel.X = ConvertWaveLengthToPixel(TransmWaveL);
+            RLabel.Y = ConvertYToPixel(TransmValue - (TransmLimit)) + RLabel.Height;
             if (totalDeltaAver < TransmLimit)
             {
-                g.DrawString(string.Format("{0,4:f1}", totalDeltaAver) + strdB, rializedFont2, Brushes.YellowGreen, RTotal, stringFormat);
+                g.DrawString(string.Format("{0,4:f1}", totalDeltaAver) + strSeparator, valueFont, Brushes.YellowGreen, RLabel, stringFormat);
             }
             else if (totalDeltaAver < (2.0f * TransmLimit))
             {
-                g.DrawString(string.Format("{0,4:f1}", totalDeltaAver) + strdB, rializedFont2, Brushes.Orange, RTotal, stringFormat);
+                g.DrawString(string.Format("{0,4:f1}", totalDeltaAver) + strSeparator, valueFont, Brushes.Orange, RLabel, stringFormat);
             }
             else
             {
-                g.DrawString(string.Format("{0,4:f1}", totalDeltaAver) + strdB, rializedFont2, Brushes.Red, RTotal, stringFormat);
+                g.DrawString(string.Format("{0,4:f1}", totalDeltaAver) + strSeparator, valueFont, Brushes.Red, RLabel, stringFormat);
             }
-            averWidth = RTotal.Width;
-            RTotal.Width = g.MeasureString(strMin + string.Format("{0,4:f1}", totalDeltaMin) + strdB, rializedFont2).Width;
-            RTotal.Height = g.MeasureString(strMin + string.Format("{0,4:f1}", totalDeltaMin) + strdB, rializedFont2).Height;
-            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL) + averWidth;
-            RTotal.Y = ConvertYToPixel(TransmValue - (TransmLimit)) + RTotal.Height;
+            averWidth = RLabel.Width;
+            RLabel.Width = g.MeasureString(strMin + string.Format("{0,4:f1}", totalDeltaMin) + strSeparator, valueFont).Width;
+            RLabel.Height = g.MeasureString(strMin + string.Format("{0,4:f1}", totalDeltaMin) + strSeparator, valueFont).Height;
+            RLabel.X = ConvertWaveLengthToPixel(TransmWaveL) + averWidth;
+            RLabel.Y = ConvertYToPixel(TransmValue - (TransmLimit)) + RLabel.Height;
             if (totalDeltaMin < TransmLimit)
             {
-                g.DrawString(strMin + string.Format("{0,4:f1}", totalDeltaMin) + strdB, rializedFont2, Brushes.YellowGreen, RTotal, stringFormat);
+                g.DrawString(strMin + string.Format("{0,4:f1}", totalDeltaMin) + strSeparator, valueFont, Brushes.YellowGreen, RLabel, stringFormat);
             }
             else if (totalDeltaMin < (2.0f * TransmLimit))
             {
-                g.DrawString(strMin + string.Format("{0,4:f1}", totalDeltaMin) + strdB, rializedFont2, Brushes.Orange, RTotal, stringFormat);
+                g.DrawString(strMin + string.Format("{0,4:f1}", totalDeltaMin) + strSeparator, valueFont, Brushes.Orange, RLabel, stringFormat);
             }
             else
             {
-                g.DrawString(strMin + string.Format("{0,4:f1}", totalDeltaMin) + strdB, rializedFont2, Brushes.Red, RTotal, stringFormat);
+                g.DrawString(strMin + string.Format("{0,4:f1}", totalDeltaMin) + strSeparator, valueFont, Brushes.Red, RLabel, stringFormat);
             }
-            minWidth = RTotal.Width;
-            RTotal.Width = g.MeasureString(strMax + string.Format("{0,4:f1}", totalDeltaMax), rializedFont2).Width;
-            RTotal.Height = g.MeasureString(strMax + string.Format("{0,4:f1}", totalDeltaMax), rializedFont2).Height;
-            RTotal.X = ConvertWaveLengthToPixel(TransmWaveL) + averWidth + minWidth;
-            RTotal.Y = ConvertYToPixel(TransmValue - (TransmLimit)) + RTotal.Height;
+            minWidth = RLabel.Width;
+            RLabel.Width = g.MeasureString(strMax + string.Format("{0,4:f1}", totalDeltaMax), valueFont).Width;
+            RLabel.Height = g.MeasureString(strMax + string.Format("{0,4:f1}", totalDeltaMax), valueFont).Height;
+            RLabel.X = ConvertWaveLengthToPixel(TransmWaveL) + averWidth + minWidth;
+            RLabel.Y = ConvertYToPixel(TransmValue - (TransmLimit)) + RLabel.Height;
             if (totalDeltaMax < TransmLimit)
             {
-                g.DrawString(strMax + string.Format("{0,4:f1}", totalDeltaMax), rializedFont2, Brushes.YellowGreen, RTotal, stringFormat);
+                g.DrawString(strMax + string.Format("{0,4:f1}", totalDeltaMax), valueFont, Brushes.YellowGreen, RLabel, stringFormat);
             }
             else if (totalDeltaMax < (2.0f * TransmLimit))
             {
-                g.DrawString(strMax + string.Format("{0,4:f1}", totalDeltaMax), rializedFont2, Brushes.Orange, RTotal, stringFormat);
+                g.DrawString(strMax + string.Format("{0,4:f1}", totalDeltaMax), valueFont, Brushes.Orange, RLabel, stringFormat);
             }
             else
             {
-                g.DrawString(strMax + string.Format("{0,4:f1}", totalDeltaMax), rializedFont2, Brushes.Red, RTotal, stringFormat);
+                g.DrawString(strMax + string.Format("{0,4:f1}", totalDeltaMax), valueFont, Brushes.Red, RLabel, stringFormat);
             }
             g.ResetClip();
-            pWhite.Dispose();
-            rPen.Dispose();
-            yPen.Dispose();
-            oPen.Dispose();
+            lightGreenPen.Dispose();
+            greenPen.Dispose();
+            yellowPen.Dispose();
+            orangePen.Dispose();
             stringFormat.Dispose();
-            rializedFont1.Dispose();
-            rializedFont2.Dispose();
+            captionFont.Dispose();
+            valueFont.Dispose();
         }
 
         private void DrawFilmAnalisys(Graphics g)
@@ -361,102 +361,102 @@ namespace SOLMERIO
             stringFormat.Alignment = StringAlignment.Near;
             stringFormat.LineAlignment = StringAlignment.Center;
             RectangleF rFilmInfo = new RectangleF();
-            Font rializedFont1 = new Font("Tahoma", 8, FontStyle.Italic);
-            Font rializedFont2 = new Font("Tahoma", 10, FontStyle.Bold);
-            Font rializedFont3 = new Font("Arial", 10, FontStyle.Regular);
+            Font infoFont = new Font("Tahoma", 8, FontStyle.Italic);
+            Font titleFont = new Font("Tahoma", 10, FontStyle.Bold);
+            Font helpFont = new Font("Arial", 10, FontStyle.Regular);
             rFilmInfo.X = SpectrumsWindowConfig.X0 + 220;
             rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 5;
-            rFilmInfo.Width = g.MeasureString(strFilmHelp5, rializedFont3).Width;
-            rFilmInfo.Height = g.MeasureString(strFilmHelp5, rializedFont3).Height;
-            g.DrawString(strFilmHelp1, rializedFont3, Brushes.Gray, rFilmInfo, stringFormat);
+            rFilmInfo.Width = g.MeasureString(strFilmHelp5, helpFont).Width;
+            rFilmInfo.Height = g.MeasureString(strFilmHelp5, helpFont).Height;
+            g.DrawString(strFilmHelp1, helpFont, Brushes.Gray, rFilmInfo, stringFormat);
             rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 25;
-            g.DrawString(strFilmHelp2, rializedFont3, Brushes.Gray, rFilmInfo, stringFormat);
+            g.DrawString(strFilmHelp2, helpFont, Brushes.Gray, rFilmInfo, stringFormat);
             rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 45;
-            g.DrawString(strFilmHelp3, rializedFont3, Brushes.Gray, rFilmInfo, stringFormat);
+            g.DrawString(strFilmHelp3, helpFont, Brushes.Gray, rFilmInfo, stringFormat);
             rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 65;
-            g.DrawString(strFilmHelp4, rializedFont3, Brushes.Gray, rFilmInfo, stringFormat);
+            g.DrawString(strFilmHelp4, helpFont, Brushes.Gray, rFilmInfo, stringFormat);
             rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 85;
-            g.DrawString(strFilmHelp5, rializedFont3, Brushes.Gray, rFilmInfo, stringFormat);
+            g.DrawString(strFilmHelp5, helpFont, Brushes.Gray, rFilmInfo, stringFormat);
             rFilmInfo.X = SpectrumsWindowConfig.X0 + (10);
             rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 5;
-            rFilmInfo.Width = g.MeasureString(strFilmTheoreticalSpectrum, rializedFont2).Width;
-            rFilmInfo.Height = g.MeasureString(strFilmTheoreticalSpectrum, rializedFont2).Height;
-            g.DrawString(strFilmTheoreticalSpectrum, rializedFont2, Brushes.SteelBlue, rFilmInfo, stringFormat);
-            string fp = strFilmMaterial;
+            rFilmInfo.Width = g.MeasureString(strFilmTheoreticalSpectrum, titleFont).Width;
+            rFilmInfo.Height = g.MeasureString(strFilmTheoreticalSpectrum, titleFont).Height;
+            g.DrawString(strFilmTheoreticalSpectrum, titleFont, Brushes.SteelBlue, rFilmInfo, stringFormat);
+            string infoText = strFilmMaterial;
             switch (GlobVar.FilmTheoreticalNSource)
             {
                 case 1:
-                    fp = strFilmMaterial + TF.TFM[TF.TFM_Selected_Number].Name;
+                    infoText = strFilmMaterial + TF.TFM[TF.TFM_Selected_Number].Name;
                     break;
                 case 2:
-                    fp = strFilmN + string.Format("{0,4:f2}", fmnT.n);
+                    infoText = strFilmN + string.Format("{0,4:f2}", fmnT.n);
                     break;
                 case 3:
-                    fp = strFilmMaterial;
+                    infoText = strFilmMaterial;
                     break;
             }
             rFilmInfo.X = SpectrumsWindowConfig.X0 + (10);
             rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 25;
             rFilmInfo.Width = pngSpectrumInfoBackGround.Width - 12;
-            rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
-            g.DrawString(fp, rializedFont1, Brushes.SteelBlue, rFilmInfo, stringFormat);
+            rFilmInfo.Height = g.MeasureString(infoText, infoFont).Height;
+            g.DrawString(infoText, infoFont, Brushes.SteelBlue, rFilmInfo, stringFormat);
             switch (GlobVar.SubstrateTheoreticalNSource)
             {
                 case 1:
-                    fp = strSubstrateMaterial + TS.TFM[TS.TFM_Selected_Number].Name;
+                    infoText = strSubstrateMaterial + TS.TFM[TS.TFM_Selected_Number].Name;
                     break;
                 case 2:
-                    fp = strSubstrateN + string.Format("{0,4:f2}", smnT.n);
+                    infoText = strSubstrateN + string.Format("{0,4:f2}", smnT.n);
                     break;
                 case 3:
-                    fp = strSubstrateMaterial;
+                    infoText = strSubstrateMaterial;
                     break;
             }
             rFilmInfo.X = SpectrumsWindowConfig.X0 + (10);
             rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 45;
             rFilmInfo.Width = pngSpectrumInfoBackGround.Width - 12;
-            rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
-            g.DrawString(fp, rializedFont1, Brushes.SteelBlue, rFilmInfo, stringFormat);
-            fp = strFilmThickness + string.Format("{0,4:f1}", fthick.d) + " nm";
+            rFilmInfo.Height = g.MeasureString(infoText, infoFont).Height;
+            g.DrawString(infoText, infoFont, Brushes.SteelBlue, rFilmInfo, stringFormat);
+            infoText = strFilmThickness + string.Format("{0,4:f1}", fthick.d) + " nm";
             rFilmInfo.X = SpectrumsWindowConfig.X0 + (10);
             rFilmInfo.Y = SpectrumsWindowConfig.Y0 + (15 + 5 + 45);
             rFilmInfo.Width = pngSpectrumInfoBackGround.Width - 10;
-            rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
-            g.DrawString(fp, rializedFont1, Brushes.SteelBlue, rFilmInfo, stringFormat);
+            rFilmInfo.Height = g.MeasureString(infoText, infoFont).Height;
+            g.DrawString(infoText, infoFont, Brushes.SteelBlue, rFilmInfo, stringFormat);
             rFilmInfo.X = SpectrumsWindowConfig.X0 + (10);
             rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 5 + pngSpectrumInfoBackGround.Height;
-            rFilmInfo.Width = g.MeasureString(strFilmMeasurement, rializedFont2).Width;
-            rFilmInfo.Height = g.MeasureString(strFilmMeasurement, rializedFont2).Height;
-            g.DrawString(strFilmMeasurement, rializedFont2, Brushes.SteelBlue, rFilmInfo, stringFormat);
+            rFilmInfo.Width = g.MeasureString(strFilmMeasurement, titleFont).Width;
+            rFilmInfo.Height = g.MeasureString(strFilmMeasurement, titleFont).Height;
+            g.DrawString(strFilmMeasurement, titleFont, Brushes.SteelBlue, rFilmInfo, stringFormat);
             if (MF.Extrem1_Sel)
             {
-                fp = "λ1 = " + string.Format("{0,4:f1}", MF.Extrem1_L) + "  A1 = " + string.Format("{0,4:f1}", MF.Extrem1_A);
+                infoText = "λ1 = " + string.Format("{0,4:f1}", MF.Extrem1_L) + "  A1 = " + string.Format("{0,4:f1}", MF.Extrem1_A);
                 rFilmInfo.X = SpectrumsWindowConfig.X0 + (15);
                 rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 25 + pngSpectrumInfoBackGround.Height;
-                rFilmInfo.Width = g.MeasureString(fp, rializedFont1).Width;
-                rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
-                g.DrawString(fp, rializedFont1, Brushes.SteelBlue, rFilmInfo, stringFormat);
+                rFilmInfo.Width = g.MeasureString(infoText, infoFont).Width;
+                rFilmInfo.Height = g.MeasureString(infoText, infoFont).Height;
+                g.DrawString(infoText, infoFont, Brushes.SteelBlue, rFilmInfo, stringFormat);
             }
             if (MF.Extrem2_Sel)
             {
-                fp = "λ2 = " + string.Format("{0,4:f1}", MF.Extrem2_L) + "  A2 = " + string.Format("{0,4:f1}", MF.Extrem2_A);
+                infoText = "λ2 = " + string.Format("{0,4:f1}", MF.Extrem2_L) + "  A2 = " + string.Format("{0,4:f1}", MF.Extrem2_A);
                 rFilmInfo.Y = SpectrumsWindowConfig.Y0 + 45 + pngSpectrumInfoBackGround.Height;
-                rFilmInfo.Width = g.MeasureString(fp, rializedFont1).Width;
-                rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
-                g.DrawString(fp, rializedFont1, Brushes.SteelBlue, rFilmInfo, stringFormat);
+                rFilmInfo.Width = g.MeasureString(infoText, infoFont).Width;
+                rFilmInfo.Height = g.MeasureString(infoText, infoFont).Height;
+                g.DrawString(infoText, infoFont, Brushes.SteelBlue, rFilmInfo, stringFormat);
             }
             if (MF.Extrem1_Sel && MF.Extrem2_Sel)
             {
-                fp = strFilmThickness + string.Format("{0,4:f1}", MF.Film_d);
+                infoText = strFilmThickness + string.Format("{0,4:f1}", MF.Film_d);
                 rFilmInfo.Y = SpectrumsWindowConfig.Y0 + (15 + 5 + 45) + pngSpectrumInfoBackGround.Height;
-                rFilmInfo.Width = g.MeasureString(fp, rializedFont1).Width;
-                rFilmInfo.Height = g.MeasureString(fp, rializedFont1).Height;
-                g.DrawString(fp, rializedFont1, Brushes.SteelBlue, rFilmInfo, stringFormat);
+                rFilmInfo.Width = g.MeasureString(infoText, infoFont).Width;
+                rFilmInfo.Height = g.MeasureString(infoText, infoFont).Height;
+                g.DrawString(infoText, infoFont, Brushes.SteelBlue, rFilmInfo, stringFormat);
             }
             stringFormat.Dispose();
-            rializedFont1.Dispose();
-            rializedFont2.Dispose();
-            rializedFont3.Dispose();
+            infoFont.Dispose();
+            titleFont.Dispose();
+            helpFont.Dispose();
         }
 	}
 }
