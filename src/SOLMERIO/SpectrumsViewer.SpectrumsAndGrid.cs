@@ -28,13 +28,13 @@ namespace SOLMERIO
                             BackGroundWidth = pngMeasurementBackGroundShort.Width;
 
                         float BackGroundHeight = pngMeasurementBackGroundShort.Height;
-                        RectangleF Frame1 = new RectangleF(this.MeasurementsConfig.PixelX1, this.MeasurementsConfig.PixelY1 - BackGroundHeight, BackGroundWidth, BackGroundHeight);
+                        RectangleF FrameText = new RectangleF(this.MeasurementsConfig.PixelX1, this.MeasurementsConfig.PixelY1 - BackGroundHeight, BackGroundWidth, BackGroundHeight);
 
                         if (this.MeasurementsConfig.IsReversVertical)
-                            Frame1.Y = Frame1.Y + BackGroundHeight;
+                            FrameText.Y = FrameText.Y + BackGroundHeight;
 
                         if (this.MeasurementsConfig.IsReversHorizontal)
-                            Frame1.X = Frame1.X - BackGroundWidth;
+                            FrameText.X = FrameText.X - BackGroundWidth;
 
                         RectangleF FrameImage;
 
@@ -59,49 +59,49 @@ namespace SOLMERIO
                         else
                             g.DrawImage(pngMeasurementBackGroundShort, FrameImage);
 
-                        Pen PenDashLine = new Pen(Brushes.SteelBlue);
-                        PenDashLine.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
-                        g.DrawLine(PenDashLine, this.MeasurementsConfig.PixelX1 - 20, this.MeasurementsConfig.PixelY1, this.MeasurementsConfig.PixelX1 + 20, this.MeasurementsConfig.PixelY1);
-                        g.DrawLine(PenDashLine, this.MeasurementsConfig.PixelX1, this.MeasurementsConfig.PixelY1 - 20, this.MeasurementsConfig.PixelX1, this.MeasurementsConfig.PixelY1 + 20);
+                        Pen MarkPen = new Pen(Brushes.SteelBlue);
+                        MarkPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
+                        g.DrawLine(MarkPen, this.MeasurementsConfig.PixelX1 - 20, this.MeasurementsConfig.PixelY1, this.MeasurementsConfig.PixelX1 + 20, this.MeasurementsConfig.PixelY1);
+                        g.DrawLine(MarkPen, this.MeasurementsConfig.PixelX1, this.MeasurementsConfig.PixelY1 - 20, this.MeasurementsConfig.PixelX1, this.MeasurementsConfig.PixelY1 + 20);
 
                         RectangleF FrameMark = new RectangleF(this.MeasurementsConfig.PixelX1 - 8, this.MeasurementsConfig.PixelY1 - 8, pngMeasurementBackGroundPoint.Width, pngMeasurementBackGroundPoint.Height);
                         g.DrawImage(pngMeasurementBackGroundPoint, FrameMark);
 
                         if (MeasurementsConfig.IsStartingPointFixed)
                         {
-                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PixelX0 - 20, this.MeasurementsConfig.PixelY0, this.MeasurementsConfig.PixelX0 + 20, this.MeasurementsConfig.PixelY0);
-                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PixelX0, this.MeasurementsConfig.PixelY0 - 20, this.MeasurementsConfig.PixelX0, this.MeasurementsConfig.PixelY0 + 20);
+                            g.DrawLine(MarkPen, this.MeasurementsConfig.PixelX0 - 20, this.MeasurementsConfig.PixelY0, this.MeasurementsConfig.PixelX0 + 20, this.MeasurementsConfig.PixelY0);
+                            g.DrawLine(MarkPen, this.MeasurementsConfig.PixelX0, this.MeasurementsConfig.PixelY0 - 20, this.MeasurementsConfig.PixelX0, this.MeasurementsConfig.PixelY0 + 20);
 
                             FrameMark = new RectangleF(this.MeasurementsConfig.PixelX0 - 8, this.MeasurementsConfig.PixelY0 - 8, pngMeasurementBackGroundPoint.Width, pngMeasurementBackGroundPoint.Height);
                             g.DrawImage(pngMeasurementBackGroundPoint, FrameMark);
 
-                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PixelX0, this.MeasurementsConfig.PixelY0, this.MeasurementsConfig.PixelX1, this.MeasurementsConfig.PixelY1);
+                            g.DrawLine(MarkPen, this.MeasurementsConfig.PixelX0, this.MeasurementsConfig.PixelY0, this.MeasurementsConfig.PixelX1, this.MeasurementsConfig.PixelY1);
                         }
 
-                        Font MyFont = new Font("Tahoma", 8, FontStyle.Italic);
+                        Font LabelFont = new Font("Tahoma", 8, FontStyle.Italic);
 
                         if (MeasurementsConfig.IsStartingPointFixed)
                         {
-                            Frame1.X = Frame1.X + StartLimit;
-                            Frame1.Y = Frame1.Y - MyFont.Height / 2;
+                            FrameText.X = FrameText.X + StartLimit;
+                            FrameText.Y = FrameText.Y - LabelFont.Height / 2;
 
                             g.DrawString(string.Format("λ = {0,1:f1} Δλ = {1,1:f1}", this.MeasurementsConfig.L1,
-                                        this.MeasurementsConfig.L1 - this.MeasurementsConfig.L0), MyFont, Brushes.Black, Frame1, this.sfVCenterHLeft);
+                                        this.MeasurementsConfig.L1 - this.MeasurementsConfig.L0), LabelFont, Brushes.Black, FrameText, this.sfVCenterHLeft);
 
-                            Frame1.Y = Frame1.Y + MyFont.Height;
+                            FrameText.Y = FrameText.Y + LabelFont.Height;
                             g.DrawString(string.Format("A = {0,1:f2} ΔA = {1,1:f2}", this.MeasurementsConfig.I1,
-                                        this.MeasurementsConfig.I1 - this.MeasurementsConfig.I0), MyFont, Brushes.SteelBlue, Frame1, this.sfVCenterHLeft);
+                                        this.MeasurementsConfig.I1 - this.MeasurementsConfig.I0), LabelFont, Brushes.SteelBlue, FrameText, this.sfVCenterHLeft);
                         }
                         else
                         {
-                            Frame1.X = Frame1.X + StartLimit;
-                            Frame1.Y = Frame1.Y - MyFont.Height / 2;
-                            g.DrawString(string.Format("λ = {0,1:f1}", this.MeasurementsConfig.L1), MyFont, Brushes.Black, Frame1, this.sfVCenterHLeft);
-                            Frame1.Y = Frame1.Y + MyFont.Height;
-                            g.DrawString(string.Format("A = {0,1:f2}", this.MeasurementsConfig.I1), MyFont, Brushes.SteelBlue, Frame1, this.sfVCenterHLeft);
+                            FrameText.X = FrameText.X + StartLimit;
+                            FrameText.Y = FrameText.Y - LabelFont.Height / 2;
+                            g.DrawString(string.Format("λ = {0,1:f1}", this.MeasurementsConfig.L1), LabelFont, Brushes.Black, FrameText, this.sfVCenterHLeft);
+                            FrameText.Y = FrameText.Y + LabelFont.Height;
+                            g.DrawString(string.Format("A = {0,1:f2}", this.MeasurementsConfig.I1), LabelFont, Brushes.SteelBlue, FrameText, this.sfVCenterHLeft);
                         }
-                        PenDashLine.Dispose();
-                        MyFont.Dispose();
+                        MarkPen.Dispose();
+                        LabelFont.Dispose();
                     }
                     break;
 
@@ -109,81 +109,81 @@ namespace SOLMERIO
                     {
                         if (this.MeasurementsConfig.IsPeakDetected)
                         {
-                            Pen PenDashLine = new Pen(Brushes.SteelBlue);
-                            PenDashLine.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
+                            Pen MarkPen = new Pen(Brushes.SteelBlue);
+                            MarkPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
 
-                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakLeftPixel.X - 20, this.MeasurementsConfig.PixelY1, this.MeasurementsConfig.PeakLeftPixel.X + 20, this.MeasurementsConfig.PixelY1);
-                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakLeftPixel.X, this.MeasurementsConfig.PixelY1 - 20, this.MeasurementsConfig.PeakLeftPixel.X, this.MeasurementsConfig.PixelY1 + 20);
-                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakRightPixel.X - 20, this.MeasurementsConfig.PixelY1, this.MeasurementsConfig.PeakRightPixel.X + 20, this.MeasurementsConfig.PixelY1);
-                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakRightPixel.X, this.MeasurementsConfig.PixelY1 - 20, this.MeasurementsConfig.PeakRightPixel.X, this.MeasurementsConfig.PixelY1 + 20);
+                            g.DrawLine(MarkPen, this.MeasurementsConfig.PeakLeftPixel.X - 20, this.MeasurementsConfig.PixelY1, this.MeasurementsConfig.PeakLeftPixel.X + 20, this.MeasurementsConfig.PixelY1);
+                            g.DrawLine(MarkPen, this.MeasurementsConfig.PeakLeftPixel.X, this.MeasurementsConfig.PixelY1 - 20, this.MeasurementsConfig.PeakLeftPixel.X, this.MeasurementsConfig.PixelY1 + 20);
+                            g.DrawLine(MarkPen, this.MeasurementsConfig.PeakRightPixel.X - 20, this.MeasurementsConfig.PixelY1, this.MeasurementsConfig.PeakRightPixel.X + 20, this.MeasurementsConfig.PixelY1);
+                            g.DrawLine(MarkPen, this.MeasurementsConfig.PeakRightPixel.X, this.MeasurementsConfig.PixelY1 - 20, this.MeasurementsConfig.PeakRightPixel.X, this.MeasurementsConfig.PixelY1 + 20);
                             if (!this.MeasurementsConfig.IsHidden)
                             {
-                                g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakCenterPixel.X - 20, this.MeasurementsConfig.PeakCenterPixel.Y, this.MeasurementsConfig.PeakCenterPixel.X + 20, this.MeasurementsConfig.PeakCenterPixel.Y);
-                                g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakCenterPixel.X, this.MeasurementsConfig.PeakCenterPixel.Y - 20, this.MeasurementsConfig.PeakCenterPixel.X, this.MeasurementsConfig.PeakCenterPixel.Y + 20);
+                                g.DrawLine(MarkPen, this.MeasurementsConfig.PeakCenterPixel.X - 20, this.MeasurementsConfig.PeakCenterPixel.Y, this.MeasurementsConfig.PeakCenterPixel.X + 20, this.MeasurementsConfig.PeakCenterPixel.Y);
+                                g.DrawLine(MarkPen, this.MeasurementsConfig.PeakCenterPixel.X, this.MeasurementsConfig.PeakCenterPixel.Y - 20, this.MeasurementsConfig.PeakCenterPixel.X, this.MeasurementsConfig.PeakCenterPixel.Y + 20);
                             }
 
-                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakLeftPixel.X, this.MeasurementsConfig.PixelY1, this.MeasurementsConfig.PeakRightPixel.X, this.MeasurementsConfig.PixelY1);
-                            g.DrawLine(PenDashLine, this.MeasurementsConfig.PeakCenterPixel.X, this.MeasurementsConfig.PixelY1, this.MeasurementsConfig.PeakCenterPixel.X, this.MeasurementsConfig.PeakCenterPixel.Y);
+                            g.DrawLine(MarkPen, this.MeasurementsConfig.PeakLeftPixel.X, this.MeasurementsConfig.PixelY1, this.MeasurementsConfig.PeakRightPixel.X, this.MeasurementsConfig.PixelY1);
+                            g.DrawLine(MarkPen, this.MeasurementsConfig.PeakCenterPixel.X, this.MeasurementsConfig.PixelY1, this.MeasurementsConfig.PeakCenterPixel.X, this.MeasurementsConfig.PeakCenterPixel.Y);
 
-                            RectangleF Frame2 = new RectangleF(this.MeasurementsConfig.PeakLeftPixel.X - 8, this.MeasurementsConfig.PixelY1 - 8, pngMeasurementBackGroundPoint.Width, pngMeasurementBackGroundPoint.Height);
-                            g.DrawImage(pngMeasurementBackGroundPoint, Frame2);
-                            Frame2 = new RectangleF(this.MeasurementsConfig.PeakRightPixel.X - 8, this.MeasurementsConfig.PixelY1 - 8, pngMeasurementBackGroundPoint.Width, pngMeasurementBackGroundPoint.Height);
-                            g.DrawImage(pngMeasurementBackGroundPoint, Frame2);
+                            RectangleF FrameMark = new RectangleF(this.MeasurementsConfig.PeakLeftPixel.X - 8, this.MeasurementsConfig.PixelY1 - 8, pngMeasurementBackGroundPoint.Width, pngMeasurementBackGroundPoint.Height);
+                            g.DrawImage(pngMeasurementBackGroundPoint, FrameMark);
+                            FrameMark = new RectangleF(this.MeasurementsConfig.PeakRightPixel.X - 8, this.MeasurementsConfig.PixelY1 - 8, pngMeasurementBackGroundPoint.Width, pngMeasurementBackGroundPoint.Height);
+                            g.DrawImage(pngMeasurementBackGroundPoint, FrameMark);
                             if (!this.MeasurementsConfig.IsHidden)
                             {
-                                Frame2 = new RectangleF(this.MeasurementsConfig.PeakCenterPixel.X - 8, this.MeasurementsConfig.PeakCenterPixel.Y - 8, pngMeasurementBackGroundPoint.Width, pngMeasurementBackGroundPoint.Height);
-                                g.DrawImage(pngMeasurementBackGroundPoint, Frame2);
+                                FrameMark = new RectangleF(this.MeasurementsConfig.PeakCenterPixel.X - 8, this.MeasurementsConfig.PeakCenterPixel.Y - 8, pngMeasurementBackGroundPoint.Width, pngMeasurementBackGroundPoint.Height);
+                                g.DrawImage(pngMeasurementBackGroundPoint, FrameMark);
                             }
 
-                            RectangleF Frame1 = new RectangleF(this.MeasurementsConfig.PeakRightPixel.X,
+                            RectangleF FrameWidth = new RectangleF(this.MeasurementsConfig.PeakRightPixel.X,
                                 this.MeasurementsConfig.PixelY1 - pngMeasurementBackGroundShort.Height,
                                 pngMeasurementBackGroundShort.Width,
                                 pngMeasurementBackGroundShort.Height);
 
-                            RectangleF Frame3 = new RectangleF(this.MeasurementsConfig.PeakCenterPixel.X - 120,
+                            RectangleF FrameCenter = new RectangleF(this.MeasurementsConfig.PeakCenterPixel.X - 120,
                                 this.MeasurementsConfig.PeakCenterPixel.Y - pngMeasurementBackGroundLong.Height,
                                 pngMeasurementBackGroundLong.Width,
                                 pngMeasurementBackGroundLong.Height);
 
                             if (this.MeasurementsConfig.IsReversHorizontal)
-                                Frame1.X = Frame1.X - pngMeasurementBackGroundShort.Width;
+                                FrameWidth.X = FrameWidth.X - pngMeasurementBackGroundShort.Width;
 
                             if (this.MeasurementsConfig.IsReversVertical)
-                                Frame3.Y = Frame3.Y + pngMeasurementBackGroundShort.Height;
+                                FrameCenter.Y = FrameCenter.Y + pngMeasurementBackGroundShort.Height;
 
-                            g.DrawImage(pngMeasurementBackGroundShort, Frame1);
+                            g.DrawImage(pngMeasurementBackGroundShort, FrameWidth);
                             if (!this.MeasurementsConfig.IsHidden)
                             {
-                                g.DrawImage(pngMeasurementBackGroundLong, Frame3);
+                                g.DrawImage(pngMeasurementBackGroundLong, FrameCenter);
                             }
 
-                            StringFormat sfVCenterHLeft = new StringFormat();
-                            sfVCenterHLeft.Alignment = StringAlignment.Near;
-                            sfVCenterHLeft.LineAlignment = StringAlignment.Near;
+                            StringFormat sfVTopHLeft = new StringFormat();
+                            sfVTopHLeft.Alignment = StringAlignment.Near;
+                            sfVTopHLeft.LineAlignment = StringAlignment.Near;
 
-                            Frame1.X = Frame1.X + 10;
-                            Frame1.Y = Frame1.Y + 10;
-                            Font MyFont = new Font("Tahoma", 8, FontStyle.Italic);
+                            FrameWidth.X = FrameWidth.X + 10;
+                            FrameWidth.Y = FrameWidth.Y + 10;
+                            Font LabelFont = new Font("Tahoma", 8, FontStyle.Italic);
 
-                            g.DrawString(string.Format("Δλ = {0,1:f1}", this.MeasurementsConfig.dL), MyFont, Brushes.Black, Frame1, sfVCenterHLeft);
-                            Frame1.Y = Frame1.Y + 16;
-                            g.DrawString(string.Format("A/M = {0,1:f2}", this.MeasurementsConfig.Ratio), MyFont, Brushes.SteelBlue, Frame1, sfVCenterHLeft);
+                            g.DrawString(string.Format("Δλ = {0,1:f1}", this.MeasurementsConfig.dL), LabelFont, Brushes.Black, FrameWidth, sfVTopHLeft);
+                            FrameWidth.Y = FrameWidth.Y + 16;
+                            g.DrawString(string.Format("A/M = {0,1:f2}", this.MeasurementsConfig.Ratio), LabelFont, Brushes.SteelBlue, FrameWidth, sfVTopHLeft);
 
-                            Frame3.X = Frame3.X + 10;
-                            Frame3.Y = Frame3.Y + 10;
-                            g.DrawString(string.Format("λc = {0,1:f1}", this.MeasurementsConfig.PeakCenter.X), MyFont, Brushes.Black, Frame3, sfVCenterHLeft);
-                            float TempY = Frame3.Y;
-                            Frame3.Y = Frame3.Y + 16;
-                            g.DrawString(string.Format("Ac = {0,1:f2}", this.MeasurementsConfig.PeakCenter.Y), MyFont, Brushes.SteelBlue, Frame3, sfVCenterHLeft);
+                            FrameCenter.X = FrameCenter.X + 10;
+                            FrameCenter.Y = FrameCenter.Y + 10;
+                            g.DrawString(string.Format("λc = {0,1:f1}", this.MeasurementsConfig.PeakCenter.X), LabelFont, Brushes.Black, FrameCenter, sfVTopHLeft);
+                            float FirstRowY = FrameCenter.Y;
+                            FrameCenter.Y = FrameCenter.Y + 16;
+                            g.DrawString(string.Format("Ac = {0,1:f2}", this.MeasurementsConfig.PeakCenter.Y), LabelFont, Brushes.SteelBlue, FrameCenter, sfVTopHLeft);
 
-                            Frame3.Y = TempY;
-                            Frame3.X = Frame3.X + 60;
-                            g.DrawString(string.Format("λm = {0,1:f1}", this.MeasurementsConfig.PeakMax.X), MyFont, Brushes.Black, Frame3, sfVCenterHLeft);
-                            Frame3.Y = Frame3.Y + 16;
-                            g.DrawString(string.Format("Am = {0,1:f2}", this.MeasurementsConfig.PeakMax.Y), MyFont, Brushes.SteelBlue, Frame3, sfVCenterHLeft);
-                            PenDashLine.Dispose();
-                            sfVCenterHLeft.Dispose();
-                            MyFont.Dispose();
+                            FrameCenter.Y = FirstRowY;
+                            FrameCenter.X = FrameCenter.X + 60;
+                            g.DrawString(string.Format("λm = {0,1:f1}", this.MeasurementsConfig.PeakMax.X), LabelFont, Brushes.Black, FrameCenter, sfVTopHLeft);
+                            FrameCenter.Y = FrameCenter.Y + 16;
+                            g.DrawString(string.Format("Am = {0,1:f2}", this.MeasurementsConfig.PeakMax.Y), LabelFont, Brushes.SteelBlue, FrameCenter, sfVTopHLeft);
+                            MarkPen.Dispose();
+                            sfVTopHLeft.Dispose();
+                            LabelFont.Dispose();
                         }
 
                     }
@@ -192,9 +192,7 @@ namespace SOLMERIO
         }
         private void PrintGrid(Graphics g, PrintPageEventArgs e)
         {
-            int left = e.MarginBounds.Left;
             float top = e.MarginBounds.Top;
-            float width = e.MarginBounds.Width;
             float height = e.MarginBounds.Height;
 
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
@@ -203,11 +201,11 @@ namespace SOLMERIO
 
             PointF p = new PointF();
             p.X = e.MarginBounds.Left +
-                        ((float)this.SpectrumsWindowConfig.ReferencePoint.X - (float)this.SpectrumsWindowConfig.XMin) / ((float)this.SpectrumsWindowConfig.XMax - (float)this.SpectrumsWindowConfig.XMin) * e.MarginBounds.Width;
+                        (this.SpectrumsWindowConfig.ReferencePoint.X - this.SpectrumsWindowConfig.XMin) / (this.SpectrumsWindowConfig.XMax - this.SpectrumsWindowConfig.XMin) * e.MarginBounds.Width;
             p.Y = e.MarginBounds.Top + e.MarginBounds.Height;
 
-            float DeltaWaveLenght2Pixel = e.MarginBounds.Width * ((float)this.SpectrumsWindowConfig.DeltaX) / ((float)this.SpectrumsWindowConfig.XMax - (float)this.SpectrumsWindowConfig.XMin) / 10;
-            float DeltaY2Pixel = 0.1f * e.MarginBounds.Height * (float)this.SpectrumsWindowConfig.DeltaY / ((float)this.SpectrumsWindowConfig.YMax - (float)this.SpectrumsWindowConfig.YMin);
+            float DeltaWaveLenght2Pixel = e.MarginBounds.Width * this.SpectrumsWindowConfig.DeltaX / (this.SpectrumsWindowConfig.XMax - this.SpectrumsWindowConfig.XMin) / 10;
+            float DeltaY2Pixel = 0.1f * e.MarginBounds.Height * this.SpectrumsWindowConfig.DeltaY / (this.SpectrumsWindowConfig.YMax - this.SpectrumsWindowConfig.YMin);
 
             float count = 0;
             while (p.X <= e.MarginBounds.Left + e.MarginBounds.Width)
@@ -216,7 +214,7 @@ namespace SOLMERIO
                 {
                     g.DrawLine(Pens.Gray, p.X, p.Y, p.X, p.Y + 10);
                     g.DrawLine(PenDotted, p.X, e.MarginBounds.Top, p.X, e.MarginBounds.Top + e.MarginBounds.Height);
-                    g.DrawString(String.Format("{0}", (float)(this.SpectrumsWindowConfig.ReferencePoint.X + ((float)count / 10 * this.SpectrumsWindowConfig.DeltaX))),
+                    g.DrawString(String.Format("{0}", this.SpectrumsWindowConfig.ReferencePoint.X + count / 10 * this.SpectrumsWindowConfig.DeltaX),
                               new Font(this.SpectrumsWindowConfig.FontFamily, this.SpectrumsWindowConfig.FontSize, FontStyle.Bold),
                               Brushes.Gray,
                               new RectangleF(p.X - this.SpectrumsWindowConfig.TextWidth / 2,
@@ -243,7 +241,7 @@ namespace SOLMERIO
 
             count = 0;
             p.X = e.MarginBounds.Left +
-                        ((float)this.SpectrumsWindowConfig.ReferencePoint.X - (float)this.SpectrumsWindowConfig.XMin) / ((float)this.SpectrumsWindowConfig.XMax - (float)this.SpectrumsWindowConfig.XMin) * e.MarginBounds.Width;
+                        (this.SpectrumsWindowConfig.ReferencePoint.X - this.SpectrumsWindowConfig.XMin) / (this.SpectrumsWindowConfig.XMax - this.SpectrumsWindowConfig.XMin) * e.MarginBounds.Width;
             while (p.X >= e.MarginBounds.Left)
             {
                 if (count % 5 == 0)
@@ -261,7 +259,7 @@ namespace SOLMERIO
 
             count = 0;
             p.X = e.MarginBounds.Left;
-            p.Y = top + height - ((float)this.SpectrumsWindowConfig.ReferencePoint.Y - (float)this.SpectrumsWindowConfig.YMin) / ((float)this.SpectrumsWindowConfig.YMax - (float)this.SpectrumsWindowConfig.YMin) * height;
+            p.Y = top + height - (this.SpectrumsWindowConfig.ReferencePoint.Y - this.SpectrumsWindowConfig.YMin) / (this.SpectrumsWindowConfig.YMax - this.SpectrumsWindowConfig.YMin) * height;
             while (p.Y <= e.MarginBounds.Top + e.MarginBounds.Height)
             {
                 if (count % 5 == 0)
@@ -278,14 +276,14 @@ namespace SOLMERIO
             }
 
             count = 0;
-            p.Y = top + height - ((float)this.SpectrumsWindowConfig.ReferencePoint.Y - (float)this.SpectrumsWindowConfig.YMin) / ((float)this.SpectrumsWindowConfig.YMax - (float)this.SpectrumsWindowConfig.YMin) * height;
+            p.Y = top + height - (this.SpectrumsWindowConfig.ReferencePoint.Y - this.SpectrumsWindowConfig.YMin) / (this.SpectrumsWindowConfig.YMax - this.SpectrumsWindowConfig.YMin) * height;
             while (p.Y >= e.MarginBounds.Top)
             {
                 if (count % 10 == 0)
                 {
                     g.DrawLine(Pens.Gray, p.X, p.Y, p.X - 10, p.Y);
                     g.DrawLine(PenDotted, p.X, p.Y, e.MarginBounds.Left + e.MarginBounds.Width, p.Y);
-                    g.DrawString(String.Format("{0}", (float)this.SpectrumsWindowConfig.ReferencePoint.Y + ((float)count / 10) * this.SpectrumsWindowConfig.DeltaY),
+                    g.DrawString(String.Format("{0}", this.SpectrumsWindowConfig.ReferencePoint.Y + count / 10 * this.SpectrumsWindowConfig.DeltaY),
                               new Font(this.SpectrumsWindowConfig.FontFamily, this.SpectrumsWindowConfig.FontSize, FontStyle.Bold),
                               Brushes.Gray,
                               new RectangleF(p.X - this.SpectrumsWindowConfig.TextWidth - 10,
@@ -321,7 +319,7 @@ namespace SOLMERIO
             p.X = ConvertWaveLengthToPixel(this.SpectrumsWindowConfig.ReferencePoint.X);
             p.Y = this.SpectrumsWindowConfig.Y1;
             float DeltaWaveLenght2Pixel = ConvertDeltaWaveToDeltaPixel(this.SpectrumsWindowConfig.DeltaX) / 10;
-            float DeltaY2Pixel = (float)(ConvertDeltaYToDeltaPixel(this.SpectrumsWindowConfig.DeltaY));
+            float DeltaY2Pixel = ConvertDeltaYToDeltaPixel(this.SpectrumsWindowConfig.DeltaY);
 
             float count = 0;
             while (p.X <= this.SpectrumsWindowConfig.X1)
@@ -330,7 +328,7 @@ namespace SOLMERIO
                 {
                     g.DrawLine(Pens.White, p.X, p.Y, p.X, p.Y + 10);
                     g.DrawLine(PenDotted, p.X, this.SpectrumsWindowConfig.Y0, p.X, this.SpectrumsWindowConfig.Y1);
-                    g.DrawString(String.Format("{0}", (float)(this.SpectrumsWindowConfig.ReferencePoint.X + ((float)count / 10 * this.SpectrumsWindowConfig.DeltaX))),
+                    g.DrawString(String.Format("{0}", this.SpectrumsWindowConfig.ReferencePoint.X + count / 10 * this.SpectrumsWindowConfig.DeltaX),
                               GridFont,
                               Brushes.White,
                               new RectangleF(p.X - this.SpectrumsWindowConfig.TextWidth / 2,
@@ -398,7 +396,7 @@ namespace SOLMERIO
                 {
                     g.DrawLine(Pens.White, p.X, p.Y, p.X - 10, p.Y);
                     g.DrawLine(PenDotted, p.X, p.Y, this.SpectrumsWindowConfig.X1, p.Y);
-                    g.DrawString(String.Format("{0}", (float)this.SpectrumsWindowConfig.ReferencePoint.Y + ((float)count / 10) * this.SpectrumsWindowConfig.DeltaY),
+                    g.DrawString(String.Format("{0}", this.SpectrumsWindowConfig.ReferencePoint.Y + count / 10 * this.SpectrumsWindowConfig.DeltaY),
                               GridFont,
                               Brushes.White,
                               new RectangleF(p.X - this.SpectrumsWindowConfig.TextWidth - 10,
@@ -471,10 +469,6 @@ namespace SOLMERIO
         }
         private void PrintSpectrum(Graphics g, Spectrum s, PrintPageEventArgs e)
         {
-            int left = e.MarginBounds.Left;
-            float top = e.MarginBounds.Top;
-            float width = e.MarginBounds.Width;
-            float height = e.MarginBounds.Height;
             g.SetClip(new RectangleF(e.MarginBounds.Left, e.MarginBounds.Top, e.MarginBounds.Width, e.MarginBounds.Height));
 
             if (!s.Selected)
@@ -560,13 +554,13 @@ namespace SOLMERIO
                 return;
 
             // Find references
-            int idx = 1;
+            int ReadSpectrumIndex = 1;
             bool ReadSpectrumPresent = false;
             for (var i = 0; i < AP.Spectrums.Count; i++)
             {
                 if (AP.Spectrums[i].Type == SpectrumType.OnlyRead)
                 {
-                    idx = i;
+                    ReadSpectrumIndex = i;
                     ReadSpectrumPresent = true;
                     continue;
                 }
@@ -597,13 +591,13 @@ namespace SOLMERIO
                             }
                             if (ReadSpectrumPresent)
                             {
-                                AP.Spectrums[idx].Copy(s);
-                                AP.Spectrums[idx].Type = SpectrumType.OnlyRead;
+                                AP.Spectrums[ReadSpectrumIndex].Copy(s);
+                                AP.Spectrums[ReadSpectrumIndex].Type = SpectrumType.OnlyRead;
                             }
                         }
                         else if (ReadSpectrumPresent)
                         {
-                            DrawSpectrum(g, AP.Spectrums[idx]);
+                            DrawSpectrum(g, AP.Spectrums[ReadSpectrumIndex]);
                         }
                     }
                 }
@@ -621,8 +615,8 @@ namespace SOLMERIO
         {
             g.SetClip(new RectangleF(this.SpectrumsWindowConfig.X0, this.SpectrumsWindowConfig.Y0, this.SpectrumsWindowConfig.Width, this.SpectrumsWindowConfig.Height));
 
-            Pen PenDashLine = new Pen(Color.DarkViolet);
-            g.DrawLine(PenDashLine,
+            Pen ThresholdPen = new Pen(Color.DarkViolet);
+            g.DrawLine(ThresholdPen,
                         this.SpectrumsWindowConfig.X0,
                         ConvertYToPixel(this.ThresholdLevel),
                         this.SpectrumsWindowConfig.X1,
@@ -632,19 +626,19 @@ namespace SOLMERIO
         {
             g.SetClip(new RectangleF(this.SpectrumsWindowConfig.X0, this.SpectrumsWindowConfig.Y0, this.SpectrumsWindowConfig.Width, this.SpectrumsWindowConfig.Height));
 
-            StringFormat sfVCenterHLeft = new StringFormat();
-            sfVCenterHLeft.Alignment = StringAlignment.Near;
-            sfVCenterHLeft.LineAlignment = StringAlignment.Near;
+            StringFormat sfVTopHLeft = new StringFormat();
+            sfVTopHLeft.Alignment = StringAlignment.Near;
+            sfVTopHLeft.LineAlignment = StringAlignment.Near;
 
             if (ET.ElementsCache.Count != 0)
             {
                 foreach (DecimatedState c in ET.ElementsCache)
                 {
-                    Pen PenDashLine = new Pen(c.clr);
+                    Pen LinePen = new Pen(c.clr);
 
                     for (int i = 0; i < c.SpectralLines.Length; i++)
                     {
-                        g.DrawLine(PenDashLine,
+                        g.DrawLine(LinePen,
                                     c.SpectralLines[i].X,
                                     this.SpectrumsWindowConfig.Y1,
                                     c.SpectralLines[i].X,
@@ -652,21 +646,21 @@ namespace SOLMERIO
 
                         if ((this.SpectrumsWindowConfig.Y1 - c.SpectralLines[i].Y) > 20)
                         {
-                            RectangleF Frame3 = new RectangleF(c.SpectralLines[i].X,
+                            RectangleF FrameLabel = new RectangleF(c.SpectralLines[i].X,
                                                                 c.SpectralLines[i].Y,
                                                                 60,
                                                                 12);
-                            Font MyFont = new Font("Tahoma", 8, FontStyle.Regular);
+                            Font LabelFont = new Font("Tahoma", 8, FontStyle.Regular);
                             g.DrawString(string.Format("{0,1:f1}", c.SpectralLinesWL[i]),
-                                        MyFont, Brushes.DarkGray, Frame3, sfVCenterHLeft);
-                            MyFont.Dispose();
+                                        LabelFont, Brushes.DarkGray, FrameLabel, sfVTopHLeft);
+                            LabelFont.Dispose();
                         }
                     }
-                    PenDashLine.Dispose();
+                    LinePen.Dispose();
                 }
             }
             g.ResetClip();
-            sfVCenterHLeft.Dispose();
+            sfVTopHLeft.Dispose();
         }
     }
 }
