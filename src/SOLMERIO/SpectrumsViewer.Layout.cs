@@ -13,12 +13,12 @@ namespace SOLMERIO
             SpectrumsWindowConfig.Margin = 5;
             SpectrumsWindowConfig.FontFamily = "Tahoma";
             SpectrumsWindowConfig.FontSize = 10;
-            Font MeasureFont = new Font(SpectrumsWindowConfig.FontFamily, 10, FontStyle.Regular);
-            SizeF sizef = g.MeasureString("100.000", MeasureFont);
+            Font MeasureFont = new Font(SpectrumsWindowConfig.FontFamily, SpectrumsWindowConfig.FontSize, FontStyle.Regular);
+            SizeF textSize = g.MeasureString("100.000", MeasureFont);
             MeasureFont.Dispose();
             g.Dispose();
-            SpectrumsWindowConfig.TextWidth = (float)Math.Round(sizef.Width, MidpointRounding.AwayFromZero);
-            SpectrumsWindowConfig.TextHeight = (float)Math.Round(sizef.Height, MidpointRounding.AwayFromZero);
+            SpectrumsWindowConfig.TextWidth = (float)Math.Round(textSize.Width, MidpointRounding.AwayFromZero);
+            SpectrumsWindowConfig.TextHeight = (float)Math.Round(textSize.Height, MidpointRounding.AwayFromZero);
             SpectrumsWindowConfig.TickSize = 10;
             SpectrumsWindowConfig.Height = SpectrumsWindow.Height - SpectrumsWindowConfig.Margin - 0.5f * SpectrumsWindowConfig.TextHeight - SpectrumsWindowConfig.TickSize - SpectrumsWindowConfig.TextHeight - SpectrumsWindowConfig.Margin;
             SpectrumsWindowConfig.Width = SpectrumsWindow.Width - SpectrumsWindowConfig.Margin - SpectrumsWindowConfig.TextWidth - SpectrumsWindowConfig.TickSize - 0.5f * SpectrumsWindowConfig.TextWidth - SpectrumsWindowConfig.Margin;
@@ -85,7 +85,7 @@ namespace SOLMERIO
         }
         private int ConvertWaveToCCDPx(float WaveLength)
         {
-            return (int)(3647 * ((WaveLength - 180) * 10) / 8999);
+            return (int)((Spectrum.CCDPixels - 1) * ((WaveLength - 180) * 10) / (Spectrum.RealPoints - 1));
         }
         private float ConvertYToPixel(float y)
         {
@@ -105,11 +105,11 @@ namespace SOLMERIO
         }
         private float ConvertDeltaPixelToDeltaX(int dpx)
         {
-            return ((float)dpx / SpectrumsWindowConfig.Width) * (SpectrumsWindowConfig.XMax - SpectrumsWindowConfig.XMin);
+            return (dpx / SpectrumsWindowConfig.Width) * (SpectrumsWindowConfig.XMax - SpectrumsWindowConfig.XMin);
         }
         private float ConvertDeltaPixelToDeltaY(int dpx)
         {
-            return ((float)dpx / SpectrumsWindowConfig.Height) * (SpectrumsWindowConfig.YMax - SpectrumsWindowConfig.YMin);
+            return (dpx / SpectrumsWindowConfig.Height) * (SpectrumsWindowConfig.YMax - SpectrumsWindowConfig.YMin);
         }
         #endregion
         private void CalculateOffset(out float offsetx_l, out float offsetx_r)
@@ -126,12 +126,12 @@ namespace SOLMERIO
         }
         private void CalculateDelta()
         {
-            bool QmdFlag = false;
+            bool StepFound = false;
             float Factor = 1;
             float DeltaCount = 0;
             float deltax = SpectrumsWindowConfig.XMax - SpectrumsWindowConfig.XMin;
             float deltay = SpectrumsWindowConfig.YMax - SpectrumsWindowConfig.YMin;
-            while (!QmdFlag)
+            while (!StepFound)
             {
                 for (int i = 0; i < Deltas.Length; i++)
                 {
@@ -139,11 +139,11 @@ namespace SOLMERIO
                     if (DeltaCount >= 10 && DeltaCount <= 25)
                     {
                         SpectrumsWindowConfig.DeltaX = Deltas[i] * Factor;
-                        QmdFlag = true;
+                        StepFound = true;
                         break;
                     }
                 }
-                if (QmdFlag)
+                if (StepFound)
                     break;
 
                 for (int i = 0; i < Deltas.Length; i++)
@@ -152,15 +152,15 @@ namespace SOLMERIO
                     if (DeltaCount >= 10 && DeltaCount <= 25)
                     {
                         SpectrumsWindowConfig.DeltaX = Deltas[i] / Factor;
-                        QmdFlag = true;
+                        StepFound = true;
                         break;
                     }
                 }
                 Factor *= 10;
             }
-            QmdFlag = false;
+            StepFound = false;
             Factor = 1;
-            while (!QmdFlag)
+            while (!StepFound)
             {
                 for (int i = 0; i < Deltas.Length; i++)
                 {
@@ -168,11 +168,11 @@ namespace SOLMERIO
                     if (DeltaCount >= 10 && DeltaCount <= 25)
                     {
                         SpectrumsWindowConfig.DeltaY = Deltas[i] * Factor;
-                        QmdFlag = true;
+                        StepFound = true;
                         break;
                     }
                 }
-                if (QmdFlag)
+                if (StepFound)
                     break;
 
                 for (int i = 0; i < Deltas.Length; i++)
@@ -181,7 +181,7 @@ namespace SOLMERIO
                     if (DeltaCount >= 10 && DeltaCount <= 25)
                     {
                         SpectrumsWindowConfig.DeltaY = Deltas[i] / Factor;
-                        QmdFlag = true;
+                        StepFound = true;
                         break;
                     }
                 }
@@ -215,7 +215,7 @@ namespace SOLMERIO
             float ax = 0f, bx = 0;
             float ay = 0f, by = 0f, Cy = 0f;
             float c = 0f;
-            Spectrum pss = null;
+            Spectrum activeSpectrum = null;
 
             foreach (Spectrum s1 in AP.Spectrums)
             {
@@ -233,7 +233,7 @@ namespace SOLMERIO
                                 if (Math.Abs(y - s1.DecimatedSpectrum[fi+i].Y) < df * 2 + 1)
                                 {
                                     //active spectrum
-                                    pss = s1;
+                                    activeSpectrum = s1;
                                     break;
                                 }
                                 else if (y - s1.DecimatedSpectrum[fi + i].Y >= 0)
@@ -241,7 +241,7 @@ namespace SOLMERIO
                             }
                         }
                         if (f != df * 2 + 1 && f != 0) //jesli nie jestem powyzej lub ponizej (aka na ciaglosc widma) 
-                            pss = s1;
+                            activeSpectrum = s1;
                     }
                     else // widmo wzgledem ekranu > 100% || ewentualnie widmo dokladnie na ekranie
                     {
@@ -271,7 +271,7 @@ namespace SOLMERIO
                                         if (Math.Abs(c - y) < df)//= trafienie <=dokladnosc wsk
                                         {
                                             //active spectrum
-                                            pss = s1;
+                                            activeSpectrum = s1;
                                             break;
                                         }
                                         else
@@ -285,7 +285,7 @@ namespace SOLMERIO
                                 }
                                 if (f != 0 && s != 0)//if F i S != 0 to znajduje sie wsrod punktow
                                 {
-                                    pss = s1;
+                                    activeSpectrum = s1;
                                     break;
                                 }
                             }
@@ -293,8 +293,8 @@ namespace SOLMERIO
                     }
                 }
             }
-            if (pss != null)
-                pss.IsHighlighted = true;
+            if (activeSpectrum != null)
+                activeSpectrum.IsHighlighted = true;
         }
 
         internal void ShowElementsTable()
@@ -339,22 +339,22 @@ namespace SOLMERIO
 
         private void ShowSpectrumContextMenu(int x, int y)
         {
-            Spectrum cs = null;
+            Spectrum curSpectrum = null;
             int HidedSpectrumsCount = 0;
             foreach (Spectrum s in AP.Spectrums)
             {
                 if (!s.SpectrumVisibility)
                     HidedSpectrumsCount++;
                 if (s.IsHighlighted)
-                    cs = s;
+                    curSpectrum = s;
             }
-            if (cs != null)//= jesli wskazano widmo (HIGH)
+            if (curSpectrum != null)//= jesli wskazano widmo (HIGH)
             {
                 SpectrumContextMenu.Items.Clear();
                 ToolStripMenuItem tsmHide = new ToolStripMenuItem();
                 tsmHide.Name = "tsmiHide";
                 tsmHide.Text = strHide;
-                tsmHide.Tag = cs;
+                tsmHide.Tag = curSpectrum;
                 tsmHide.Click += new EventHandler(SpectrumContextMenuItem_Click);
 
                 SpectrumContextMenu.Items.Add(tsmHide);
@@ -381,19 +381,19 @@ namespace SOLMERIO
                     SpectrumContextMenu.Items.Add(tsmShowHidden);
                 }
 
-                tsmShowHidden = new ToolStripMenuItem();
-                tsmShowHidden.Name = "tsmiColor";
-                tsmShowHidden.Text = strColor;
+                ToolStripMenuItem tsmColor = new ToolStripMenuItem();
+                tsmColor.Name = "tsmiColor";
+                tsmColor.Text = strColor;
                 for (int i = 0; i < SpectrumColor.Length; i++)
                 {
                     ToolStripMenuItem tsmtmp = new ToolStripMenuItem();
                     tsmtmp.Name = "tsmiColor";
-                    tsmtmp.Tag = cs;
+                    tsmtmp.Tag = curSpectrum;
                     tsmtmp.BackColor = Color.FromArgb(255, SpectrumColor[i]);
                     tsmtmp.Click += new EventHandler(SpectrumContextMenuItem_Click);
-                    tsmShowHidden.DropDownItems.Add(tsmtmp);
+                    tsmColor.DropDownItems.Add(tsmtmp);
                 }
-                SpectrumContextMenu.Items.Add(tsmShowHidden);
+                SpectrumContextMenu.Items.Add(tsmColor);
 
                 ToolStripMenuItem tsmWid = new ToolStripMenuItem();
                 tsmWid.Name = "tsmiWidth";
@@ -402,10 +402,10 @@ namespace SOLMERIO
                 {
                     ToolStripMenuItem tsmtmp = new ToolStripMenuItem();
                     tsmtmp.Name = "tsmiWidth";
-                    tsmtmp.Tag = cs;
+                    tsmtmp.Tag = curSpectrum;
                     tsmtmp.Text = i.ToString();
                     tsmtmp.Click += new EventHandler(SpectrumContextMenuItem_Click);
-                    if (cs.pen.Width == i)
+                    if (curSpectrum.pen.Width == i)
                         tsmtmp.Checked = true;
                     tsmWid.DropDownItems.Add(tsmtmp);
                 }
@@ -418,10 +418,10 @@ namespace SOLMERIO
                 {
                     ToolStripMenuItem tsmtmp = new ToolStripMenuItem();
                     tsmtmp.Name = "tsmiStyle";
-                    tsmtmp.Tag = cs;
+                    tsmtmp.Tag = curSpectrum;
                     tsmtmp.Text = Enum.GetName(typeof(DashStyle), i);
                     tsmtmp.Click += new EventHandler(SpectrumContextMenuItem_Click);
-                    if (cs.pen.DashStyle == (DashStyle)Enum.ToObject(typeof(DashStyle), i))
+                    if (curSpectrum.pen.DashStyle == (DashStyle)Enum.ToObject(typeof(DashStyle), i))
                         tsmtmp.Checked = true;
                     tsmStyle.DropDownItems.Add(tsmtmp);
                 }
@@ -430,14 +430,14 @@ namespace SOLMERIO
                 ToolStripMenuItem tsmDelete = new ToolStripMenuItem();
                 tsmDelete.Name = "tsmiDelete";
                 tsmDelete.Text = strDelete;
-                tsmDelete.Tag = cs;
+                tsmDelete.Tag = curSpectrum;
                 tsmDelete.Click += new EventHandler(SpectrumContextMenuItem_Click);
                 SpectrumContextMenu.Items.Add(tsmDelete);
 
                 ToolStripMenuItem tsmName = new ToolStripMenuItem();
                 tsmName.Name = "tsmiName";
                 tsmName.Text = strChangeName;
-                tsmName.Tag = cs;
+                tsmName.Tag = curSpectrum;
                 tsmName.Click += new EventHandler(SpectrumContextMenuItem_Click);
                 SpectrumContextMenu.Items.Add(tsmName);
 
