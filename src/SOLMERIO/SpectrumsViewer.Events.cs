@@ -81,9 +81,9 @@ namespace SOLMERIO
                             }
                             else
                             {
-                                foreach (Spectrum tmpS in AP.Spectrums)
+                                foreach (Spectrum spectrum in AP.Spectrums)
                                 {
-                                    tmpS.IsHighlighted = false;
+                                    spectrum.IsHighlighted = false;
                                 }
                                 GenerateSpectrumsViewerEvent(SpectrumEventType.OnRefresh);
                                 return;
@@ -131,11 +131,11 @@ namespace SOLMERIO
                         {
                             if (AP.Spectrums != null)
                             {
-                                foreach (var tmpS in AP.Spectrums)
+                                foreach (var spectrum in AP.Spectrums)
                                 {
-                                    if (tmpS.SpectrumVisibility && tmpS.Selected)
+                                    if (spectrum.SpectrumVisibility && spectrum.Selected)
                                     {
-                                        MeasurementsConfig.I1 = tmpS.GetSpectrumValue(MeasurementsConfig.L1);
+                                        MeasurementsConfig.I1 = spectrum.GetSpectrumValue(MeasurementsConfig.L1);
                                         MeasurementsConfig.PixelY1 = ConvertYToPixel(MeasurementsConfig.I1);
                                     }
                                 }
@@ -151,14 +151,14 @@ namespace SOLMERIO
                         else
                             MeasurementsConfig.IsHidden = false;
 
-                        float fLenghtMeasurentBackground;
+                        float backgroundWidth;
                         if (MeasurementsConfig.IsStartingPointFixed)
-                            fLenghtMeasurentBackground = pngMeasurementBackGroundLong.Width;
+                            backgroundWidth = pngMeasurementBackGroundLong.Width;
                         else
-                            fLenghtMeasurentBackground = pngMeasurementBackGroundShort.Width;
+                            backgroundWidth = pngMeasurementBackGroundShort.Width;
 
                         // проверяем флаги смены отображения полки измерений
-                        if (MeasurementsConfig.PixelX1 > (SpectrumsWindowConfig.X0 + SpectrumsWindowConfig.Width - fLenghtMeasurentBackground))
+                        if (MeasurementsConfig.PixelX1 > (SpectrumsWindowConfig.X0 + SpectrumsWindowConfig.Width - backgroundWidth))
                             MeasurementsConfig.IsReversHorizontal = true;
                         else
                             MeasurementsConfig.IsReversHorizontal = false;
@@ -184,11 +184,11 @@ namespace SOLMERIO
 
                         // детектируем пик, если  мышь на линии спектра, и если это возможно
                         if (AP.Spectrums != null)
-                            foreach (var tmpS in AP.Spectrums)
+                            foreach (var spectrum in AP.Spectrums)
                             {
-                                if (tmpS.SpectrumVisibility && tmpS.Selected)
+                                if (spectrum.SpectrumVisibility && spectrum.Selected)
                                 {
-                                    if (tmpS.GetSpectrumValue(MeasurementsConfig.L1) > MeasurementsConfig.I1)
+                                    if (spectrum.GetSpectrumValue(MeasurementsConfig.L1) > MeasurementsConfig.I1)
                                     {
                                         float fRealLeftPeakLenght = 0;
                                         float fRealRightPeakLenght = 0;
@@ -197,7 +197,7 @@ namespace SOLMERIO
                                         float fPeakMax = 0;
                                         float fPeakMaxValue = 0;
                                         float fPeakRatio = 0;
-                                        if (tmpS.GetPeakLevels(MeasurementsConfig.L1, MeasurementsConfig.I1, out fRealLeftPeakLenght,
+                                        if (spectrum.GetPeakLevels(MeasurementsConfig.L1, MeasurementsConfig.I1, out fRealLeftPeakLenght,
                                             out fRealRightPeakLenght, out fPeakCenterLenght, out fPeakCenterValue,
                                              out fPeakMax, out fPeakMaxValue, out fPeakRatio))
                                             MeasurementsConfig.IsPeakDetected = true;
@@ -428,12 +428,12 @@ namespace SOLMERIO
         /// <param name="e"></param>
         private void SpectrumContextMenuItem_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem sSelectedItem = sender as ToolStripMenuItem;
-            switch (sSelectedItem.Name)
+            ToolStripMenuItem selectedItem = sender as ToolStripMenuItem;
+            switch (selectedItem.Name)
             {
                 case "tsmiHide":
                     {
-                        Spectrum curSpectrum = sSelectedItem.Tag as Spectrum;
+                        Spectrum curSpectrum = selectedItem.Tag as Spectrum;
                         curSpectrum.SpectrumVisibility = false;
                         curSpectrum.IsHighlighted = false;
                         GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumPropertiesChanged);
@@ -441,35 +441,35 @@ namespace SOLMERIO
                     }
                 case "tsmiColor":
                     {
-                        Spectrum curSpectrum = sSelectedItem.Tag as Spectrum;
-                        curSpectrum.pen.Color = Color.FromArgb(64, sSelectedItem.BackColor);
+                        Spectrum curSpectrum = selectedItem.Tag as Spectrum;
+                        curSpectrum.pen.Color = Color.FromArgb(64, selectedItem.BackColor);
                         GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumPropertiesChanged);
                         break;
                     }
                 case "tsmiWidth":
                     {
-                        Spectrum curSpectrum = sSelectedItem.Tag as Spectrum;
-                        curSpectrum.pen.Width = int.Parse(sSelectedItem.Text);
+                        Spectrum curSpectrum = selectedItem.Tag as Spectrum;
+                        curSpectrum.pen.Width = int.Parse(selectedItem.Text);
                         GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumPropertiesChanged);
                         break;
                     }
                 case "tsmiStyle":
                     {
-                        Spectrum curSpectrum = sSelectedItem.Tag as Spectrum;
-                        curSpectrum.pen.DashStyle = (DashStyle)Enum.Parse(typeof(DashStyle), sSelectedItem.Text);
+                        Spectrum curSpectrum = selectedItem.Tag as Spectrum;
+                        curSpectrum.pen.DashStyle = (DashStyle)Enum.Parse(typeof(DashStyle), selectedItem.Text);
                         GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumPropertiesChanged);
                         break;
                     }
                 case "tsmiShowHidden":
                     {
-                        Spectrum curSpectrum = sSelectedItem.Tag as Spectrum;
+                        Spectrum curSpectrum = selectedItem.Tag as Spectrum;
                         curSpectrum.SpectrumVisibility = true;
                         GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumPropertiesChanged);
                         break;
                     }
                 case "tsmiDelete":
                     {
-                        Spectrum curSpectrum = sSelectedItem.Tag as Spectrum;
+                        Spectrum curSpectrum = selectedItem.Tag as Spectrum;
 
                         if (MessageBox.Show(strDelSpec, strQuestion, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                             AP.Spectrums.Remove(curSpectrum);
@@ -479,7 +479,7 @@ namespace SOLMERIO
                     }
                 case "tsmiName":
                     {
-                        Spectrum curSpectrum = sSelectedItem.Tag as Spectrum;
+                        Spectrum curSpectrum = selectedItem.Tag as Spectrum;
                         ssnd.Value = curSpectrum.SpectrumName;
                         if (ssnd.ShowDialog() == DialogResult.OK)
                             curSpectrum.SpectrumName = ssnd.Value;
@@ -530,9 +530,9 @@ namespace SOLMERIO
                         if (AP != null)
                         {
                             // создаем все децимализированные графики
-                            foreach (Spectrum itmpS in AP.Spectrums)
+                            foreach (Spectrum spectrum in AP.Spectrums)
                             {
-                                itmpS.CreateDecimatedSpectrum(
+                                spectrum.CreateDecimatedSpectrum(
                                     ugdea.SpectrumsWindowConfig.IndexMin,
                                     ugdea.SpectrumsWindowConfig.IndexMax,
                                     ugdea.SpectrumsWindowConfig.YMin,
@@ -579,9 +579,9 @@ namespace SOLMERIO
                     if (AP != null)
                     {
                         // создаем все децимализированные графики
-                        foreach (Spectrum itmpS in AP.Spectrums)
+                        foreach (Spectrum spectrum in AP.Spectrums)
                         {
-                            itmpS.CreateDecimatedSpectrum(
+                            spectrum.CreateDecimatedSpectrum(
                                 ugdea.SpectrumsWindowConfig.IndexMin,
                                 ugdea.SpectrumsWindowConfig.IndexMax,
                                 ugdea.SpectrumsWindowConfig.YMin,
