@@ -258,17 +258,17 @@ namespace SOLMERIO
             float y0 = SpectrumsWindowConfig.Y0;
             g.DrawImage(pngSpectrumInfoBackGround, new RectangleF(x0, y0, pngSpectrumInfoBackGround.Width, pngSpectrumInfoBackGround.Height));
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
-            Font font1 = new Font("Tahoma", 8, FontStyle.Italic);
-            Font font2 = new Font("Tahoma", 10, FontStyle.Bold);
+            Font infoFont = new Font("Tahoma", 8, FontStyle.Italic);
+            Font nameFont = new Font("Tahoma", 10, FontStyle.Bold);
             Brush b = new SolidBrush(Color.SteelBlue);
             string sens = s.Sensitivity == -1 ? "-" : s.Sensitivity + strUS;
-            g.DrawString(strName + " " + s.SpectrumName, font2, b, x0 + 10, y0 + 5);
-            g.DrawString(strType + " " + s.Type, font1, b, x0 + 10, y0 + 25);
-            g.DrawString(strDate + " " + s.DateCreated, font1, b, x0 + 10, y0 + 45);
-            g.DrawString(strTempr + " " + string.Format("{0,4:f1}", s.CCDTemperature) + " °C", font1, b, x0 + 10, y0 + 65);
-            g.DrawString(strSens + " " + sens, font1, b, x0 + 220, y0 + 65);
-            font1.Dispose();
-            font2.Dispose();
+            g.DrawString(strName + " " + s.SpectrumName, nameFont, b, x0 + 10, y0 + 5);
+            g.DrawString(strType + " " + s.Type, infoFont, b, x0 + 10, y0 + 25);
+            g.DrawString(strDate + " " + s.DateCreated, infoFont, b, x0 + 10, y0 + 45);
+            g.DrawString(strTempr + " " + string.Format("{0,4:f1}", s.CCDTemperature) + " °C", infoFont, b, x0 + 10, y0 + 65);
+            g.DrawString(strSens + " " + sens, infoFont, b, x0 + 220, y0 + 65);
+            infoFont.Dispose();
+            nameFont.Dispose();
             b.Dispose();
         }
 

@@ -293,7 +293,7 @@ namespace SOLMERIO
 
 
 
-            string s = string.Empty;
+            string busyFile = string.Empty;
 
             this.pngBusy = new Bitmap[8];
 
@@ -332,8 +332,8 @@ namespace SOLMERIO
             asm = System.Reflection.Assembly.GetExecutingAssembly();
             for (int i = 0; i < 8; i++)
                 {
-                s = "Busy" + i.ToString() + ".png";
-                resourceStream = asm.GetManifestResourceStream("SOLMERIO.Resources." + s);
+                busyFile = "Busy" + i.ToString() + ".png";
+                resourceStream = asm.GetManifestResourceStream("SOLMERIO.Resources." + busyFile);
                 this.pngBusy[i] = new Bitmap(resourceStream);
                 }
 
@@ -410,41 +410,41 @@ namespace SOLMERIO
             //Draw panel bacground
             SolidBrush sb = new SolidBrush(Color.FromArgb(214, 221, 229));
             g.FillRectangle(sb, 0, 0, this.SpectrumsWindowConfig.X0 - pngCalibrationPanelLeftBorder.Width, SpectralLines.Height);
-            float iStart = 5f;
-            float iEnd = 15f;
-            int temp_sl;
+            float lineTop = 5f;
+            float lineBottom = 15f;
+            int ionStage;
             string sSubscript = "";
-            SolidBrush text_lines = new SolidBrush(Color.FromArgb(30, 97, 198));
-            Pen color_line;
+            SolidBrush nameBrush = new SolidBrush(Color.FromArgb(30, 97, 198));
+            Pen linePen;
             TextureBrush tbSpectralLines = new TextureBrush(this.pngSpectralLinesPanelBackGround);
             for (int i = 0; i < ET.ElementsCache.Count; i++)
             {
-                tbSpectralLines.TranslateTransform(this.SpectrumsWindowConfig.X0, iStart);
+                tbSpectralLines.TranslateTransform(this.SpectrumsWindowConfig.X0, lineTop);
 
-                g.FillRectangle(tbSpectralLines, this.SpectrumsWindowConfig.X0, iStart, this.SpectrumsWindowConfig.Width, 11f);
+                g.FillRectangle(tbSpectralLines, this.SpectrumsWindowConfig.X0, lineTop, this.SpectrumsWindowConfig.Width, 11f);
                 tbSpectralLines.ResetTransform();
-                g.DrawImage(this.pngSpectralLinesLeftBorder, this.SpectrumsWindowConfig.X0 - this.pngSpectralLinesLeftBorder.Width, iStart, this.pngSpectralLinesLeftBorder.Width, this.pngSpectralLinesLeftBorder.Height);
-                g.DrawImage(this.pngSpectralLinesRightBorder, this.SpectrumsWindowConfig.X1, iStart, this.pngSpectralLinesRightBorder.Width, this.pngSpectralLinesRightBorder.Height);
-                color_line = new Pen(ET.ElementsCache[i].clr);
+                g.DrawImage(this.pngSpectralLinesLeftBorder, this.SpectrumsWindowConfig.X0 - this.pngSpectralLinesLeftBorder.Width, lineTop, this.pngSpectralLinesLeftBorder.Width, this.pngSpectralLinesLeftBorder.Height);
+                g.DrawImage(this.pngSpectralLinesRightBorder, this.SpectrumsWindowConfig.X1, lineTop, this.pngSpectralLinesRightBorder.Width, this.pngSpectralLinesRightBorder.Height);
+                linePen = new Pen(ET.ElementsCache[i].clr);
                 for (int j = 0; j < ET.ElementsCache[i].SpectralLines.Length; j++)
                 {
-                    g.SetClip(new RectangleF(this.SpectrumsWindowConfig.X0, iStart, this.SpectrumsWindowConfig.Width, 10f));
-                    g.DrawLine(color_line, ET.ElementsCache[i].SpectralLines[j].X, iStart, ET.ElementsCache[i].SpectralLines[j].X, iEnd);
+                    g.SetClip(new RectangleF(this.SpectrumsWindowConfig.X0, lineTop, this.SpectrumsWindowConfig.Width, 10f));
+                    g.DrawLine(linePen, ET.ElementsCache[i].SpectralLines[j].X, lineTop, ET.ElementsCache[i].SpectralLines[j].X, lineBottom);
                     g.ResetClip();
                 }
-                color_line.Dispose();
+                linePen.Dispose();
                 string symbol = ET.ElementsCache[i].Name.TrimEnd("0123456789".ToCharArray());
-                temp_sl = int.Parse(ET.ElementsCache[i].Name.Substring(symbol.Length));
-                if (temp_sl > 1)
-                    sSubscript = "[" + (temp_sl - 1).ToString() + "+]";
+                ionStage = int.Parse(ET.ElementsCache[i].Name.Substring(symbol.Length));
+                if (ionStage > 1)
+                    sSubscript = "[" + (ionStage - 1).ToString() + "+]";
                 using (Font NameFont = new Font(this.SpectrumsWindowConfig.FontFamily, this.SpectrumsWindowConfig.FontSize - 4, FontStyle.Bold))
-                    g.DrawString(symbol + sSubscript, NameFont, text_lines, new RectangleF(0f, iStart, this.SpectrumsWindowConfig.X0, 10f), this.sfVCenterHCenter);
-                iStart += 11.0f+4.0f;
-                iEnd += 11.0f+4.0f;
+                    g.DrawString(symbol + sSubscript, NameFont, nameBrush, new RectangleF(0f, lineTop, this.SpectrumsWindowConfig.X0, 10f), this.sfVCenterHCenter);
+                lineTop += 11.0f+4.0f;
+                lineBottom += 11.0f+4.0f;
                 sSubscript = "";
             }
             sb.Dispose();
-            text_lines.Dispose();
+            nameBrush.Dispose();
             tbSpectralLines.Dispose();
 
         }
@@ -496,7 +496,7 @@ namespace SOLMERIO
                     this.yMouseLastPosition = e.Y;
 
                     Spectrum HighlightedSpectrum = null;
-                    Spectrum OldHighlightedSpectrum = null;
+                    Spectrum OldSelectedSpectrum = null;
 
                     foreach (Spectrum UnitSpectrum in this.AP.Spectrums)
                     {
@@ -504,13 +504,13 @@ namespace SOLMERIO
                             HighlightedSpectrum = UnitSpectrum;
 
                         if (UnitSpectrum.Selected)
-                            OldHighlightedSpectrum = UnitSpectrum;
+                            OldSelectedSpectrum = UnitSpectrum;
                     }
 
                     if (HighlightedSpectrum != null)
                     {
-                        if (OldHighlightedSpectrum != null)
-                            OldHighlightedSpectrum.Selected = false;
+                        if (OldSelectedSpectrum != null)
+                            OldSelectedSpectrum.Selected = false;
 
                         HighlightedSpectrum.Selected = true;
                     }
@@ -620,7 +620,7 @@ namespace SOLMERIO
                             }
                             if (this.MF.Extrem1_Sel && this.MF.Extrem2_Sel)
                             {
-                                double d = 0;
+                                double n = 0;
 
                                 switch (GlobVar.FilmMeasurementNSource)
                                 {
@@ -630,21 +630,21 @@ namespace SOLMERIO
 
                                     case 2:     // from MaterialFilm editor
                                         if (this.fmnM.selected)
-                                            d = this.fmnM.n;
+                                            n = this.fmnM.n;
                                         else
-                                            d = 1;
-                                        this.MF.Film_d = Сalculation.FilmThickness(d, d, this.MF.Extrem1_L, this.MF.Extrem2_L);
+                                            n = 1;
+                                        this.MF.Film_d = Сalculation.FilmThickness(n, n, this.MF.Extrem1_L, this.MF.Extrem2_L);
                                         break;
 
                                     case 3:     // from Film n
-                                        int i = -1;
+                                        int filmNIndex = -1;
                                         for (int j = 0; j < this.AP.Spectrums.Count; j++)
                                         {
                                             if (this.AP.Spectrums[j].SpectrumName == "Film n")
-                                                i = j;
+                                                filmNIndex = j;
                                         }
-                                        if (i >= 0)
-                                            this.MF.Film_d = Сalculation.FilmThickness(this.AP.Spectrums[i].GetSpectrumValue(this.MF.Extrem1_L) / 10, this.AP.Spectrums[i].GetSpectrumValue(this.MF.Extrem2_L) / 10, this.MF.Extrem1_L, this.MF.Extrem2_L);
+                                        if (filmNIndex >= 0)
+                                            this.MF.Film_d = Сalculation.FilmThickness(this.AP.Spectrums[filmNIndex].GetSpectrumValue(this.MF.Extrem1_L) / 10, this.AP.Spectrums[filmNIndex].GetSpectrumValue(this.MF.Extrem2_L) / 10, this.MF.Extrem1_L, this.MF.Extrem2_L);
                                         else
                                             this.MF.Film_d = Сalculation.FilmThickness(1, 1, this.MF.Extrem1_L, this.MF.Extrem2_L);
                                         break;
