@@ -19,7 +19,7 @@ namespace SOLMERIO
         private void GenerateFilmSpectrum(bool new_spectrum)
         {
             Spectrum virtual_spectrum = new Spectrum();
-            virtual_spectrum.VirtualSpectrum = new ushort[3648];
+            virtual_spectrum.VirtualSpectrum = new ushort[Spectrum.CCDPixels];
             double nf, ns, l;
             Random r = new Random();
             int noise_level = (int)(65535 * this.SpectrumsViewerUnit.fthick.noise / 100.0f);
@@ -43,7 +43,7 @@ namespace SOLMERIO
             {
                 if ((this.SpectrumsViewerUnit.TF.TFM[this.SpectrumsViewerUnit.TF.TFM_Selected_Number].Ready == true) && (this.SpectrumsViewerUnit.TS.TFM[this.SpectrumsViewerUnit.TS.TFM_Selected_Number].Ready == true))
                 {
-                    l = 180 + 900.0f * i / (float)(3648); // Lambda
+                    l = 180 + 900.0f * i / Spectrum.CCDPixels; // Lambda
                     nf = 1.0d; // n of film
                     ns = 1.0d; // n of substrate
 
@@ -355,7 +355,7 @@ namespace SOLMERIO
                 switch (e.KeyValue)
                 {
                     //GreyCurve++
-                    case 38:
+                    case (int)Keys.Up:
                         if (e.Control)
                         {
                             this.SpectrumsViewerUnit.fthick.d += 10;
@@ -384,7 +384,7 @@ namespace SOLMERIO
                         break;
 
                     //GreyCurve--
-                    case 40:
+                    case (int)Keys.Down:
                         if (e.Control)
                         {
                             this.SpectrumsViewerUnit.fthick.d -= 10;
@@ -413,7 +413,7 @@ namespace SOLMERIO
                         break;
 
                     // Set standard measured value
-                    case 78:
+                    case (int)Keys.N:
                         if (e.Control)
                         {
                             if (this.SpectrumsViewerUnit.MF.Film_d > 0.0d)
@@ -567,7 +567,7 @@ namespace SOLMERIO
                 Spectrum vspec;
 
                 vspec = new Spectrum();
-                vspec.VirtualSpectrum = new ushort[3648];
+                vspec.VirtualSpectrum = new ushort[Spectrum.CCDPixels];
                 vspec.pen = new Pen(Color.FromArgb(64, Color.DarkOliveGreen));
                 vspec.pen.Width = 1.0f;
                 vspec.SpectrumVisibility = true;
@@ -579,7 +579,7 @@ namespace SOLMERIO
                 ASpectProjectInstance.Spectrums.Add(vspec);
 
                 vspec = new Spectrum();
-                vspec.VirtualSpectrum = new ushort[3648];
+                vspec.VirtualSpectrum = new ushort[Spectrum.CCDPixels];
                 vspec.pen = new Pen(Color.FromArgb(64, Color.Olive));
                 vspec.pen.Width = 1.0f;
                 vspec.SpectrumVisibility = true;
@@ -591,9 +591,9 @@ namespace SOLMERIO
                 ASpectProjectInstance.Spectrums.Add(vspec);
 
                 vspec = new Spectrum();
-                vspec.VirtualSpectrum = new ushort[3648];
+                vspec.VirtualSpectrum = new ushort[Spectrum.CCDPixels];
 
-                for (int i = 0; i < 3648; i++)
+                for (int i = 0; i < Spectrum.CCDPixels; i++)
                 {
                     vspec.VirtualSpectrum[i] = 0;
                 }
@@ -616,8 +616,8 @@ namespace SOLMERIO
                 ASpectProjectInstance.Spectrums.Add(vspec);
 
                 vspec = new Spectrum();
-                vspec.VirtualSpectrum = new ushort[3648];
-                for (int i = 0; i < 3648; i++)
+                vspec.VirtualSpectrum = new ushort[Spectrum.CCDPixels];
+                for (int i = 0; i < Spectrum.CCDPixels; i++)
                 {
                     vspec.VirtualSpectrum[i] = 0;
                 }
@@ -680,7 +680,7 @@ namespace SOLMERIO
         {
             Spectrum bb_spectrum = new Spectrum();
             double Lamba_min, Lamba_max, Lamba_current, maxBB_Intensity;
-            double[] BB_Additional_Lamps_Intensity = new double[3648];
+            double[] BB_Intensity = new double[Spectrum.CCDPixels];
             Lamba_min = 180d;
             Lamba_max = 1080d;
 
@@ -695,25 +695,25 @@ namespace SOLMERIO
             else
                 return false;
 
-            bb_spectrum.VirtualSpectrum = new ushort[3648];
+            bb_spectrum.VirtualSpectrum = new ushort[Spectrum.CCDPixels];
             for (int i = 0; i < bb_spectrum.VirtualSpectrum.Length; i++)
             {
-                Lamba_current = ((Lamba_max - Lamba_min) / 3648 * i + Lamba_min) / 1000; // microns
-                BB_Additional_Lamps_Intensity[i] =
+                Lamba_current = ((Lamba_max - Lamba_min) / Spectrum.CCDPixels * i + Lamba_min) / 1000; // microns
+                BB_Intensity[i] =
                 3742 / (Math.Pow(Lamba_current, 5) * (Math.Exp(14390 / (Lamba_current * BBTempr)) - 1));
             }
 
             maxBB_Intensity = 0;
             for (int i = 0; i < bb_spectrum.VirtualSpectrum.Length; i++)
             {
-                if (BB_Additional_Lamps_Intensity[i] > maxBB_Intensity)
-                    maxBB_Intensity = BB_Additional_Lamps_Intensity[i];
+                if (BB_Intensity[i] > maxBB_Intensity)
+                    maxBB_Intensity = BB_Intensity[i];
             }
 
             maxBB_Intensity = 65535 * BBscale / 100d / maxBB_Intensity;
             for (int i = 0; i < bb_spectrum.VirtualSpectrum.Length; i++)
             {
-                bb_spectrum.VirtualSpectrum[i] = (ushort)(BB_Additional_Lamps_Intensity[i] * maxBB_Intensity);
+                bb_spectrum.VirtualSpectrum[i] = (ushort)(BB_Intensity[i] * maxBB_Intensity);
             }
 
             bb_spectrum.pen = new Pen(Color.FromArgb(64, Color.Red));
@@ -737,28 +737,28 @@ namespace SOLMERIO
         {
             Spectrum bb_spectrum = new Spectrum();
             double Lamba_min, Lamba_max, Lamba_current, maxBB_Intensity;
-            double[] BB_Additional_Lamps_Intensity = new double[3648];
+            double[] BB_Intensity = new double[Spectrum.CCDPixels];
             Lamba_min = 180d;
             Lamba_max = 1080d;
 
-            bb_spectrum.VirtualSpectrum = new ushort[3648];
+            bb_spectrum.VirtualSpectrum = new ushort[Spectrum.CCDPixels];
             for (int i = 0; i < bb_spectrum.VirtualSpectrum.Length; i++)
             {
-                Lamba_current = (Lamba_max - Lamba_min) / 3648 * i + Lamba_min; // nm
-                BB_Additional_Lamps_Intensity[i] = Сalculation.BBintensity((float)Lamba_current, T);
+                Lamba_current = (Lamba_max - Lamba_min) / Spectrum.CCDPixels * i + Lamba_min; // nm
+                BB_Intensity[i] = Сalculation.BBintensity((float)Lamba_current, T);
             }
 
             maxBB_Intensity = 0;
             for (int i = 0; i < bb_spectrum.VirtualSpectrum.Length; i++)
             {
-                if (BB_Additional_Lamps_Intensity[i] > maxBB_Intensity)
-                    maxBB_Intensity = BB_Additional_Lamps_Intensity[i];
+                if (BB_Intensity[i] > maxBB_Intensity)
+                    maxBB_Intensity = BB_Intensity[i];
             }
 
             maxBB_Intensity = 65535 * scale / 100d / maxBB_Intensity;
             for (int i = 0; i < bb_spectrum.VirtualSpectrum.Length; i++)
             {
-                double val = BB_Additional_Lamps_Intensity[i] * maxBB_Intensity;
+                double val = BB_Intensity[i] * maxBB_Intensity;
                 if (val > 65535d)
                     val = 65535d;
                 if (val < 0d)
@@ -827,19 +827,19 @@ namespace SOLMERIO
 
         void drawSpectrum(float[] dataY, string name, Color col)
         {
-            Spectrum bb_spectrum = new Spectrum();
+            Spectrum spectrum = new Spectrum();
 
-            bb_spectrum.VirtualSpectrum = new ushort[3648];
-            bb_spectrum.pen = new Pen(col);
-            bb_spectrum.pen.Width = 1.0f;
-            bb_spectrum.SpectrumVisibility = true;
-            bb_spectrum.Type = SpectrumType.Standart;
-            bb_spectrum.DateCreated = DateTime.Now;
-            bb_spectrum.SpectrumName = name;
-            bb_spectrum.CreateCalibratedSpectrum(ASpectAppSettingsInstance.CalibrationLinesList);
-            bb_spectrum.RealSpectrum = dataY;
+            spectrum.VirtualSpectrum = new ushort[Spectrum.CCDPixels];
+            spectrum.pen = new Pen(col);
+            spectrum.pen.Width = 1.0f;
+            spectrum.SpectrumVisibility = true;
+            spectrum.Type = SpectrumType.Standart;
+            spectrum.DateCreated = DateTime.Now;
+            spectrum.SpectrumName = name;
+            spectrum.CreateCalibratedSpectrum(ASpectAppSettingsInstance.CalibrationLinesList);
+            spectrum.RealSpectrum = dataY;
 
-            ASpectProjectInstance.Spectrums.Add(bb_spectrum);
+            ASpectProjectInstance.Spectrums.Add(spectrum);
 
             SpectrumsViewerUnit.GenerateSpectrumsViewerEvent(SpectrumEventType.OnSpectrumCapture);
             ASpectAppStateInstance = ASpectAppState.ProjectContainsAtLeastOneSpectrum;
@@ -911,13 +911,13 @@ namespace SOLMERIO
         }
         private void ExtractRadiationSpectrum_Click(object sender, EventArgs e)
         {
-            float[] d, x;
+            float[] dataY, dataX;
 
-            ExtractRadSpectrum(out d, out x);
+            ExtractRadSpectrum(out dataY, out dataX);
 
-            if (d != null)
+            if (dataY != null)
             {
-                drawSpectrum(d, "Minimums", Color.FromArgb(64, Color.Olive));
+                drawSpectrum(dataY, "Minimums", Color.FromArgb(64, Color.Olive));
             }
         }
         #endregion ASPECT_APP_SPECTRUMS_VIEWER
